@@ -1,0 +1,16 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Saved and compared as integers; append new states rather than reorder.
+/// </summary>
+[System.Serializable]
+public enum ControlState {
+    WaitingForFirstTouch = 0,
+    WaitingForSecondTouch = 1,
+    MovingCharacter = 2,
+    WaitingForMovement = 3,
+    ZoomingCamera = 4,
+    RotatingCamera = 5,
+    WaitingForNoFingers = 6
+};

@@ -1,0 +1,513 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using ListUtility = Boo.Lang.List;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Touch inventory grid: pages through item slots, draws each stacked item with its count and
+/// reports the tapped slot through Connector.PressedItemInInventory.
+/// </summary>
+[Serializable]
+public class InventoryUP : MonoBehaviour
+{
+	public bool InventAlwaysOn;
+
+	public bool HiddenInvent;
+
+	public bool EquippingCharacter = true;
+
+	public bool OneLineInvent;
+
+	private Vector2 touchPosition;
+
+	public Texture2D Inventory;
+
+	private Rect InventoryT;
+
+	[NonSerialized]
+	public static Texture2D InventoryBtn;
+
+	public Texture2D ArrowLeft;
+
+	public Texture2D ArrowRight;
+
+	private Rect ArrowLeftR;
+
+	private Rect ArrowRightR;
+
+	public Texture2D PlaceForItem;
+
+	private Rect PlaceForItem_1;
+
+	private Rect PlaceForItem_2;
+
+	private Rect PlaceForItem_3;
+
+	private Rect PlaceForItem_4;
+
+	private Rect PlaceForItem_5;
+
+	private Rect PlaceForItem_6;
+
+	private Rect PlaceForItem_7;
+
+	private Rect PlaceForItem_8;
+
+	private Rect PlaceForItemQ_1;
+
+	private Rect PlaceForItemQ_2;
+
+	private Rect PlaceForItemQ_3;
+
+	private Rect PlaceForItemQ_4;
+
+	private Rect PlaceForItemQ_5;
+
+	private Rect PlaceForItemQ_6;
+
+	private Rect PlaceForItemQ_7;
+
+	private Rect PlaceForItemQ_8;
+
+	private Rect PlaceForWeapon;
+
+	private Rect PlaceForItemLocateR;
+
+	private Rect PlaceForItemLocateQR;
+
+	[NonSerialized]
+	public static int InventorySize = 4;
+
+	private bool InventOpened;
+
+	/// <summary>
+	/// Frames left before another tap is accepted; reset to 10 after a toggle or arrow tap so one
+	/// held touch does not fire every frame.
+	/// </summary>
+	private int PressDelay;
+
+	/// <summary>
+	/// Current page. The arrows clamp it to 0..5, while OnGUI has pages up to 4 for the two-row
+	/// grid and up to 9 for the one-line grid.
+	/// </summary>
+	private int ItemListing;
+
+	private int CellID;
+
+	private int SlotsUsed;
+
+	private int ItemID;
+
+	private int ItemID_N;
+
+	private Texture2D ItemTexture;
+
+	public int MaxSlots = 40;
+
+	/// <summary>
+	/// MaxSlots + 1, used to turn the descending loop counter back into an ascending slot number.
+	/// </summary>
+	private int MaxSlots1;
+
+	private float InvWidth = 0.1f;
+
+	private int ItemPressedID;
+
+	private int ItemPressedIDRe;
+
+	/// <summary>
+	/// Slot 1..8 tapped in Update, consumed in the next OnGUI pass; -1 means nothing is pending.
+	/// </summary>
+	private int SlotPressedID = -1;
+
+	private int SetVal;
+
+	private GUIStyle EmtyGUI;
+
+	public virtual void Start()
+	{
+		bool flag = true;
+		// With MaxSlots 40 this is 41, so loop counter 40 reports slot 1 and counter 1 reports
+		// slot 40.
+		MaxSlots1 = MaxSlots + 1;
+		if (InventAlwaysOn == flag)
+			InventOpened = true;
+		// Assigned every Start, so the static button texture follows UMStats.BPc whenever an
+		// inventory starts.
+		InventoryBtn = UMStats.BPc;
+		EmtyGUI = UMStats.EGUI;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		InventoryUP inventoryUP = this;
+		if (PressDelay != 0)
+			PressDelay--;
+		// Rects are rebuilt every frame so the layout follows screen size and orientation changes.
+		// Sizes use Screen.width for both sides to keep the cells square.
+		InventoryT = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.35f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_1 = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_2 = new Rect((float)Screen.width * 0.51f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_3 = new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_4 = new Rect((float)Screen.width * 0.73f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_5 = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_6 = new Rect((float)Screen.width * 0.51f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_7 = new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItem_8 = new Rect((float)Screen.width * 0.73f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		if (!OneLineInvent)
+		{
+			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		}
+		if (OneLineInvent == flag)
+		{
+			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		}
+		PlaceForItemQ_1 = new Rect((float)Screen.width * 0.41f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_2 = new Rect((float)Screen.width * 0.52f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_3 = new Rect((float)Screen.width * 0.63f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_4 = new Rect((float)Screen.width * 0.74f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_5 = new Rect((float)Screen.width * 0.41f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_6 = new Rect((float)Screen.width * 0.52f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_7 = new Rect((float)Screen.width * 0.63f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForItemQ_8 = new Rect((float)Screen.width * 0.74f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
+		PlaceForWeapon = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.2f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			touchPosition = Input.GetTouch(i).position;
+			// Touch y grows upward but GUI rects grow downward, so y is flipped before the
+			// Contains tests.
+			touchPosition.y = (float)Screen.height - touchPosition.y;
+			if (PressDelay == 0 && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
+			{
+				// Opens the inventory only; nothing here closes it again.
+				if (InventoryT.Contains(touchPosition) && !InventAlwaysOn)
+				{
+					PressDelay = 10;
+					if (!InventOpened)
+						InventOpened = true;
+				}
+				if (InventOpened == flag)
+				{
+					if (ArrowLeftR.Contains(touchPosition))
+					{
+						PressDelay = 10;
+						if (ItemListing != 0)
+							ItemListing--;
+					}
+					// The PressDelay check stops a touch that just moved left from also moving
+					// right in the same frame.
+					if (ArrowRightR.Contains(touchPosition) && PressDelay == 0)
+					{
+						PressDelay = 10;
+						if (ItemListing < 5)
+							ItemListing++;
+					}
+					// Only records the slot; the item is resolved in OnGUI, where the cell-to-item
+					// mapping is known.
+					if (PlaceForItem_1.Contains(touchPosition))
+						inventoryUP.DoSomthingWithItem(1);
+					if (PlaceForItem_2.Contains(touchPosition))
+						inventoryUP.DoSomthingWithItem(2);
+					if (PlaceForItem_3.Contains(touchPosition))
+						inventoryUP.DoSomthingWithItem(3);
+					if (PlaceForItem_4.Contains(touchPosition))
+						inventoryUP.DoSomthingWithItem(4);
+					if (OneLineInvent == false)
+					{
+						if (PlaceForItem_5.Contains(touchPosition))
+							inventoryUP.DoSomthingWithItem(5);
+						if (PlaceForItem_6.Contains(touchPosition))
+							inventoryUP.DoSomthingWithItem(6);
+						if (PlaceForItem_7.Contains(touchPosition))
+							inventoryUP.DoSomthingWithItem(7);
+						if (PlaceForItem_8.Contains(touchPosition))
+							inventoryUP.DoSomthingWithItem(8);
+					}
+				}
+			}
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		bool flag = true;
+		InventoryUP inventoryUP = this;
+		// Both textures use the same rect, so Inventory is drawn on top of the button background.
+		if (InventAlwaysOn == false && HiddenInvent == false && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
+		{
+			GUI.DrawTexture(InventoryT, InventoryBtn);
+			GUI.DrawTexture(InventoryT, Inventory);
+		}
+		if (InventOpened == flag && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
+		{
+			GUI.DrawTexture(PlaceForItem_1, PlaceForItem);
+			GUI.DrawTexture(PlaceForItem_2, PlaceForItem);
+			GUI.DrawTexture(PlaceForItem_3, PlaceForItem);
+			GUI.DrawTexture(PlaceForItem_4, PlaceForItem);
+			if (!OneLineInvent)
+			{
+				GUI.DrawTexture(PlaceForItem_5, PlaceForItem);
+				GUI.DrawTexture(PlaceForItem_6, PlaceForItem);
+				GUI.DrawTexture(PlaceForItem_7, PlaceForItem);
+				GUI.DrawTexture(PlaceForItem_8, PlaceForItem);
+			}
+			if (ItemListing != 0)
+				GUI.DrawTexture(ArrowLeftR, ArrowLeft);
+			if (ItemListing != 5)
+				GUI.DrawTexture(ArrowRightR, ArrowRight);
+			if (EquippingCharacter == flag)
+				GUI.DrawTexture(PlaceForWeapon, PlaceForItem);
+			// The walk below starts at item 1 with counter ItemID = MaxSlots and counts down.
+			// CellID cycles through the visible cells, and only items whose SlotsUsed falls in the
+			// current page's range are drawn.
+			CellID = 0;
+			SlotsUsed = MaxSlots;
+			ItemID = MaxSlots;
+			ItemID_N = UMItems.Item[1];
+			PlaceForItemLocateQR = PlaceForItemQ_1;
+			PlaceForItemLocateR = PlaceForItem_1;
+			ItemTexture = UMItems.IP[1];
+			while (ItemID != 0)
+			{
+				// Items with a count of zero or less take no cell and do not consume a SlotsUsed
+				// value, so stacks close up.
+				if (ItemID_N <= 0)
+				{
+					ItemID--;
+					inventoryUP.CheckCellID();
+					continue;
+				}
+				// CellID has not advanced yet, so CellID + 1 is the 1-based cell the current item
+				// occupies. A tap on an empty cell stays pending until some later item reaches
+				// that cell.
+				if (SlotPressedID == CellID + 1)
+				{
+					inventoryUP.ProsseingItem(ItemID);
+					SlotPressedID = -1;
+				}
+				if (OneLineInvent == false)
+				{
+					// With 40 slots the pages hold 8 each: page 0 is SlotsUsed 33..40, page 4 is
+					// 1..8.
+					if (ItemListing == 0 && SlotsUsed > 32)
+						inventoryUP.ShowItem();
+					if (ItemListing == 1 && SlotsUsed > 24 && SlotsUsed < 33)
+						inventoryUP.ShowItem();
+					if (ItemListing == 2 && SlotsUsed > 16 && SlotsUsed < 25)
+						inventoryUP.ShowItem();
+					if (ItemListing == 3 && SlotsUsed > 8 && SlotsUsed < 17)
+						inventoryUP.ShowItem();
+					if (ItemListing == 4 && SlotsUsed > 0 && SlotsUsed < 9)
+						inventoryUP.ShowItem();
+					// Cells 0..7 cover two rows of four.
+					if (CellID < 7)
+						CellID++;
+					else
+						CellID = 0;
+				}
+				if (OneLineInvent == flag)
+				{
+					// Pages hold 4 each: page 0 is SlotsUsed 37..40, page 9 is 1..4.
+					if (ItemListing == 0 && SlotsUsed > 36)
+						inventoryUP.ShowItem();
+					if (ItemListing == 1 && SlotsUsed > 32 && SlotsUsed < 37)
+						inventoryUP.ShowItem();
+					if (ItemListing == 2 && SlotsUsed > 28 && SlotsUsed < 33)
+						inventoryUP.ShowItem();
+					if (ItemListing == 3 && SlotsUsed > 24 && SlotsUsed < 29)
+						inventoryUP.ShowItem();
+					if (ItemListing == 4 && SlotsUsed > 20 && SlotsUsed < 25)
+						inventoryUP.ShowItem();
+					if (ItemListing == 5 && SlotsUsed > 16 && SlotsUsed < 21)
+						inventoryUP.ShowItem();
+					if (ItemListing == 6 && SlotsUsed > 12 && SlotsUsed < 17)
+						inventoryUP.ShowItem();
+					if (ItemListing == 7 && SlotsUsed > 8 && SlotsUsed < 13)
+						inventoryUP.ShowItem();
+					if (ItemListing == 8 && SlotsUsed > 4 && SlotsUsed < 9)
+						inventoryUP.ShowItem();
+					if (ItemListing == 9 && SlotsUsed > 0 && SlotsUsed < 5)
+						inventoryUP.ShowItem();
+					if (CellID < 3)
+						CellID++;
+					else
+						CellID = 0;
+				}
+				// Only counts shown items, so the page ranges refer to occupied positions, not raw
+				// item numbers.
+				SlotsUsed--;
+				ItemID--;
+				// Loads the next item and cell rect. It must run after both counters change so
+				// ItemID already names the next item.
+				inventoryUP.CheckCellID();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Points the draw rects at the cell for CellID and loads the count and texture of item index
+	/// 41 - ItemID. For example, ItemID 39 loads index 2.
+	/// </summary>
+	private void CheckCellID()
+	{
+		if (CellID == 0)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_1;
+			PlaceForItemLocateR = PlaceForItem_1;
+		}
+		if (CellID == 1)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_2;
+			PlaceForItemLocateR = PlaceForItem_2;
+		}
+		if (CellID == 2)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_3;
+			PlaceForItemLocateR = PlaceForItem_3;
+		}
+		if (CellID == 3)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_4;
+			PlaceForItemLocateR = PlaceForItem_4;
+		}
+		if (CellID == 4)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_5;
+			PlaceForItemLocateR = PlaceForItem_5;
+		}
+		if (CellID == 5)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_6;
+			PlaceForItemLocateR = PlaceForItem_6;
+		}
+		if (CellID == 6)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_7;
+			PlaceForItemLocateR = PlaceForItem_7;
+		}
+		if (CellID == 7)
+		{
+			PlaceForItemLocateQR = PlaceForItemQ_8;
+			PlaceForItemLocateR = PlaceForItem_8;
+		}
+		// Only counters 39..1 are mapped, so this assumes MaxSlots is 40. At ItemID 0 SetVal keeps
+		// its last value.
+		if (ItemID == 39)
+			SetVal = 2;
+		if (ItemID == 38)
+			SetVal = 3;
+		if (ItemID == 37)
+			SetVal = 4;
+		if (ItemID == 36)
+			SetVal = 5;
+		if (ItemID == 35)
+			SetVal = 6;
+		if (ItemID == 34)
+			SetVal = 7;
+		if (ItemID == 33)
+			SetVal = 8;
+		if (ItemID == 32)
+			SetVal = 9;
+		if (ItemID == 31)
+			SetVal = 10;
+		if (ItemID == 30)
+			SetVal = 11;
+		if (ItemID == 29)
+			SetVal = 12;
+		if (ItemID == 28)
+			SetVal = 13;
+		if (ItemID == 27)
+			SetVal = 14;
+		if (ItemID == 26)
+			SetVal = 15;
+		if (ItemID == 25)
+			SetVal = 16;
+		if (ItemID == 24)
+			SetVal = 17;
+		if (ItemID == 23)
+			SetVal = 18;
+		if (ItemID == 22)
+			SetVal = 19;
+		if (ItemID == 21)
+			SetVal = 20;
+		if (ItemID == 20)
+			SetVal = 21;
+		if (ItemID == 19)
+			SetVal = 22;
+		if (ItemID == 18)
+			SetVal = 23;
+		if (ItemID == 17)
+			SetVal = 24;
+		if (ItemID == 16)
+			SetVal = 25;
+		if (ItemID == 15)
+			SetVal = 26;
+		if (ItemID == 14)
+			SetVal = 27;
+		if (ItemID == 13)
+			SetVal = 28;
+		if (ItemID == 12)
+			SetVal = 29;
+		if (ItemID == 11)
+			SetVal = 30;
+		if (ItemID == 10)
+			SetVal = 31;
+		if (ItemID == 9)
+			SetVal = 32;
+		if (ItemID == 8)
+			SetVal = 33;
+		if (ItemID == 7)
+			SetVal = 34;
+		if (ItemID == 6)
+			SetVal = 35;
+		if (ItemID == 5)
+			SetVal = 36;
+		if (ItemID == 4)
+			SetVal = 37;
+		if (ItemID == 3)
+			SetVal = 38;
+		if (ItemID == 2)
+			SetVal = 39;
+		if (ItemID == 1)
+			SetVal = 40;
+		ItemID_N = UMItems.Item[SetVal];
+		ItemTexture = UMItems.IP[SetVal];
+	}
+
+	private void DoSomthingWithItem(int ChB)
+	{
+		SlotPressedID = ChB;
+	}
+
+	private void SendValue()
+	{
+		Connector.PressedItemInInventory = ItemPressedIDRe;
+	}
+
+	private void ProsseingItem(int PRI)
+	{
+		InventoryUP inventoryUP = this;
+		ItemPressedID = PRI;
+		// Example: counter 38 gives 41 - 38 = 3, the ascending item index.
+		ItemPressedIDRe = MaxSlots1 - ItemPressedID;
+		inventoryUP.SendValue();
+	}
+
+	private void ShowItem()
+	{
+		// A null texture draws nothing, including the count label.
+		if (ItemTexture != null)
+		{
+			GUI.DrawTexture(PlaceForItemLocateR, ItemTexture);
+			GUI.Label(PlaceForItemLocateQR, string.Empty + ItemID_N);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Makes a GameObject talkable: clicking sets the shared conversation state.
+/// </summary>
+[Serializable]
+public class NPCTalk : MonoBehaviour
+{
+	public int ConversationStateIfTalk;
+
+	[NonSerialized]
+	public static int ConSt;
+
+	private Transform ThisTransform;
+
+	public bool UseTalkSign = true;
+
+	static NPCTalk()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// CharacterInteractor finds talkable objects by the "NPC" tag, so it is enforced here.
+		if (gameObject.tag != "NPC")
+		{
+			gameObject.tag = "NPC";
+		}
+		ThisTransform = transform;
+	}
+
+	public virtual void Click()
+	{
+		// Any ReplyAndAnswers whose StartThisReply matches this value starts showing its text.
+		ConSt = ConversationStateIfTalk;
+		ConversationController.ConversationState = ConSt;
+		Debug.Log(RuntimeServices.op_Addition("Call talk:", ConversationController.ConversationState));
+	}
+
+	public virtual void ShowSign()
+	{
+		bool flag = true;
+		if (UseTalkSign == flag)
+		{
+			SignsController.ShowSign(ThisTransform.position);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

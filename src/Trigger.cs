@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class Trigger : MonoBehaviour
+{
+	public int TriggerID;
+	/// <summary>
+	/// Static, so once any trigger fires, every Trigger stops measuring distance.
+	/// </summary>
+	public static bool TriggerA;
+	private GameObject Player;
+	private Transform PlayerT;
+	private GameObject e;
+	private Transform TriggerT;
+    private float DistTP;
+
+	public void Start()
+	{
+		e = gameObject;
+		TriggerT = e.transform;
+		Player = GameObject.FindWithTag("Player");
+		PlayerT = Player.transform;
+	}
+
+	public void Update()
+	{
+		bool tr = true;
+		if(TriggerA == false) {
+			DistTP = Vector3.Distance(TriggerT.position, PlayerT.position);
+			if(DistTP < 1) TriggerA = true;
+		}
+		// The tutorial message shows once, because mainQuest moves from 1 to 2 right away.
+		if(TriggerA == tr && TriggerID == 1 && UMQuests.mainQuest == 1) {
+			UMMessageLine.ShowMsg(TheBunker.Tutorial_2);
+			UMQuests.mainQuest = 2;
+		}
+	}
+}
