@@ -234,7 +234,7 @@ public class MainMen : MonoBehaviour
 			{
 			}
 			// Only one of each pair is drawn, so a tap cycles the value once per frame. The
-			// language change here is not written to PlayerPrefs.
+			// language change here is saved as LangPicked on Back.
 			if (UMStats.Lang == 0 && GUI.Button(RightMen_Up, UMLang.English, MenGUI))
 				UMStats.Lang = 1;
 			if (UMStats.Lang == 1 && GUI.Button(RightMen_Up, UMLang.Russian, MenGUI))
@@ -270,6 +270,7 @@ public class MainMen : MonoBehaviour
 				MenStat = 1;
 				PressDelay = 10;
 				PlayerPrefs.SetFloat("Sens", (float)UMStats.Sens);
+				PlayerPrefs.SetFloat("LangPicked", (float)(UMStats.Lang + 1));
 			}
 		}
 		if (MenStat == 11)
