@@ -183,12 +183,11 @@ public class InventoryUP : MonoBehaviour
 			touchPosition.y = (float)Screen.height - touchPosition.y;
 			if (PressDelay == 0 && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
 			{
-				// Opens the inventory only; nothing here closes it again.
+				// Opens the inventory, or closes it when open.
 				if (InventoryT.Contains(touchPosition) && !InventAlwaysOn)
 				{
 					PressDelay = 10;
-					if (!InventOpened)
-						InventOpened = true;
+					InventOpened = !InventOpened;
 				}
 				if (InventOpened == flag)
 				{
@@ -281,14 +280,6 @@ public class InventoryUP : MonoBehaviour
 					inventoryUP.CheckCellID();
 					continue;
 				}
-				// CellID has not advanced yet, so CellID + 1 is the 1-based cell the current item
-				// occupies. A tap on an empty cell stays pending until some later item reaches
-				// that cell.
-				if (SlotPressedID == CellID + 1)
-				{
-					inventoryUP.ProsseingItem(ItemID);
-					SlotPressedID = -1;
-				}
 				if (OneLineInvent == false)
 				{
 					// With 40 slots the pages hold 8 each: page 0 is SlotsUsed 33..40, page 4 is
@@ -345,6 +336,8 @@ public class InventoryUP : MonoBehaviour
 				// ItemID already names the next item.
 				inventoryUP.CheckCellID();
 			}
+			// A tap on a cell with no item drawn on this page gives nothing.
+			SlotPressedID = -1;
 		}
 	}
 
@@ -499,6 +492,13 @@ public class InventoryUP : MonoBehaviour
 
 	private void ShowItem()
 	{
+		// Called only for items on the page shown; CellID has not advanced yet, so CellID + 1 is
+		// the 1-based cell this item occupies.
+		if (SlotPressedID == CellID + 1)
+		{
+			ProsseingItem(ItemID);
+			SlotPressedID = -1;
+		}
 		// A null texture draws nothing, including the count label.
 		if (ItemTexture != null)
 		{

@@ -119,31 +119,31 @@ public class StatsBars : MonoBehaviour
 		{
 		    GUI.DrawTexture(Bars[1], BarTexture);
 		}
-		if (Indicators == Mode.HP_MP_Exp && !LargeIndicators)
+		if (Indicators == Mode.HP_MP_Exp)
 		{
 			if (UMHar.PlayerMP > 0)
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    GUI.Label(Bars[1], UMLang.ManaT, UMStats.SLO);
+		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.ManaT, UMStats.SLO);
 		}
 		// The car mode fills the second bar with gas but reuses MPLineTexture for it.
-		if (Indicators == Mode.CarHP_Gasoline && !LargeIndicators)
+		if (Indicators == Mode.CarHP_Gasoline)
 		{
 			if (UMHar.PlayerCarGas > 0)
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    GUI.Label(Bars[1], UMLang.Gas, UMStats.SLO);
+		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.Gas, UMStats.SLO);
 		}
-		if (Indicators == Mode.HP_Food_Water && !LargeIndicators)
+		if (Indicators == Mode.HP_Food_Water)
 		{
 			if (UMHar.PlayerWater > 0)
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
-			if (Score == b)
+		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
+			if (Score == b && !LargeIndicators)
 			{
 				GUI.Label(Bars[3], UMLang.Score + ": " + UMHar.CurrScore, UMStats.SWLO);
 			}
