@@ -690,9 +690,8 @@ public class TheBunker : MonoBehaviour
 						MenStat = 100;
 						}
 					GUI.DrawTexture(LevelNameR, UMStats.RTe);
-					}
-				// Unlike episodes 72 and 73, the Cemetery and boss buttons here are not inside the
-				// Res_1 gate, so they show even while the main level is locked.
+				// Like episodes 72 and 73, the Cemetery and boss buttons sit inside the Res_1 gate (the
+				// else above, closed after them).
 				if (UMQuests.CheckQuest(6) != 0)
 					{
 					GUI.DrawTexture(LevelNameR_1, UMStats.RTe);
@@ -711,6 +710,7 @@ public class TheBunker : MonoBehaviour
 						MenStat = 100;
 						UMItems.Item[37] = (UMItems.Item[37] - 20);
 						}
+					}
 					}
 				}
 			// Escape returns to the episode list, value 70. MenStat 100 marks that a level load
