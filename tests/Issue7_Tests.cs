@@ -143,6 +143,54 @@ public class Issue7_Tests
 		finally { Soomla.Store.SoomlaEvents.SetPaid(0, 0); MainMen.BuyedEposodes = 0; }
 	}
 
+	// "Game": its quest done fades the level out, then the results show the bullets gained.
+	// Location_2 takes its kills off Res_1 only when its kill quest is done.
+	[Fact]
+	public void J16_GameLevelEndAndLocation2KillRule()
+	{
+		string level = "scene Game\n" + Sys + "add Sys UMSounds GameSounds[7]=clip:A\nadd Sys TheBunker BulletPic=tex:B\nend\n"
+			+ "scene Location_2\n" + Sys + "add Sys TheBunker\nend\n";
+		string o = ScenePlayer.Run(level + """
+			set UMItems.Item[39]=0
+			set Connector.BulletsInMagazine=0
+			set QuestKillMonsters.QuestComplited=true
+			load Game
+			frames 1
+			set UMItems.Item[39]=12
+			frames 1
+			print FadeIn.Target
+			print FadeIn.UHea
+			set FadeIn.LevelEnd=true
+			frames 1
+			gui
+			set TheBunker.Res_1=60
+			set PointsCounter.MonsterKilledTotal=12
+			set QuestKillMonsters.QuestComplited=false
+			load Location_2
+			frames 1
+			load Game
+			print TheBunker.Res_1
+			""");
+		FadeInReset();
+		Assert.Contains("FadeIn.Target = 1\nFadeIn.UHea = Level cleared", o);
+		Assert.Contains("label \" + 12\"", o);
+		Assert.Contains("TheBunker.Res_1 = 60", o);
+		o = ScenePlayer.Run(level + """
+			set TheBunker.Res_1=60
+			set PointsCounter.MonsterKilledTotal=12
+			set QuestKillMonsters.QuestComplited=true
+			set FadeIn.LevelEnd=true
+			load Location_2
+			frames 1
+			gui
+			load Game
+			print TheBunker.Res_1
+			""");
+		FadeInReset();
+		int more = int.Parse(Regex.Match(o, "label \" \\+ (\\d)\"").Groups[1].Value);
+		Assert.Contains("TheBunker.Res_1 = " + (60 - 12 + more), o);
+	}
+
 	[Fact]
 	public void J18_ZoneLoadsItsLevelAndPlacesThePlayerDoorsPortalTrigger()
 	{
