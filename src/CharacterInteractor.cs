@@ -108,7 +108,7 @@ public class CharacterInteractor : MonoBehaviour
 		}
 		if (hit.collider.tag == "SaveGame")
 		{
-			ItemType = 1;
+			ItemType = 6;
 			ResetScan = 5;
 			ButtonText = UMLang.SaveGame;
 		}

@@ -48,8 +48,7 @@ public virtual void  Start (){
 
 // Update is called once per frame
 public virtual void  Update (){
-    // The car health check uses exact equality, so only a value of exactly 0 kills the hero.
-    if(PlayerCarHP == 0){
+    if(PlayerCarHP <= 0){
         PlayerHP = 0;
     }
     // Runs once per frame, so a single large experience gain raises at most one level per frame;
@@ -200,13 +199,12 @@ public static void  LoadHar (){
 //--------------  ќткрытые игровые уровн€ -----------//
 
 public static void  LoadLevels (){
-    // These keys are written with SetFloat in SaveLevels, while GetInt reads only int entries.
-    LevelsOpened = PlayerPrefs.GetInt ("LevelsOpened");
-    LevelPoints_1 = PlayerPrefs.GetInt ("LevelPoints_1" );
-    LevelPoints_2 = PlayerPrefs.GetInt ("LevelPoints_2" );
-    LevelPoints_3 = PlayerPrefs.GetInt ("LevelPoints_3" );
-    LevelPoints_4 = PlayerPrefs.GetInt ("LevelPoints_4" );
-    LevelPoints_5 = PlayerPrefs.GetInt ("LevelPoints_5" );
+    LevelsOpened = (int)PlayerPrefs.GetFloat ("LevelsOpened");
+    LevelPoints_1 = (int)PlayerPrefs.GetFloat ("LevelPoints_1" );
+    LevelPoints_2 = (int)PlayerPrefs.GetFloat ("LevelPoints_2" );
+    LevelPoints_3 = (int)PlayerPrefs.GetFloat ("LevelPoints_3" );
+    LevelPoints_4 = (int)PlayerPrefs.GetFloat ("LevelPoints_4" );
+    LevelPoints_5 = (int)PlayerPrefs.GetFloat ("LevelPoints_5" );
 
 }
 

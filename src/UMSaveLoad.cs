@@ -73,6 +73,7 @@ public class UMSaveLoad : MonoBehaviour {
 		UMStats.UsedDynamicWarpDoor = PlayerPrefs.GetInt("UsedDynamicWarpDoor");
 		SavedSceneName = PlayerPrefs.GetString("SavedSceneName"); //Проверка на наличие сохраенияой сцены и позиции
 		UMHar.LoadHar();
+		UMHar.LoadLevels();
 		UMHar.LoadLvlSeed();
 		if(Connector.QestSysCon == true){UMQuests.LoadQuest();}
 		// An empty name means no save exists; in that case PlacePlayer stays false, so Update

@@ -37,7 +37,7 @@ public class WItem : MonoBehaviour {
 		// A null check on the string; an empty name would still go to GameObject.Find.
 		if(PlaceForItem != null && PlaceForItemO == null){ 
 			PlaceForItemO = GameObject.Find(PlaceForItem);																// Выполняет поиск кости.
-			if (PlaceForItemO != null && (ItemInRightHand == ItemID) ) {PlaceItem();}									//Если была сохранена информация об оружии в руке, строка дает команду на его появление.
+			if (PlaceForItemO != null && (ItemInRightHand == ItemID) ) {ItemInRightHand = 0; PlaceItem();}									//Если была сохранена информация об оружии в руке, строка дает команду на его появление.
 		}
 	}
 	GameObject ItemO; 
@@ -61,13 +61,9 @@ public class WItem : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// LoadState restores nothing, so ItemInRightHand keeps its in-memory value, which Awake resets
-	/// to 0.
-	/// </summary>
 	public static void  SaveState (){ PlayerPrefs.SetInt("ItemInRightHand",ItemInRightHand);} // Сохранение состояния предметов
 	public static void  LoadState (){
-		
+		ItemInRightHand = PlayerPrefs.GetInt("ItemInRightHand");
 	} // Загрузка состояния предметов
 	public static void  ResetState (){ ItemInRightHand = 0;} // Сброс состояния предметов
 
