@@ -1,0 +1,288 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Issue 5: J6 save game, J7 load game, J8 survival stats, J10 using items, J25 NPCs kept and followers.
+public class Issue5_Tests
+{
+	// The level "Town" (as in host/jobs/J06.txt): the hero made by Connector at WarpExit with a hand
+	// bone, Bob (an NPC) made at BobPoint, a sword held as item 10, and a save point ahead of 2,0,9.
+	const string Town = """
+		prefab Hero tag=Player
+		add Hero CharacterController
+		object Hand parent=Hero pos=0.5,1,0
+		prefab Sword
+		prefab Bob tag=NPC
+		add Bob Monster
+		scene Town
+		object WarpExit pos=5,0,5
+		object BobPoint pos=8,0,5
+		object InventoryUP
+		object MessageLine
+		add MessageLine UMMessageLine
+		object Manager
+		add Manager UMStats MainSceneName=Town MainMenuName=Men
+		add Manager UMLang
+		add Manager UMItems
+		add Manager Connector PlayerPrefab=@Hero
+		add Manager NPCHandler NPCPrefabs=@Bob NPCStartPonts=@BobPoint
+		add Manager UMSaveLoad
+		add Manager WItem PlaceForItem=Hand ItemPrefab=@Sword ItemID=10 ItemType=Sword
+		add Manager CharacterInteractor
+		add Manager InGameMen InGameSaveOption=true
+		object SavePoint tag=SaveGame pos=2,1,11
+		add SavePoint BoxCollider
+		end
+
+		""";
+
+	// The statics these jobs read, as a new run of the game has them.
+	static void Fresh()
+	{
+		UMHar.ResetHars(); UMHar.LevelsOpened = 0; UMHar.LevelPoints_1 = 0;
+		Array.Clear(UMItems.Item); UMQuests.NewGame();
+		NPCHandler.CreatedNPC = new GameObject[20]; NPCHandler.NPC_Stats = new int[20]; NPCHandler.Init = false;
+		CharacterInteractor.RayObj = null; Connector.FPSCon = false; Connector.PressedItemInInventory = 0;
+		UMStats.Paused = false; UMStats.CustomPause = false; UMStats.CutSc = false; UMStats.Lang = 0;
+		UMSaveLoad.PlacePlayer = false; UMSaveLoad.LoadInv = false; UMSaveLoad.LoadQuest = false;
+	}
+
+	[Fact]
+	public void J06_SaveGameButtonAndPauseMenuSave()
+	{
+		Fresh();
+		string o = ScenePlayer.Run(Town + """
+			load Town
+			frames 2
+			set Hero(Clone).Transform.position=2,0,9
+			frames 2
+			click "Save Game"
+			frames 2
+			gui
+			call PlayerPrefs.GetString SavedSceneName
+			call PlayerPrefs.GetFloat PlayerZ
+			set Connector.FPSCon=true
+			set Connector.BulletsInMagazine=7
+			set UMItems.Item[39]=20
+			key Escape
+			frames 1
+			click "Save Game"
+			frames 1
+			call PlayerPrefs.GetInt Item_39
+			""");
+		Connector.FPSCon = false;
+		// Mend: the SaveGame tag sets ItemType 6, so the button saves instead of sending Click.
+		Assert.DoesNotContain("Click has no receiver", o);
+		Assert.Contains("label \"Game saved\"", o);
+		Assert.Contains("PlayerPrefs.GetString = Town", o);
+		Assert.Contains("PlayerPrefs.GetFloat = 9", o);
+		// The pause menu's save puts the magazine back into item 39 first.
+		Assert.Contains("PlayerPrefs.GetInt = 27", o);
+	}
+
+	[Fact]
+	public void J07_GameSavedInOneRunLoadsInTheNext()
+	{
+		string prefs = Path.GetTempFileName();
+		try
+		{
+			Fresh();
+			ScenePlayer.Run(Town + """
+				load Town
+				frames 2
+				set UMHar.PlayerHP=80
+				set UMHar.LevelsOpened=3
+				set UMHar.LevelPoints_1=70
+				set UMItems.Item[20]=3
+				set UMQuests.mainQuest=2
+				set Connector.PressedItemInInventory=10
+				send Bob(Clone) FollowPlayer true
+				set Bob(Clone).Transform.position=3,0,9
+				set Hero(Clone).Transform.position=2,0,9
+				frames 1
+				call UMSaveLoad.SavePlayer
+				""", prefs);
+			Fresh();
+			string o = ScenePlayer.Run(Town + """
+				scene Men
+				object Menu
+				add Menu UMStats MainSceneName=Town MainMenuName=Men
+				add Menu UMLang
+				add Menu MainMen
+				end
+				load Men
+				frames 2
+				click English
+				frames 2
+				click "Load Game"
+				frames 3
+				print Application.loadedLevelName
+				print UMHar.PlayerHP
+				print UMHar.LevelsOpened
+				print UMHar.LevelPoints_1
+				print UMQuests.mainQuest
+				print UMItems.Item[20]
+				print Hero(Clone)
+				print Sword(Clone)
+				print WItem.ItemInRightHand
+				print Bob(Clone)
+				call Connector.NextLevel
+				print NPCHandler.NPC_Stats[0]
+				""", prefs);
+			Assert.Contains("Application.loadedLevelName = Town", o);
+			Assert.Contains("UMHar.PlayerHP = 80", o);
+			// Mends: levels are read as the floats they are saved as, and LoadPlayer loads them.
+			Assert.Contains("UMHar.LevelsOpened = 3", o);
+			Assert.Contains("UMHar.LevelPoints_1 = 70", o);
+			Assert.Contains("UMQuests.mainQuest = 2", o);
+			Assert.Contains("UMItems.Item[20] = 3", o);
+			Assert.Contains("Hero(Clone) = (2.0, 0.0, 9.0) active", o);
+			// Mend: LoadState reads the item in hand back; FindBones places it at the hand and keeps it held.
+			Assert.Contains("Sword(Clone) = (2.5, 1.0, 9.0) active", o);
+			Assert.Contains("WItem.ItemInRightHand = 10", o);
+			Assert.Contains("Bob(Clone) = (3.0, 0.0, 9.0) active", o);
+			Assert.Contains("NPCHandler.NPC_Stats[0] = 1", o);
+		}
+		finally { File.Delete(prefs); }
+	}
+
+	[Fact]
+	public void J07_NoSave_NothingToLoad_BunkerLoadAppliesStoredDayOnce()
+	{
+		Fresh();
+		Connector.QestSysCon = true;
+		string o = ScenePlayer.Run("""
+			load Men
+			call PlayerPrefs.SetFloat Res_1 40
+			call PlayerPrefs.SetFloat NDay 6
+			call TheBunker.LoadRes
+			frames 1
+			print Application.loadedLevelName
+			print TheBunker.Res_1
+			print UMQuests.DaysPassed
+			call PlayerPrefs.GetFloat NDay
+			""");
+		Assert.Contains("UMSaveLoad: Loading failed. Nothing to load.", o);
+		Assert.Contains("Application.loadedLevelName = Men", o);
+		Assert.Contains("TheBunker.Res_1 = 40", o);
+		Assert.Contains("UMQuests.DaysPassed = 6", o);
+		Assert.Contains("PlayerPrefs.GetFloat = 0", o);
+	}
+
+	[Fact]
+	public void J08_SurvivalStats_DestroyedCarKillsHero()
+	{
+		Fresh();
+		string o = ScenePlayer.Run("""
+			object Stats
+			add Stats UMHar FoodAndWaterID=20,38
+			set UMItems.Item[20]=1
+			set UMHar.PlayerFood=0
+			set UMHar.PlayerWater=0
+			dt 1
+			frames 10
+			print UMHar.PlayerFood
+			print UMItems.Item[20]
+			print UMHar.PlayerHP
+			set UMHar.PlayerWater=100
+			set UMHar.CurrentExp=100
+			frames 1
+			print UMHar.PlayerLevel
+			print UMHar.ExpToNextLevel
+			print UMHar.FreeSkillPoints
+			set UMHar.PlayerCarHP=-20
+			frames 1
+			print UMHar.PlayerHP
+			""");
+		Assert.Contains("UMHar.PlayerFood = 99.1", o);
+		Assert.Contains("UMItems.Item[20] = 0", o);
+		Assert.Contains("UMHar.PlayerHP = 98", o);
+		Assert.Contains("UMHar.PlayerLevel = 2", o);
+		Assert.Contains("UMHar.ExpToNextLevel = 125", o);
+		Assert.Contains("UMHar.FreeSkillPoints = 1", o);
+		// Mend: car HP at or below 0 (here -20) kills the hero.
+		Assert.EndsWith("UMHar.PlayerHP = 0\n", o);
+	}
+
+	[Fact]
+	public void J10_InventoryItemsHealAndRestoreMana()
+	{
+		Fresh();
+		string o = ScenePlayer.Run("""
+			object Hero tag=Player
+			object MessageLine
+			add MessageLine UMMessageLine
+			add MessageLine UMLang
+			add MessageLine Connector
+			set UMHar.PlayerHP=40
+			set UMHar.PlayerMP=30
+			set UMItems.Item[20]=2
+			set UMItems.Item[21]=1
+			set UMItems.Item[22]=1
+			frames 1
+			set Connector.PressedItemInInventory=20
+			frames 1
+			print UMHar.PlayerHP
+			print UMMessageLine.textStreeng
+			set Connector.PressedItemInInventory=21
+			frames 1
+			set Connector.PressedItemInInventory=22
+			frames 1
+			print UMHar.PlayerHP
+			print UMHar.PlayerMP
+			print UMItems.Item[21]
+			print UMItems.Item[22]
+			set Connector.PressedItemInInventory=20
+			frames 1
+			print UMItems.Item[20]
+			print UMMessageLine.textStreeng
+			""");
+		Assert.Contains("UMHar.PlayerHP = 65\nUMMessageLine.textStreeng = Health + 25", o);
+		Assert.Contains("UMHar.PlayerHP = 100\nUMHar.PlayerMP = 80\nUMItems.Item[21] = 0\nUMItems.Item[22] = 0", o);
+		Assert.Contains("UMItems.Item[20] = 1\nUMMessageLine.textStreeng = You have a maximum health.", o);
+	}
+
+	[Fact]
+	public void J25_NpcsKeptAndFollowersMadeBesideHero()
+	{
+		Fresh();
+		string o = ScenePlayer.Run("""
+			prefab Hero tag=Player
+			add Hero CharacterController
+			prefab Bob tag=NPC
+			add Bob Monster
+			scene Town
+			object WarpExit
+			object BobPoint pos=8,0,5
+			object Manager
+			add Manager Connector PlayerPrefab=@Hero
+			add Manager NPCHandler NPCPrefabs=@Bob NPCStartPonts=@BobPoint
+			end
+			scene Farm
+			object WarpExit pos=20,0,20
+			object Manager
+			add Manager Connector PlayerPrefab=@Hero
+			add Manager NPCHandler NPCPrefabs=@Bob
+			end
+			load Town
+			frames 2
+			print Bob(Clone)
+			set Bob(Clone).Transform.position=3,0,4
+			send Bob(Clone) FollowPlayer true
+			call NPCHandler.SaveCharecters
+			call Connector.NextLevel
+			load Farm
+			frames 2
+			print Bob(Clone)
+			load Town
+			frames 2
+			call NPCHandler.LoadCharacters
+			print Bob(Clone)
+			""");
+		Assert.Contains("Bob(Clone) = (8.0, 0.0, 5.0) active", o);
+		Assert.Contains("Saving character 0 in Town", o);
+		Assert.Contains("Bob(Clone) = (20.5, 0.0, 20.0) active", o);
+		Assert.Contains("Bob(Clone) = (3.0, 0.0, 4.0) active", o);
+	}
+}
