@@ -68,9 +68,8 @@ public class AdvansedWaypoint : MonoBehaviour
 
     public virtual void WID(GameObject Monster)
     {
-        // Range(1, 4) with ints yields 1..3, so slot 4 is reached only by falling through from a
-        // null slot.
-        WayRandom = UnityEngine.Random.Range(1, 4);
+        // Range(1, 5) with ints yields 1..4, one of the four slots.
+        WayRandom = UnityEngine.Random.Range(1, 5);
         if ((((WaypointToMove_1 == null && WaypointToMove_2 == null) && WaypointToMove_3 == null) && WaypointToMove_4 == null))
         {
             Debug.Log("Can't patrol, don't have a waypoint.");
