@@ -84,9 +84,8 @@ public class QuestKillMonsters : MonoBehaviour
 			    CheckMonsters();
 			    MonsterCheck = 2;
 			}
-			// Uses an exact match with the count recomputed on each check, so a total that jumps
-			// past the target never completes the quest.
-			if (NowManyMonstersToKill == QuestKillMonsters.KilledMonsters)
+			// Completes when the count recomputed on each check reaches or passes the target.
+			if (NowManyMonstersToKill <= QuestKillMonsters.KilledMonsters)
 			{
 			    QuestComplited = true;
 			    Debug.Log("Quest: Quest complited.");
