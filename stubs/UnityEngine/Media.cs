@@ -63,6 +63,7 @@ namespace UnityEngine
 			var s = this[name];
 			s.length = c == null ? 1f : c.length;
 			s.startedAt = Time.time;
+			Debug.Log("Animation: plays " + name + (s.speed < 0 ? " backwards" : ""));
 			return true;
 		}
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out var s) && Time.time < s.startedAt + s.length; }
