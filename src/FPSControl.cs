@@ -50,18 +50,18 @@ public class FPSControl : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Sens 0, 1 and 2 give speeds 2.25, 3 and 3.75. Other values leave the speed at 0.
+		// Sens 0, 1 and 2 (Normal, Fast, Slow) give speeds 3, 3.75 and 2.25. Other values leave the speed at 0.
 		if (UMStats.Sens == 0)
-		{
-			PlayerSpeed = PlayerInitSpeed * 0.75f;
-		}
-		if (UMStats.Sens == 1)
 		{
 			PlayerSpeed = PlayerInitSpeed * 1f;
 		}
-		if (UMStats.Sens == 2)
+		if (UMStats.Sens == 1)
 		{
 			PlayerSpeed = PlayerInitSpeed * 1.25f;
+		}
+		if (UMStats.Sens == 2)
+		{
+			PlayerSpeed = PlayerInitSpeed * 0.75f;
 		}
 	}
 

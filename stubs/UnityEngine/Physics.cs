@@ -21,7 +21,7 @@ namespace UnityEngine
 		public CharacterController() { size = new Vector3(1, 2, 1); }
 		public bool isGrounded => true;
 
-		// Moves by speed x deltaTime on x and z, then reports each box it overlaps.
+		// Moves by speed x deltaTime on x and z, then reports each box it overlaps (a still one walks into none).
 		public bool SimpleMove(Vector3 speed)
 		{
 			Step(new Vector3(speed.x, 0, speed.z) * Time.deltaTime);
@@ -34,7 +34,7 @@ namespace UnityEngine
 		}
 		void Step(Vector3 motion)
 		{
-			if (!enabled) return;
+			if (!enabled || motion == Vector3.zero) return;
 			transform.position = transform.position + motion;
 			Bounds own = bounds;
 			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
