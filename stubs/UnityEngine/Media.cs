@@ -94,6 +94,8 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
 		public Vector2 GetTextureOffset(string name) { return offsets.TryGetValue(name, out var v) ? v : Vector2.zero; }
+		// The stand-in's own, for the host's print: the offsets set and the main scale.
+		public override string ToString() { return string.Join(", ", offsets.Select(o => o.Key + " " + o.Value)) + ", scale " + mainTextureScale; }
 	}
 
 	public class Renderer : Component
