@@ -249,11 +249,12 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			objects.Clear(); destroys.Clear(); scenes.Clear(); down.Clear(); held.Clear(); touches.Clear(); seen.Clear();
 			Drawn = new List<Item>(); click = null; pendingLevel = null; building = false; QuitRequested = false;
 			Accel = Vector3.zero; Step = 0.02f; Time.timeScale = 1f; Time.time = 0f; Time.frameCount = 0;
 			Screen.width = 1920; Screen.height = 1080; GUI.depth = 0; GUI.color = Color.white;
-			Application.loadedLevelName = ""; PlayerPrefs.DeleteAll(); Random.seed = 0; Soomla.Store.SoomlaEvents.SetPaid(0, 0);
+			Application.loadedLevelName = ""; PlayerPrefs.DeleteAll(); Random.seed = 0;
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
