@@ -93,18 +93,21 @@ public class CharacterInteractor : MonoBehaviour
 			ItemType = 1;
 			ResetScan = 5;
 			ButtonText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(UMLang.OpenT, "/"), UMLang.CloseT);
+			LastItemHit = hit;
 		}
 		if (hit.collider.tag == "TakeItem")
 		{
 			ItemType = 1;
 			ResetScan = 5;
 			ButtonText = UMLang.TakeT;
+			LastItemHit = hit;
 		}
 		if (hit.collider.tag == "Comment" || hit.collider.tag == "MessBox")
 		{
 			ItemType = 1;
 			ResetScan = 5;
 			ButtonText = UMLang.LookT;
+			LastItemHit = hit;
 		}
 		if (hit.collider.tag == "SaveGame")
 		{
@@ -118,6 +121,7 @@ public class CharacterInteractor : MonoBehaviour
 			ResetScan = 5;
 			((NPCTalk)hit.collider.GetComponent(typeof(NPCTalk))).ShowSign();
 			ButtonText = UMLang.TalkT;
+			LastItemHit = hit;
 		}
 		// Items use type 5 and the hit is stored so the take button can destroy that object later.
 		if (hit.collider.tag == "Item")
@@ -136,9 +140,7 @@ public class CharacterInteractor : MonoBehaviour
 		}
 		if (ItemType == 1 && (GUI.Button(Buttons, ButtonText, LocalGUI) || Input.GetKeyDown(KeyCode.E)))
 		{
-			// Uses the latest hit, which may differ from the object that set ItemType during the
-			// ResetScan window.
-			hit.collider.SendMessage("Click");
+			LastItemHit.collider.SendMessage("Click");
 		}
 		if (ItemType == 5 && (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || Input.GetKeyDown(KeyCode.E)))
 		{

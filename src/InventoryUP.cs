@@ -88,8 +88,7 @@ public class InventoryUP : MonoBehaviour
 	private int PressDelay;
 
 	/// <summary>
-	/// Current page. The arrows clamp it to 0..5, while OnGUI has pages up to 4 for the two-row
-	/// grid and up to 9 for the one-line grid.
+	/// Current page: up to 4 for the two-row grid and up to 9 for the one-line grid.
 	/// </summary>
 	private int ItemListing;
 
@@ -202,7 +201,7 @@ public class InventoryUP : MonoBehaviour
 					if (ArrowRightR.Contains(touchPosition) && PressDelay == 0)
 					{
 						PressDelay = 10;
-						if (ItemListing < 5)
+						if (ItemListing < (OneLineInvent ? 9 : 4))
 							ItemListing++;
 					}
 					// Only records the slot; the item is resolved in OnGUI, where the cell-to-item
@@ -256,7 +255,7 @@ public class InventoryUP : MonoBehaviour
 			}
 			if (ItemListing != 0)
 				GUI.DrawTexture(ArrowLeftR, ArrowLeft);
-			if (ItemListing != 5)
+			if (ItemListing != (OneLineInvent ? 9 : 4))
 				GUI.DrawTexture(ArrowRightR, ArrowRight);
 			if (EquippingCharacter == flag)
 				GUI.DrawTexture(PlaceForWeapon, PlaceForItem);

@@ -12,6 +12,7 @@ public class WarpDoor : MonoBehaviour
 	public void Click()
 	{
 		bool tr = true;
+		Connector.NextLevel();
 		if(IfQestComplited == false) {
 			if(FadeOut == false) Application.LoadLevel(LevelToLoad);	else FadeIn.FadeInOut(1.0f);
 		}	else {

@@ -121,6 +121,7 @@ public class WarpZone : MonoBehaviour
         UMItems.VisitedLocations[WarpID] = 1;
         UMStats.UsedWarpDoor = EntrNo;
         UMStats.UsedDynamicWarpDoor = WarpID;
+        Connector.NextLevel();
         Application.LoadLevel(LevelToLoad);
     }
 

@@ -98,6 +98,7 @@ namespace UnityEngine
 		internal bool Send(string methodName, object value, bool requireReceiver)
 		{
 			bool got = false;
+			if (!activeInHierarchy) return false;
 			foreach (var c in components.ToList())
 			{
 				var m = Engine.Method(c.GetType(), methodName, value != null);
