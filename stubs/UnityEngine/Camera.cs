@@ -35,7 +35,6 @@ namespace UnityEngine
 			get => customProjection ? projection : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
 			set { projection = value; customProjection = true; }
 		}
-		public void ResetProjectionMatrix() { customProjection = false; }
 
 		// Pixels from the bottom left; z is the distance along the camera's forward.
 		public Vector3 WorldToScreenPoint(Vector3 position)

@@ -22,18 +22,13 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !(o == null); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { if (obj != null) Engine.destroys.Add(obj); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
-		public static void DontDestroyOnLoad(Object obj) { }
 
-		public static Object Instantiate(Object original) { return Engine.Copy(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Copy(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original, null, null); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -43,7 +38,6 @@ namespace UnityEngine
 			Array.Copy(found, typed, found.Length);
 			return (Object[])typed;
 		}
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 	}
 
 	public sealed class GameObject : Object
@@ -54,7 +48,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -66,7 +59,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool InScene { get { return !destroyed && !transform.root.gameObject.prefab; } }
@@ -81,10 +73,8 @@ namespace UnityEngine
 		}
 
 		public Component AddComponent(Type type) { return Engine.Add(this, type, null); }
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
 		public void SendMessage(string methodName) { Send(methodName, null, true); }
 		public void SendMessage(string methodName, object value) { Send(methodName, value, true); }
@@ -154,7 +144,6 @@ namespace UnityEngine
 	{
 		internal bool started;
 		internal int guiDepth;
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component
@@ -163,7 +152,6 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Transform parent
 		{
@@ -177,7 +165,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public Vector3 position
 		{
@@ -190,16 +177,9 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 TransformPoint(Vector3 point) { return position + rotation * point; }
-		public Vector3 InverseTransformPoint(Vector3 point) { return Quaternion.Inverse(rotation) * (point - position); }
 		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
@@ -207,14 +187,12 @@ namespace UnityEngine
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
 		public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

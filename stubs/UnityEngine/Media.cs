@@ -14,10 +14,7 @@ namespace UnityEngine
 		public Texture2D(string name) { this.name = name; }
 	}
 
-	public class AudioClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -26,7 +23,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; Debug.Log("Audio: plays " + (clip == null ? "nothing" : clip.name)); }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class AnimationClip : Object
@@ -67,7 +63,6 @@ namespace UnityEngine
 			return true;
 		}
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out var s) && Time.time < s.startedAt + s.length; }
-		public bool isPlaying { get { return states.Keys.Any(IsPlaying); } }
 	}
 
 	public class Animator : Behaviour
@@ -76,16 +71,13 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Material
@@ -101,7 +93,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 }

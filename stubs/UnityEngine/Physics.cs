@@ -19,18 +19,12 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public CharacterController() { size = new Vector3(1, 2, 1); }
-		public bool isGrounded => true;
 
 		// Moves by speed x deltaTime on x and z, then reports each box it overlaps (a still one walks into none).
 		public bool SimpleMove(Vector3 speed)
 		{
 			Step(new Vector3(speed.x, 0, speed.z) * Time.deltaTime);
 			return true;
-		}
-		public CollisionFlags Move(Vector3 motion)
-		{
-			Step(motion);
-			return CollisionFlags.None;
 		}
 		void Step(Vector3 motion)
 		{
@@ -54,17 +48,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public class ControllerColliderHit
 	{
 		public CharacterController controller { get; internal set; }
 		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public Vector3 moveDirection { get; internal set; }
 		public float moveLength { get; internal set; }
 	}
@@ -72,13 +60,9 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity = Vector3.zero;
-		public Vector3 angularVelocity = Vector3.zero;
 		public bool isKinematic;
 		public float mass = 1;
-		// Stored only: the stand-in has no gravity.
-		public bool useGravity = true;
 		public void AddForce(Vector3 force) { velocity = velocity + force * (Time.fixedDeltaTime / mass); }
-		public void AddTorque(Vector3 torque) { angularVelocity = angularVelocity + torque * (Time.fixedDeltaTime / mass); }
 		internal override void EngineTick()
 		{
 			if (!isKinematic) transform.position = transform.position + velocity * Time.deltaTime;
@@ -90,22 +74,15 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point, normal;
 		public float distance;
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 	}
 
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-			Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
 			Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-			Raycast(ray, out _, maxDistance, layerMask);
 
 		// The nearest enabled box on an active object, in the mask, that the ray enters ahead of its
 		// origin within maxDistance; a box holding the origin is skipped.

@@ -20,20 +20,16 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 		public int fingerId;
-		public int tapCount;
 	}
 
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Engine.down.Contains(key); }
 		public static bool GetKey(KeyCode key) { return Engine.down.Contains(key) || Engine.held.Contains(key); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
 		public static bool GetKey(string name) { return GetKey(Key(name)); }
 		public static bool anyKeyDown { get { return Engine.down.Count > 0; } }
-		public static bool anyKey { get { return Engine.down.Count + Engine.held.Count > 0; } }
 		public static int touchCount { get { return Engine.touches.Count; } }
 		public static Touch GetTouch(int index) { return Engine.touches[index]; }
 		public static Vector3 acceleration { get { return Engine.Accel; } }
@@ -44,7 +40,6 @@ namespace UnityEngine
 	{
 		public int fontSize;
 		public TextAnchor alignment;
-		public bool wordWrap;
 	}
 
 	public static class GUI
@@ -53,12 +48,9 @@ namespace UnityEngine
 		public static Color color = Color.white;
 
 		static void Draw(string kind, Rect r, string text) { Engine.drawing.Add(new Engine.Item { Kind = kind, Rect = r, Text = text }); }
-		static string Name(Texture t) { return t == null ? "" : t.name; }
 
 		public static bool Button(Rect r, string text) { return Pressed("button", r, text); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, text); }
-		public static bool Button(Rect r, Texture image) { return Pressed("button", r, Name(image)); }
-		public static bool Button(Rect r, Texture image, GUIStyle style) { return Button(r, image); }
 		static bool Pressed(string kind, Rect r, string text)
 		{
 			Draw(kind, r, text);
@@ -68,8 +60,6 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) { Draw("label", r, text); }
 		public static void Label(Rect r, string text, GUIStyle style) { Label(r, text); }
-		public static void Label(Rect r, Texture image) { if (image != null) Draw("texture", r, image.name); }
-		public static void Label(Rect r, Texture image, GUIStyle style) { Label(r, image); }
 		public static void DrawTexture(Rect r, Texture image) { if (image != null) Draw("texture", r, image.name); }
 	}
 
@@ -104,9 +94,7 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 
 		/// <summary>The stand-in's own: one "type key value" line a key (type i, f or s).</summary>
 		public static void LoadFile(string path)
