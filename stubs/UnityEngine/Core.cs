@@ -78,7 +78,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Send(methodName, null, true); }
 		public void SendMessage(string methodName, object value) { Send(methodName, value, true); }
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null); }
 		public void SendMessageUpwards(string methodName, object value)
 		{
 			bool got = false;
@@ -121,7 +120,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
 		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
 		internal virtual void EngineTick() { }
 	}
