@@ -6,8 +6,8 @@ using Xunit;
 // Issue 5: J6 save game, J7 load game, J8 survival stats, J10 using items, J25 NPCs kept and followers.
 public class Issue5_Tests
 {
-	// The level "Town" (as in host/jobs/J06.txt): the hero made by Connector at WarpExit with a hand
-	// bone, Bob (an NPC) made at BobPoint, a sword held as item 10, and a save point ahead of 2,0,9.
+	// The level "Town": the hero made by Connector at WarpExit with a hand bone, Bob (an NPC) made
+	// at BobPoint, a sword held as item 10, and a save point ahead of 2,0,9.
 	const string Town = """
 		prefab Hero tag=Player
 		add Hero CharacterController
