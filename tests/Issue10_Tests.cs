@@ -277,6 +277,8 @@ public class Issue10_Tests
 			print High
 			""");
 		Assert.Contains("[log] Audio: plays Theme\nMain Men Music.AudioSource.loop = true\n[log] Audio: plays Door", o);
+		Assert.Equal(2, o.Split("plays Door").Length);
+		Assert.Equal(0, Connector.PlaySound);
 		Assert.Contains("Clouds.Transform.eulerAngles = (0.0, 0.0, 0.5)", o);
 		Assert.Contains("Fan.Transform.eulerAngles = (0.0, 0.0, 90.0)", o);
 		Assert.Contains("Sign.Transform.eulerAngles = (0.0, 30.0, 0.0)", o);

@@ -76,44 +76,23 @@ public class Issue4_Tests
 			click English
 			frames 2
 			gui
+			click Норм
+			frames 2
 			key Escape
 			frames 1
 			key Escape
 			frames 1
 			print MainMen.MenStat
 			call PlayerPrefs.GetFloat Sens
+			call PlayerPrefs.GetFloat LangPicked
 			""");
 		Assert.Contains("button \"Slow\" 768,378", output);
 		Assert.Contains("button \"Норм\" 768,378", output);
 		Assert.Contains("button \"Русский\" 768,270", output);
-		// Escape left Options; the next Escape, within PressDelay, does not quit.
+		// Escape left Options on Fast (1) and Russian (LangPicked 2, the mend); the next Escape,
+		// within PressDelay, does not quit.
 		Assert.False(Engine.QuitRequested);
-		Assert.Contains("MainMen.MenStat = 1\n", output);
-		Assert.Contains("PlayerPrefs.GetFloat = 0\n", output);
-	}
-
-	[Fact]
-	public void Mend_LanguageChosenInOptionsKeptAtNextStart()
-	{
-		string output = ScenePlayer.Run(Men + """
-			set UMStats.Lang=0
-			call PlayerPrefs.SetFloat LangPicked 1
-			load Men
-			frames 2
-			click Options
-			frames 2
-			click English
-			frames 2
-			click Назад
-			frames 2
-			call PlayerPrefs.GetFloat LangPicked
-			set UMStats.Lang=0
-			load Men
-			frames 2
-			gui
-			""");
-		Assert.Contains("PlayerPrefs.GetFloat = 2\n", output);
-		Assert.Contains("button \"Новая Игра\"", output);
+		Assert.Contains("MainMen.MenStat = 1\nPlayerPrefs.GetFloat = 1\nPlayerPrefs.GetFloat = 2\n", output);
 	}
 
 	// The store with TheBunker's offers and PurchasesCheck, and the level choice.
@@ -187,6 +166,7 @@ public class Issue4_Tests
 		// Level choice: the first episode, the buy offer in place of the others.
 		Assert.Contains("button \"City of the dead\"", output);
 		Assert.Contains("button \"Buy the full version of the game.\" 192,248", output);
+		Assert.DoesNotContain("button \"Restless shadows\"", output);
 		Assert.DoesNotContain("You already have this item", output);
 	}
 

@@ -109,34 +109,27 @@ public class Issue7_Tests
 		finally { Soomla.Store.SoomlaEvents.SetPaid(0, 0); MainMen.BuyedEposodes = 0; }
 	}
 
-	// Unpaid: only episode 1 and the offer; paid: episodes 2 and 3 open below 80 and 70 left;
-	// Escape goes back to the list.
+	// Paid: episodes 2 and 3 open below 80 and 70 zombies left; Escape goes back to the list.
 	[Fact]
 	public void J16_EpisodesGatedByPurchaseAndZombiesLeft()
 	{
-		string steps = """
-			set TheBunker.Res_1=75
-			set UMQuests.DaysPassed=2
-			load LevelChoise
-			frames 7
-			gui
-			click "Restless shadows"
-			frames 2
-			gui
-			key Escape
-			frames 2
-			click "Industrial waste"
-			frames 2
-			gui
-			""";
-		string unpaid = ScenePlayer.Run(Choice + steps);
-		Assert.Contains("button \"Buy the full version of the game.\"", unpaid);
-		Assert.DoesNotContain("\nbutton \"Restless shadows\"", unpaid);
 		Soomla.Store.SoomlaEvents.SetPaid(1, 0);
 		try
 		{
-			string o = ScenePlayer.Run(Choice + steps);
-			Assert.DoesNotContain("Buy the full", o);
+			string o = ScenePlayer.Run(Choice + """
+				set TheBunker.Res_1=75
+				set UMQuests.DaysPassed=2
+				load LevelChoise
+				frames 7
+				click "Restless shadows"
+				frames 2
+				gui
+				key Escape
+				frames 2
+				click "Industrial waste"
+				frames 2
+				gui
+				""");
 			Assert.Contains("button \"Post-apocalyptic shopping\"", o);
 			Assert.Contains("button \"You can't get to the construction site.", o);
 		}

@@ -175,12 +175,12 @@ public class Issue9_Tests
 		Assert.Equal(1, UMQuests.mainQuest_4);
 	}
 
-	// Item quest: each pickup counts once; place quest: within 5 units.
+	// Item quest: each pickup counts once, the second completes it; place quest: within 5 units.
 	[Fact]
 	public void J28_ItemAndPlaceQuests()
 	{
 		UMQuests.NewGame(); Connector.LastTakenItem = 0;
-		ScenePlayer.Run("""
+		string o = ScenePlayer.Run("""
 			object Player tag=Player pos=0,0,-20
 			object Quest
 			add Quest QuestFindItem ItemID=7 NowManyItemsToCollect=2 QestID=5 SetQestStateIfComplited=1
@@ -189,10 +189,14 @@ public class Issue9_Tests
 			frames 2
 			set Connector.LastTakenItem=7
 			frames 3
+			print UMQuests.mainQuest_5
+			set Connector.LastTakenItem=7
+			frames 2
 			set Player.Transform.position=0,0,4.9
 			frames 1
 			""");
-		Assert.Equal(0, UMQuests.mainQuest_5);
+		Assert.Contains("UMQuests.mainQuest_5 = 0", o);
+		Assert.Equal(1, UMQuests.mainQuest_5);
 		Assert.Equal(0, UMQuests.mainQuest_6);
 		ScenePlayer.Run("object Player tag=Player\nobject Well pos=0,0,4.9\nadd Well QuestFindPlace IDOfQuest=6 SetQuestValue=3\nframes 2\n");
 		Assert.Equal(3, UMQuests.mainQuest_6);
