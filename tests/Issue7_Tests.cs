@@ -6,6 +6,9 @@ public class Issue7_Tests
 {
 	const string Sys = "object Sys\nadd Sys UMStats RamTexture=tex:Frame\nadd Sys UMLang\n";
 
+	// Each test starts in English with no level ending, whatever ran before.
+	public Issue7_Tests() { UMStats.Lang = 0; FadeInReset(); }
+
 	// The level choice with the billing stand-in polled by PurchasesCheck (every 5 s).
 	const string Choice = "scene LevelChoise\n" + Sys + """
 		add Sys PurchasesCheck
