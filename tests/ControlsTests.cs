@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs J31-J34: controls, cameras, coins and menu kit, sound and scenery, through the host.
-public class Issue10_Tests
+/// <summary>Controls (J31), cameras (J32), coins and menu kit (J33), sound and scenery (J34).</summary>
+public class ControlsTests
 {
 	const string Clear = """
 		set UMStats.Paused=false

@@ -1,6 +1,7 @@
 using Xunit;
 
-public class Issue8_Tests
+/// <summary>Interaction (J20), doors and crates (J21), pickups (J22), comments and boxes (J23), NPC dialogue (J24).</summary>
+public class InteractionTests
 {
 	const string Base = """
 		set UMStats.Lang=0

@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: J6 save game, J7 load game, J8 survival stats, J10 using items, J25 NPCs kept and followers.
-public class Issue5_Tests
+/// <summary>Save game (J6), load game (J7), survival stats (J8), using items (J10), NPCs kept and followers (J25).</summary>
+public class SaveLoadTests
 {
 	// The level "Town": the hero made by Connector at WarpExit with a hand bone, Bob (an NPC) made
 	// at BobPoint, a sword held as item 10, and a save point ahead of 2,0,9.

@@ -1,13 +1,13 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 7: J16 campaign days and level choice (TheBunker), J18 warps, J19 player spawn (Connector).
-public class Issue7_Tests
+/// <summary>The campaign: days and level choice (J16), warps (J18), player spawn (J19).</summary>
+public class CampaignTests
 {
 	const string Sys = "object Sys\nadd Sys UMStats RamTexture=tex:Frame\nadd Sys UMLang\n";
 
 	// Each test starts in English with no level ending, whatever ran before.
-	public Issue7_Tests() { UMStats.Lang = 0; FadeInReset(); }
+	public CampaignTests() { UMStats.Lang = 0; FadeInReset(); }
 
 	// The level choice with the billing stand-in polled by PurchasesCheck (every 5 s).
 	const string Choice = "scene LevelChoise\n" + Sys + """

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs J26-J30: monsters, spawning, quests, shooting, melee equipment (issue 9).
-public class Issue9_Tests
+/// <summary>Monsters (J26), spawning (J27), quests (J28), shooting (J29), melee equipment (J30).</summary>
+public class CombatTests
 {
 	const string Player = "object Player tag=Player pos=50,0,0\n";
 

@@ -1,8 +1,8 @@
-// Issue 4: jobs J1-J5 (main menu and language, options, store and purchases, ads, new game).
 using UnityEngine;
 using Xunit;
 
-public class Issue4_Tests
+/// <summary>The main menu: language (J1), options (J2), store and purchases (J3), ads (J4), new game (J5).</summary>
+public class MenuTests
 {
 	// The menu scene's objects, and the menu scene; extra lines go after it.
 	const string MenObjects = """

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class Issue6_Tests
+/// <summary>Inventory (J9), message line and boxes (J11), pause and death menus (J12), HUD bars (J13), character menu (J14), bunker upgrades (J15), level flow (J17).</summary>
+public class OverlayTests
 {
 	// An inventory with items 1..n held (count i), pictures for the ids given; UI statics reset.
 	static void Items(int n, params int[] pics)
