@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The campaign: days and level choice (J16), warps (J18), player spawn (J19).</summary>
+/// <summary>The campaign and its levels: days and level choice (J16), level flow (J17), warps (J18), player spawn (J19).</summary>
 public class CampaignTests
 {
 	const string Sys = "object Sys\nadd Sys UMStats RamTexture=tex:Frame\nadd Sys UMLang\n";
@@ -185,6 +185,47 @@ public class CampaignTests
 		FadeInReset();
 		int more = int.Parse(Regex.Match(o, "label \" \\+ (\\d)\"").Groups[1].Value);
 		Assert.Contains("TheBunker.Res_1 = " + (60 - 12 + more), o);
+	}
+
+	[Fact]
+	public void J17_LevelFlow()
+	{
+		FadeIn.LBCT = "Day 1"; FadeIn.CTex = ""; FadeIn.DoBu = "";
+		string o = ScenePlayer.Run("""
+			scene Street
+			object Fade
+			add Fade FadeIn background=tex:Black LevelToLoadAfterFadeout=Bunker
+			end
+			scene Bunker
+			object Cam tag=MainCamera pos=0,1,-10
+			add Cam Camera
+			object Sign pos=0,1,0
+			add Sign Renderer
+			add Sign FloatingTxt FloatingTextENG=Shelter
+			end
+			object Levels
+			add Levels UMLang
+			add Levels Multilevel Level_2name=Street
+			frames 1
+			call Multilevel.LoadLevel 2
+			frames 100
+			print UMStats.Paused
+			gui
+			frames 100
+			print UMStats.Paused
+			call FadeIn.FadeInOut 1
+			frames 300
+			click Continue
+			frames 2
+			gui
+			set Sign.Transform.position=0,1,-20
+			frames 2
+			print Sign.FloatingTxt.enabled
+			gui
+			""");
+		Assert.Contains("UMStats.Paused = true\ntexture Black 0,0 1920x1080\nlabel \"Day 1\"", o);
+		Assert.Contains("UMStats.Paused = false", o);
+		Assert.EndsWith("label \"Shelter\" 960,540 576x108\nSign.FloatingTxt.enabled = true\n", o);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu: language (J1), options (J2), store and purchases (J3), ads (J4), new game (J5).</summary>
+/// <summary>Menus: language (J1), options (J2), store and purchases (J3), ads (J4), new game (J5), the coins and menu kit (J33).</summary>
 public class MenuTests
 {
 	// The menu scene's objects, and the menu scene; extra lines go after it.
@@ -269,5 +269,117 @@ public class MenuTests
 		Assert.Equal(0, UMQuests.mainQuest);
 		Assert.Equal(0, UMQuests.DaysPassed);
 		Assert.Equal(new[] { 100, 0, 50, 20 }, new[] { TheBunker.Res_1, TheBunker.Res_2, TheBunker.Res_3, TheBunker.Res_4 });
+	}
+
+	[Fact]
+	public void J33_CoinsStarsMenuButtonsTipsLanguage()
+	{
+		string o = ScenePlayer.Run("""
+			set Stat.BackTimer=0
+			set Stat.AP1=0
+			call PlayerPrefs.SetFloat CoinsTotal 100
+			call PlayerPrefs.SetInt LevelScore_2 70
+			scene M
+			object Menu
+			add Menu Stat BackAndExit=true
+			add Menu ChoiseLang
+			add Menu CoinsHandler Ramka=tex:Frame CoinPic=tex:Coin "CantBuyUpgradeText=No coins|Нет монет"
+			object En
+			add En UniButton ButtonName=English AppearIfMenuStatus=-9999 MenuStatusIfPressed=-9997 ButtonWidth=0.3 ButtonHigh=0.1
+			object Play
+			add Play UniButton ButtonName=Play AppearIfMenuStatus=0 MenuStatusIfPressed=3 AdditionalParameter=7 ButtonWidth=0.3 ButtonHigh=0.1 InsertButtonWidth=0.35
+			object Tip
+			add Tip UniTip TipText=Hint TipWidth=0.4 TipHigh=0.05 InsertTipHigh=0.8
+			object S2
+			object S3
+			object Stars
+			add Stars Stars ShowOnQuest=2 PoitsForStars=50,70,90 a=@S2|@S2|@S3
+			end
+			load M
+			frames 6
+			print Stat.MenState
+			print S3
+			click English
+			frames 100
+			gui
+			click Hint
+			frames 2
+			click Play
+			frames 1
+			print Stat.AP1
+			call CoinsHandler.GiveCoin 50
+			call CoinsHandler.TakeCoin 500
+			call CoinsHandler.BuyItem 3 40
+			call CoinsHandler.BuyItem 3 1000
+			print UMMessageLine.textStreeng
+			call CoinsHandler.SellItem 3
+			call CoinsHandler.GiveAltCoin 5
+			set CoinsHandler.CurScore=85
+			call CoinsHandler.EndLevel 2
+			set CoinsHandler.CurScore=60
+			call CoinsHandler.EndLevel 2
+			frames 1
+			call CoinsHandler.UpgradeScr Up 200 tex:P null 5 Buy Short
+			gui
+			click 1440 907
+			call CoinsHandler.UpgradeScr Up 50 tex:P null 5 Buy Short
+			load M
+			frames 1
+			print CoinsHandler.CoinsTotal
+			print CoinsHandler.Item
+			print CoinsHandler.LevelScore[2]
+			print Stat.MenState
+			set Stat.MenState=3
+			key Escape
+			frames 11
+			print Stat.MenState
+			key Escape
+			frames 1
+			""");
+		Assert.Contains("Stat.MenState = -9999", o);
+		Assert.Contains("S3 = (0.0, 0.0, 0.0) inactive", o);
+		Assert.Contains("label \"100\" 1478,54 384x96", o);
+		Assert.Contains("button \"Hint\" 0,864 768x96", o);
+		Assert.Contains("button \"Play\" 500,0 576x108", o);
+		Assert.Contains("Stat.AP1 = 7", o);
+		Assert.Contains("UMMessageLine.textStreeng = No coins", o);
+		Assert.Contains("label \"Short\" 1152,864", o);
+		Assert.Contains("CoinsHandler.CoinsTotal = 60", o);
+		Assert.Contains("CoinsHandler.Item = 0|0|0|0|0|1|0|0|0|0", o);
+		Assert.Contains("CoinsHandler.LevelScore[2] = 85", o);
+		Assert.Contains("Stat.MenState = 0\nStat.MenState = 0", o);
+		Assert.True(Engine.QuitRequested);
+		Assert.Equal(5, CoinsHandler.AlterCoinsTotal);
+		Assert.Equal(2, PlayerPrefs.GetInt("LangChosenSet"));
+	}
+
+	// UniButton shows at, above or below its state by its flags; Escape leaves states below -1 alone.
+	[Fact]
+	public void J33_ButtonRangesAndEscapeIgnoredBelowMinusOne()
+	{
+		string o = ScenePlayer.Run("""
+			set Stat.BackTimer=0
+			object M
+			add M Stat BackAndExit=true
+			object A
+			add A UniButton ButtonName=More AppearIfMenuStatus=3 DoNotDisappearIfMore=true ButtonWidth=0.1 ButtonHigh=0.1
+			object B
+			add B UniButton ButtonName=Less AppearIfMenuStatus=3 DoNotDisappearIfLess=true ButtonWidth=0.1 ButtonHigh=0.1
+			object C
+			add C UniButton ButtonName=Always DoNotDisappearIfMore=true DoNotDisappearIfLess=true ButtonWidth=0.1 ButtonHigh=0.1
+			set Stat.MenState=5
+			frames 7
+			gui
+			set Stat.MenState=-9999
+			key Escape
+			frames 1
+			print Stat.MenState
+			gui
+			""");
+		Assert.Contains("button \"More\"", o);
+		Assert.Equal(2, o.Split("\"Less\"").Length);
+		Assert.Equal(3, o.Split("\"Always\"").Length);
+		Assert.Contains("Stat.MenState = -9999", o);
+		Assert.False(Engine.QuitRequested);
 	}
 }

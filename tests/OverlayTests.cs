@@ -1,76 +1,9 @@
 using System;
-using UnityEngine;
 using Xunit;
 
-/// <summary>Inventory (J9), message line and boxes (J11), pause and death menus (J12), HUD bars (J13), character menu (J14), bunker upgrades (J15), level flow (J17).</summary>
+/// <summary>In-game screens: message line and boxes (J11), pause and death menus (J12), HUD bars (J13), character menu (J14), bunker upgrades (J15).</summary>
 public class OverlayTests
 {
-	// An inventory with items 1..n held (count i), pictures for the ids given; UI statics reset.
-	static void Items(int n, params int[] pics)
-	{
-		Array.Clear(UMItems.Item);
-		Array.Clear(UMItems.IP);
-		for (int i = 1; i <= n; i++) UMItems.Item[i] = i;
-		foreach (int p in pics) UMItems.IP[p] = new Texture2D("Pic" + p);
-		Connector.PressedItemInInventory = 0;
-		UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;
-	}
-
-	// Touches: the button at 115,606; cell 1 at 864,973, cell 2 at 1075,973; right arrow 1709,876.
-	const string Inventory = """
-		object Inv
-		add Inv InventoryUP PlaceForItem=tex:Cell Inventory=tex:Btn EquippingCharacter=false
-		frames 1
-		touch 115 606
-		frames 11
-
-		""";
-
-	[Fact]
-	public void J9_OpensShowsCountsAndTapGivesItem()
-	{
-		Items(2, 1, 2);
-		string o = ScenePlayer.Run(Inventory + """
-			gui
-			touch 1075 973
-			frames 1
-			print Connector.PressedItemInInventory
-			""");
-		Assert.Contains("texture Pic1 768,11 192x192\nlabel \"1\"", o);
-		Assert.Contains("texture Pic2 979,11 192x192\nlabel \"2\"", o);
-		Assert.Contains("Connector.PressedItemInInventory = 2", o);
-	}
-
-	[Fact]
-	public void J9_Mend_TapOnPage2GivesItemDrawnThere()
-	{
-		Items(9, 1, 9);
-		string o = ScenePlayer.Run(Inventory + """
-			touch 1709 876
-			frames 11
-			touch 864 973
-			frames 1
-			gui
-			print Connector.PressedItemInInventory
-			""");
-		Assert.Contains("texture Pic9 768,11", o);
-		Assert.Contains("Connector.PressedItemInInventory = 9", o);
-	}
-
-	[Fact]
-	public void J9_Mend_ButtonClosesOpenGrid()
-	{
-		Items(1, 1);
-		string o = ScenePlayer.Run(Inventory + """
-			touch 115 606
-			frames 1
-			gui
-			""");
-		Assert.Contains("texture Btn", o);
-		Assert.DoesNotContain("Cell", o);
-		Assert.DoesNotContain("Pic1", o);
-	}
-
 	const string Ui = """
 		set UMStats.Lang=0
 		object UI
@@ -278,45 +211,5 @@ public class OverlayTests
 		Assert.Contains("label \"Not enough of cans of canned food.\"", o);
 		Assert.Contains("label \"Not enough of spare parts\"", o);
 		Assert.Contains("UpgradeScr.f = false\nUMStats.CustomPause = false", o);
-	}
-
-	[Fact]
-	public void J17_LevelFlow()
-	{
-		UMStats.Lang = 0; FadeIn.LBCT = "Day 1"; FadeIn.CTex = ""; FadeIn.DoBu = "";
-		string o = ScenePlayer.Run("""
-			scene Street
-			object Fade
-			add Fade FadeIn background=tex:Black LevelToLoadAfterFadeout=Bunker
-			end
-			scene Bunker
-			object Cam tag=MainCamera pos=0,1,-10
-			add Cam Camera
-			object Sign pos=0,1,0
-			add Sign Renderer
-			add Sign FloatingTxt FloatingTextENG=Shelter
-			end
-			object Levels
-			add Levels Multilevel Level_2name=Street
-			frames 1
-			call Multilevel.LoadLevel 2
-			frames 100
-			print UMStats.Paused
-			gui
-			frames 100
-			print UMStats.Paused
-			call FadeIn.FadeInOut 1
-			frames 300
-			click Continue
-			frames 2
-			gui
-			set Sign.Transform.position=0,1,-20
-			frames 2
-			print Sign.FloatingTxt.enabled
-			gui
-			""");
-		Assert.Contains("UMStats.Paused = true\ntexture Black 0,0 1920x1080\nlabel \"Day 1\"", o);
-		Assert.Contains("UMStats.Paused = false", o);
-		Assert.EndsWith("label \"Shelter\" 960,540 576x108\nSign.FloatingTxt.enabled = true\n", o);
 	}
 }

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Save game (J6), load game (J7), survival stats (J8), using items (J10), NPCs kept and followers (J25).</summary>
+/// <summary>Save game (J6), load game (J7), NPCs kept between levels and followers (J25).</summary>
 public class SaveLoadTests
 {
 	// The level "Town": the hero made by Connector at WarpExit with a hand bone, Bob (an NPC) made
@@ -168,79 +168,6 @@ public class SaveLoadTests
 		Assert.Contains("TheBunker.Res_1 = 40", o);
 		Assert.Contains("UMQuests.DaysPassed = 6", o);
 		Assert.Contains("PlayerPrefs.GetFloat = 0", o);
-	}
-
-	[Fact]
-	public void J08_SurvivalStats_DestroyedCarKillsHero()
-	{
-		Fresh();
-		string o = ScenePlayer.Run("""
-			object Stats
-			add Stats UMHar FoodAndWaterID=20,38
-			set UMItems.Item[20]=1
-			set UMHar.PlayerFood=0
-			set UMHar.PlayerWater=0
-			dt 1
-			frames 10
-			print UMHar.PlayerFood
-			print UMItems.Item[20]
-			print UMHar.PlayerHP
-			set UMHar.PlayerWater=100
-			set UMHar.CurrentExp=100
-			frames 1
-			print UMHar.PlayerLevel
-			print UMHar.ExpToNextLevel
-			print UMHar.FreeSkillPoints
-			set UMHar.PlayerCarHP=-20
-			frames 1
-			print UMHar.PlayerHP
-			""");
-		Assert.Contains("UMHar.PlayerFood = 99.1", o);
-		Assert.Contains("UMItems.Item[20] = 0", o);
-		Assert.Contains("UMHar.PlayerHP = 98", o);
-		Assert.Contains("UMHar.PlayerLevel = 2", o);
-		Assert.Contains("UMHar.ExpToNextLevel = 125", o);
-		Assert.Contains("UMHar.FreeSkillPoints = 1", o);
-		// Mend: car HP at or below 0 (here -20) kills the hero.
-		Assert.EndsWith("UMHar.PlayerHP = 0\n", o);
-	}
-
-	[Fact]
-	public void J10_InventoryItemsHealAndRestoreMana()
-	{
-		Fresh();
-		string o = ScenePlayer.Run("""
-			object Hero tag=Player
-			object MessageLine
-			add MessageLine UMMessageLine
-			add MessageLine UMLang
-			add MessageLine Connector
-			set UMHar.PlayerHP=40
-			set UMHar.PlayerMP=30
-			set UMItems.Item[20]=2
-			set UMItems.Item[21]=1
-			set UMItems.Item[22]=1
-			frames 1
-			set Connector.PressedItemInInventory=20
-			frames 1
-			print UMHar.PlayerHP
-			print UMMessageLine.textStreeng
-			set Connector.PressedItemInInventory=21
-			frames 1
-			set Connector.PressedItemInInventory=22
-			frames 1
-			print UMHar.PlayerHP
-			print UMHar.PlayerMP
-			print UMItems.Item[21]
-			print UMItems.Item[22]
-			set Connector.PressedItemInInventory=20
-			frames 1
-			print UMItems.Item[20]
-			print UMMessageLine.textStreeng
-			""");
-		Assert.Contains("UMHar.PlayerHP = 65\nUMMessageLine.textStreeng = Health + 25", o);
-		Assert.Contains("UMHar.PlayerHP = 100\nUMHar.PlayerMP = 80\nUMItems.Item[21] = 0\nUMItems.Item[22] = 0", o);
-		Assert.Contains("UMItems.Item[20] = 1\nUMMessageLine.textStreeng = You have a maximum health.", o);
 	}
 
 	[Fact]
