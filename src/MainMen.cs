@@ -234,7 +234,7 @@ public class MainMen : MonoBehaviour
 			{
 			}
 			// Only one of each pair is drawn, so a tap cycles the value once per frame. The
-			// language change here is saved as LangPicked on Back.
+			// language change here is saved as LangPicked, with Sens, on Back or Escape.
 			if (UMStats.Lang == 0 && GUI.Button(RightMen_Up, UMLang.English, MenGUI))
 				UMStats.Lang = 1;
 			if (UMStats.Lang == 1 && GUI.Button(RightMen_Up, UMLang.Russian, MenGUI))
@@ -263,8 +263,8 @@ public class MainMen : MonoBehaviour
 		}
 		if (MenStat == 2 || MenStat == 11)
 		{
-			// From the store this block also runs and saves Sens. By the time the next block
-			// checks, MenStat is already 1, so it does not fire a second time.
+			// Back or Escape saves Sens and the language, from the store too. By the time the
+			// next block checks, MenStat is already 1, so it does not fire a second time.
 			if (GUI.Button(ExitR, UMLang.Back, MenGUI) || Input.GetKeyDown(KeyCode.Escape))
 			{
 				MenStat = 1;

@@ -125,7 +125,10 @@ public class StatsBars : MonoBehaviour
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.ManaT, UMStats.SLO);
+			if (!LargeIndicators)
+			{
+				GUI.Label(Bars[1], UMLang.ManaT, UMStats.SLO);
+			}
 		}
 		// The car mode fills the second bar with gas but reuses MPLineTexture for it.
 		if (Indicators == Mode.CarHP_Gasoline)
@@ -134,7 +137,10 @@ public class StatsBars : MonoBehaviour
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.Gas, UMStats.SLO);
+			if (!LargeIndicators)
+			{
+				GUI.Label(Bars[1], UMLang.Gas, UMStats.SLO);
+			}
 		}
 		if (Indicators == Mode.HP_Food_Water)
 		{
@@ -142,7 +148,10 @@ public class StatsBars : MonoBehaviour
 			{
 			    GUI.DrawTexture(SecondBarLine, MPLineTexture);
 			}
-		    if (!LargeIndicators) GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
+			if (!LargeIndicators)
+			{
+				GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
+			}
 			if (Score == b && !LargeIndicators)
 			{
 				GUI.Label(Bars[3], UMLang.Score + ": " + UMHar.CurrScore, UMStats.SWLO);

@@ -690,27 +690,27 @@ public class TheBunker : MonoBehaviour
 						MenStat = 100;
 						}
 					GUI.DrawTexture(LevelNameR, UMStats.RTe);
-				// Like episodes 72 and 73, the Cemetery and boss buttons sit inside the Res_1 gate (the
-				// else above, closed after them).
-				if (UMQuests.CheckQuest(6) != 0)
-					{
-					GUI.DrawTexture(LevelNameR_1, UMStats.RTe);
-					if (GUI.Button(this.LevelNameR_1, UMLang.Cemetery, this.LocalGUI))
+					// Like episodes 72 and 73, the Cemetery and boss buttons sit inside the Res_1 gate (the
+					// else above, closed after them).
+					if (UMQuests.CheckQuest(6) != 0)
 						{
-						Multilevel.LoadLevel(5);
-						MenStat = 100;
+						GUI.DrawTexture(LevelNameR_1, UMStats.RTe);
+						if (GUI.Button(this.LevelNameR_1, UMLang.Cemetery, this.LocalGUI))
+							{
+							Multilevel.LoadLevel(5);
+							MenStat = 100;
+							}
 						}
-					}
-				if (UMItems.Item[37] > 19)
-					{
-					GUI.DrawTexture(LevelNameR_2, UMStats.RTe);
-					if (GUI.Button(this.LevelNameR_2, UMLang.BossFight, this.LocalGUI))
+					if (UMItems.Item[37] > 19)
 						{
-						Multilevel.LoadLevel(6);
-						MenStat = 100;
-						UMItems.Item[37] = (UMItems.Item[37] - 20);
+						GUI.DrawTexture(LevelNameR_2, UMStats.RTe);
+						if (GUI.Button(this.LevelNameR_2, UMLang.BossFight, this.LocalGUI))
+							{
+							Multilevel.LoadLevel(6);
+							MenStat = 100;
+							UMItems.Item[37] = (UMItems.Item[37] - 20);
+							}
 						}
-					}
 					}
 				}
 			// Escape returns to the episode list, value 70. MenStat 100 marks that a level load
