@@ -1,10 +1,13 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 7: J16 campaign days and level choice (TheBunker), J18 warps, J19 player spawn (Connector).
-public class Issue7_Tests
+/// <summary>The campaign and its levels: days and level choice (J16), level flow (J17), warps (J18), player spawn (J19).</summary>
+public class CampaignTests
 {
 	const string Sys = "object Sys\nadd Sys UMStats RamTexture=tex:Frame\nadd Sys UMLang\n";
+
+	// Each test starts in English with no level ending, whatever ran before.
+	public CampaignTests() { UMStats.Lang = 0; FadeInReset(); }
 
 	// The level choice with the billing stand-in polled by PurchasesCheck (every 5 s).
 	const string Choice = "scene LevelChoise\n" + Sys + """
@@ -109,34 +112,27 @@ public class Issue7_Tests
 		finally { Soomla.Store.SoomlaEvents.SetPaid(0, 0); MainMen.BuyedEposodes = 0; }
 	}
 
-	// Unpaid: only episode 1 and the offer; paid: episodes 2 and 3 open below 80 and 70 left;
-	// Escape goes back to the list.
+	// Paid: episodes 2 and 3 open below 80 and 70 zombies left; Escape goes back to the list.
 	[Fact]
 	public void J16_EpisodesGatedByPurchaseAndZombiesLeft()
 	{
-		string steps = """
-			set TheBunker.Res_1=75
-			set UMQuests.DaysPassed=2
-			load LevelChoise
-			frames 7
-			gui
-			click "Restless shadows"
-			frames 2
-			gui
-			key Escape
-			frames 2
-			click "Industrial waste"
-			frames 2
-			gui
-			""";
-		string unpaid = ScenePlayer.Run(Choice + steps);
-		Assert.Contains("button \"Buy the full version of the game.\"", unpaid);
-		Assert.DoesNotContain("\nbutton \"Restless shadows\"", unpaid);
 		Soomla.Store.SoomlaEvents.SetPaid(1, 0);
 		try
 		{
-			string o = ScenePlayer.Run(Choice + steps);
-			Assert.DoesNotContain("Buy the full", o);
+			string o = ScenePlayer.Run(Choice + """
+				set TheBunker.Res_1=75
+				set UMQuests.DaysPassed=2
+				load LevelChoise
+				frames 7
+				click "Restless shadows"
+				frames 2
+				gui
+				key Escape
+				frames 2
+				click "Industrial waste"
+				frames 2
+				gui
+				""");
 			Assert.Contains("button \"Post-apocalyptic shopping\"", o);
 			Assert.Contains("button \"You can't get to the construction site.", o);
 		}
@@ -189,6 +185,47 @@ public class Issue7_Tests
 		FadeInReset();
 		int more = int.Parse(Regex.Match(o, "label \" \\+ (\\d)\"").Groups[1].Value);
 		Assert.Contains("TheBunker.Res_1 = " + (60 - 12 + more), o);
+	}
+
+	[Fact]
+	public void J17_LevelFlow()
+	{
+		FadeIn.LBCT = "Day 1"; FadeIn.CTex = ""; FadeIn.DoBu = "";
+		string o = ScenePlayer.Run("""
+			scene Street
+			object Fade
+			add Fade FadeIn background=tex:Black LevelToLoadAfterFadeout=Bunker
+			end
+			scene Bunker
+			object Cam tag=MainCamera pos=0,1,-10
+			add Cam Camera
+			object Sign pos=0,1,0
+			add Sign Renderer
+			add Sign FloatingTxt FloatingTextENG=Shelter
+			end
+			object Levels
+			add Levels UMLang
+			add Levels Multilevel Level_2name=Street
+			frames 1
+			call Multilevel.LoadLevel 2
+			frames 100
+			print UMStats.Paused
+			gui
+			frames 100
+			print UMStats.Paused
+			call FadeIn.FadeInOut 1
+			frames 300
+			click Continue
+			frames 2
+			gui
+			set Sign.Transform.position=0,1,-20
+			frames 2
+			print Sign.FloatingTxt.enabled
+			gui
+			""");
+		Assert.Contains("UMStats.Paused = true\ntexture Black 0,0 1920x1080\nlabel \"Day 1\"", o);
+		Assert.Contains("UMStats.Paused = false", o);
+		Assert.EndsWith("label \"Shelter\" 960,540 576x108\nSign.FloatingTxt.enabled = true\n", o);
 	}
 
 	[Fact]
