@@ -114,7 +114,7 @@ public class CampaignTests
 
 	// Paid: episodes 2 and 3 open below 80 and 70 zombies left; Escape goes back to the list.
 	[Fact]
-	public void J16_EpisodesGatedByPurchaseAndZombiesLeft()
+	public void J16_EpisodesGatedByZombiesLeft()
 	{
 		Soomla.Store.SoomlaEvents.SetPaid(1, 0);
 		try
@@ -233,6 +233,7 @@ public class CampaignTests
 	{
 		string o = ScenePlayer.Run("scene Street\n" + Sys + """
 			add Sys UMMessageLine
+			add Sys NPCHandler
 			object Player tag=Player pos=10,0,0
 			object ZoneA
 			add ZoneA WarpZone LevelToLoad=Yard EntrNo=1
@@ -242,6 +243,7 @@ public class CampaignTests
 			scene Yard
 			""" + "\n" + Sys + """
 			add Sys UMMessageLine
+			add Sys NPCHandler
 			add Sys TheBunker
 			object Player tag=Player pos=50,0,50
 			object Gate0 pos=5,0,5

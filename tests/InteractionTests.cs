@@ -64,6 +64,45 @@ public class InteractionTests
 		Assert.DoesNotContain("Open/Close", o);
 	}
 
+	// Mend: while the button stays after the ray leaves, E clicks the object that showed it, not
+	// nothing or the untagged wall now ahead; a pickup hidden by its Click is not taken twice.
+	[Fact]
+	public void J20_Mend_ButtonClicksWhatShowedIt()
+	{
+		string o = ScenePlayer.Run(Base + """
+			object Player tag=Player
+			add Player CharacterInteractor
+			object Note tag=Comment pos=0,1,2
+			add Note BoxCollider
+			add Note Comment CommentLang0="A note"
+			object Wall pos=2,1,0
+			add Wall BoxCollider
+			add Wall Comment CommentLang0="A wall"
+			object Can tag=TakeItem pos=0,1,-2
+			add Can BoxCollider
+			add Can TakeItem ItemsID=5|0 ItemsQuantity=1|0
+			set UMItems.Item[5]=0
+			frames 2
+			set Player.Transform.eulerAngles=0,270,0
+			key E
+			frames 1
+			print UMMessageLine.textStreeng
+			set Player.Transform.eulerAngles=0,90,0
+			key E
+			frames 1
+			print UMMessageLine.textStreeng
+			set Player.Transform.eulerAngles=0,180,0
+			frames 1
+			key E
+			frames 1
+			key E
+			frames 1
+			print UMItems.Item[5]
+			""");
+		Assert.Contains("UMMessageLine.textStreeng = A note\nUMMessageLine.textStreeng = A note\nUMItems.Item[5] = 1", o);
+		Assert.DoesNotContain("[error]", o);
+	}
+
 	// J20: a touch casts a ray from the camera and sends Click within ClickDistance; in FPS mode the
 	// interactor casts from the camera and a touched Monster turns the player towards it.
 	[Fact]

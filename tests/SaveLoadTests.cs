@@ -179,37 +179,49 @@ public class SaveLoadTests
 			add Hero CharacterController
 			prefab Bob tag=NPC
 			add Bob Monster
+			prefab Rex tag=Monster
+			add Rex Monster
 			scene Town
 			object WarpExit
 			object BobPoint pos=8,0,5
+			object RexPoint pos=-8,0,5
 			object Manager
 			add Manager Connector PlayerPrefab=@Hero
-			add Manager NPCHandler NPCPrefabs=@Bob NPCStartPonts=@BobPoint
+			add Manager NPCHandler NPCPrefabs=@Bob|@Rex NPCStartPonts=@BobPoint|@RexPoint
+			object Zone pos=0,0,20
+			add Zone WarpZone LevelToLoad=Farm
 			end
 			scene Farm
 			object WarpExit pos=20,0,20
 			object Manager
 			add Manager Connector PlayerPrefab=@Hero
-			add Manager NPCHandler NPCPrefabs=@Bob
+			add Manager NPCHandler NPCPrefabs=@Bob|@Rex
+			object Door
+			add Door WarpDoor LevelToLoad=Town
 			end
 			load Town
 			frames 2
 			print Bob(Clone)
 			set Bob(Clone).Transform.position=3,0,4
-			send Bob(Clone) FollowPlayer true
 			call NPCHandler.SaveCharecters
-			call Connector.NextLevel
-			load Farm
+			send Bob(Clone) FollowPlayer true
+			set Hero(Clone).Transform.position=0,0,20
 			frames 2
 			print Bob(Clone)
-			load Town
+			print Rex(Clone)
+			send Bob(Clone) FollowPlayer false
+			send Door Click
 			frames 2
+			print Bob(Clone)
 			call NPCHandler.LoadCharacters
 			print Bob(Clone)
 			""");
 		Assert.Contains("Bob(Clone) = (8.0, 0.0, 5.0) active", o);
 		Assert.Contains("Saving character 0 in Town", o);
+		// The warp zone hands the follower on: Bob is made beside Farm's WarpExit, Rex is not.
 		Assert.Contains("Bob(Clone) = (20.5, 0.0, 20.0) active", o);
-		Assert.Contains("Bob(Clone) = (3.0, 0.0, 4.0) active", o);
+		Assert.Contains("print: no object Rex(Clone)", o);
+		// Back through the door Bob no longer follows: made at BobPoint, then moved where it was saved.
+		Assert.Contains("Bob(Clone) = (8.0, 0.0, 5.0) active\nBob(Clone) = (3.0, 0.0, 4.0) active", o);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,21 @@ public class SurvivalTests
 			""");
 		Assert.Contains("texture Pic9 768,11", o);
 		Assert.Contains("Connector.PressedItemInInventory = 9", o);
+	}
+
+	// Mend: the right arrow leads to page 9 of the one-line grid (4 items a page; items 29 and 30
+	// on page 7) and is not drawn on page 4 of the two-row grid.
+	[Fact]
+	public void J9_Mend_ArrowsReachTheLastPageOfEachLayout()
+	{
+		Items(30, 29, 30);
+		string oneLine = ScenePlayer.Run(Inventory.Replace("false", "false OneLineInvent=true")
+			+ string.Concat(Enumerable.Repeat("touch 1709 973\nframes 11\n", 7)) + "gui\n");
+		Assert.Contains("texture Pic29 768,11 192x192\nlabel \"29\" 787,97 192x96\ntexture Pic30 979,11", oneLine);
+		string twoRows = ScenePlayer.Run(Inventory.Replace("Btn", "Btn ArrowRight=tex:Right")
+			+ string.Concat(Enumerable.Repeat("touch 1709 876\nframes 11\n", 4)) + "gui\n");
+		Assert.Contains("texture Cell 1402,227", twoRows);
+		Assert.DoesNotContain("texture Right", twoRows);
 	}
 
 	[Fact]
