@@ -32,9 +32,10 @@ public class AdvansedWaypoint : MonoBehaviour
             AdvWay = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
             PointsCount = AdvWay.Length - 1;
             // Each CheckClose decrements PointsCount, so these loops scan the array down to the
-            // given stop index. The later passes skip low indices, and chosen points are nulled so
-            // they are not picked twice.
-            while (PointsCount != -1)
+            // given stop index; a pass whose stop is not below the last index scans nothing. The
+            // later passes skip low indices, and chosen points are nulled so they are not picked
+            // twice.
+            while (PointsCount > -1)
             {
                 CheckClose();
             }
@@ -42,21 +43,21 @@ public class AdvansedWaypoint : MonoBehaviour
             // Reset so the next pass can pick a farther point than the previous nearest.
             DistToAdv = 1000;
             PointsCount = AdvWay.Length - 1;
-            while (PointsCount != 0)
+            while (PointsCount > 0)
             {
                 CheckClose();
             }
             WaypointToMove_2 = ClosestAdvWay;
             DistToAdv = 1000;
             PointsCount = AdvWay.Length - 1;
-            while (PointsCount != 1)
+            while (PointsCount > 1)
             {
                 CheckClose();
             }
             WaypointToMove_3 = ClosestAdvWay;
             DistToAdv = 1000;
             PointsCount = AdvWay.Length - 1;
-            while (PointsCount != 2)
+            while (PointsCount > 2)
             {
                 CheckClose();
             }
@@ -76,8 +77,8 @@ public class AdvansedWaypoint : MonoBehaviour
         }
         else
         {
-            // A null slot falls through to the next; if slot 4 is also null, 100 sends
-            // WaypointToMove_1, which may itself be null.
+            // A null slot falls through to the next; if slot 4 is also null, 100 sends the first
+            // slot that is set.
             if (WayRandom == 1)
             {
                 if (WaypointToMove_1 == null)
@@ -124,7 +125,18 @@ public class AdvansedWaypoint : MonoBehaviour
             }
             if (WayRandom == 100)
             {
-                Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+                if (WaypointToMove_1 != null)
+                {
+                    Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+                }
+                else if (WaypointToMove_2 != null)
+                {
+                    Monster.SendMessage("FindNextWaypoint", WaypointToMove_2);
+                }
+                else
+                {
+                    Monster.SendMessage("FindNextWaypoint", WaypointToMove_3);
+                }
             }
         }
     }

@@ -100,9 +100,10 @@ public class ClickToObject : MonoBehaviour
 	public static void Click(int Mode)
 	{
 		// Every touch is processed; Return ends up holding the last touch that hit something, or
-		// keeps its old value if none did.
+		// "nan" if none did. Only a touch that has just begun sends Click.
 		if (Input.touchCount > 0)
 		{
+			Return = "nan";
 			int i = 0;
 			while (i < Input.touchCount)
 			{
@@ -123,7 +124,10 @@ public class ClickToObject : MonoBehaviour
 					{
 						Return = TapHit.collider.name;
 					}
-					TapHit.collider.SendMessage("Click");
+					if (Input.GetTouch(i).phase == TouchPhase.Began)
+					{
+						TapHit.collider.SendMessage("Click");
+					}
 				}
 				i++;
 			}

@@ -119,9 +119,10 @@ public class CoinsHandler : MonoBehaviour
 			CurScore = 0;
 		}
 		ConsValR = new Rect(Screen.width * (0.9f), Screen.height * (0.01f), Screen.width * (0.1f), Screen.width * (0.1f));
-		// The main total shows in the menu and game states (≤ 0) and on one chosen screen. The
-		// alternate total is drawn only when its screen differs, so the two never overlap.
-		if (Stat.MenState <= 0 || ShowAtMenState == Stat.MenState)
+		// The main total shows in the menu and game states (≤ 0) unless the alternate one is
+		// chosen there, and on one chosen screen. The alternate total is drawn only when its
+		// screen differs, so the two never overlap.
+		if ((Stat.MenState <= 0 && ShowAltAtMenState != Stat.MenState) || ShowAtMenState == Stat.MenState)
 		{
 			GUI.DrawTexture(RamkaR, Ramka);
 			GUI.DrawTexture(ConsValR, CoinPic);

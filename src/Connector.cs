@@ -107,8 +107,8 @@ public class Connector : MonoBehaviour
 		PlayerAttack = 0f;
 		LastTakenItem = 0;
 		CurrentScene = Application.loadedLevelName;
-		// FPS mode is detected only by an object with this exact name; FPSCon is never reset here,
-		// so it stays set.
+		// FPS mode is detected only by an object with this exact name, anew in each scene.
+		FPSCon = false;
 		if (GameObject.Find("FPS_Shooting") != null)
 		{
 			FPSCon = true;

@@ -81,7 +81,7 @@ public class DoorOpen_Close : MonoBehaviour
 
 	public void OpClA()
 	{
-		if(Door == ModeD.Opened) OpenOrClose(0);
+		if(Door == ModeD.Opened || Door == ModeD.OpenWithKey) OpenOrClose(0);
 	}
 
 	public void PrizeIn(int PrizeN)

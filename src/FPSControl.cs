@@ -160,7 +160,7 @@ public class FPSControl : MonoBehaviour
 				}
 				if (YLook == 2)
 				{
-					PlayerCamT.Rotate(PlayerSpeed * 0.7f, 0f, 0f);
+					PlayerCamT.Rotate(PlayerSpeed * 1.2f, 0f, 0f);
 				}
 			}
 			if (!(PlayerCamT.rotation.x <= -0.6f))
@@ -171,7 +171,7 @@ public class FPSControl : MonoBehaviour
 				}
 				if (YLook == -2)
 				{
-					PlayerCamT.Rotate((0f - PlayerSpeed) * 0.7f, 0f, 0f);
+					PlayerCamT.Rotate((0f - PlayerSpeed) * 1.2f, 0f, 0f);
 				}
 			}
 			// Two SimpleMove calls per frame combine forward and strafe motion.

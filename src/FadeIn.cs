@@ -33,9 +33,9 @@ public class FadeIn : MonoBehaviour
 	public static float Target = 0;
 	
 	[System.NonSerialized]
-	public static string LBCT = "";
+	public static string LBCT = null;
 	[System.NonSerialized]
-	public static string CTex = "";
+	public static string CTex = null;
 	[System.NonSerialized]
 	public static string UHea = "";
 	[System.NonSerialized]

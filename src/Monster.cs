@@ -91,8 +91,8 @@ public class Monster : MonoBehaviour
 			DS[1].clip = DamageSound[1];
 		}
 		// The scan starts at the centre of the cone, so only half the field of view is swept
-		// before the first reversal.
-		ScanAngle = FieldOfView/2;
+		// before the first reversal; each step turns 2 degrees.
+		ScanAngle = FieldOfView/4;
 		AtkRe = AttackRecharge;
 		AnimSet("Agro", Agressive);
 		if(Zombie == tr) ZombieInit();
@@ -186,19 +186,19 @@ public class Monster : MonoBehaviour
 			if(UsingFieldOfView == tr && Alarm == false) {
 				if(ScanPPong == tr) {
 					// The sweep turns 2 degrees per frame, so its speed depends on frame rate.
-					// With FieldOfView 70 it turns 35 steps (70 degrees) before the first
-					// reversal, then 70 steps (140 degrees) each way.
+					// With FieldOfView 70 it turns 17 steps (34 degrees) before the first
+					// reversal, then 35 steps (70 degrees) each way.
 					ScanT.Rotate(Vector3.up, 2);
 					if(ScanAngle != 0) ScanAngle--;
 					if(ScanAngle == 0) {
-						ScanAngle = FieldOfView;
+						ScanAngle = FieldOfView/2;
 						ScanPPong = false;
 					}
 				}	else {
 					ScanT.Rotate(Vector3.up, -2);
 					if(ScanAngle != 0) ScanAngle--;
 					if(ScanAngle == 0) {
-						ScanAngle = FieldOfView;
+						ScanAngle = FieldOfView/2;
 						ScanPPong = true;
 					}
 				}
@@ -356,6 +356,8 @@ public class Monster : MonoBehaviour
 		if(ModeP == 1) {
 			PlayerObj = GameObject.FindWithTag("Player");
 			if(PlayerObj != null) PlayerObjT = PlayerObj.transform;
+			MonsterObjP = MonsterObjT.position;
+			DistToStartPlace = Vector3.Distance(MonsterStartPlace, MonsterObjP);
 		}
 		if(ModeP == 2) {
 			PlayerObjP = PlayerObjT.position;
@@ -470,7 +472,9 @@ public class Monster : MonoBehaviour
 	{
 		bool tr = true;
 		MonsterObjT.LookAt(new Vector3 (PlayerObjP.x, MonsterObjP.y, PlayerObjP.z));
-		if(Dist > AttackRange && NotBusy == tr) {
+		// An aggressive monster closes in to half the attack range, where its attack starts;
+		// a follower only speeds up while farther than the attack range.
+		if((Dist > AttackRange || Agressive == tr) && NotBusy == tr) {
 			if(Zombie == false) curSpeed = MonsterSpeed;	else curSpeed = ZombieSpeed;
 		}
 	}

@@ -179,7 +179,8 @@ public class NPCHandler : MonoBehaviour
 		ArrInUse = ArrSize;
 		while (ArrInUse != -1)
 		{
-			if (CreatedNPC[ArrInUse] != null)
+			// As in SaveCharecters, only NPC and Monster tagged objects carry a Monster component.
+			if (CreatedNPC[ArrInUse] != null && (CreatedNPC[ArrInUse].tag == "NPC" || CreatedNPC[ArrInUse].tag == "Monster"))
 			{
 				NPC_Stats[ArrInUse] = ((Monster)CreatedNPC[ArrInUse].GetComponent(typeof(Monster))).GetStat(1);
 			}

@@ -21,6 +21,8 @@ public class QuestFindPlace : MonoBehaviour
 
 	private float RangeTO;
 
+	private bool PlaceReached;
+
 	[NonSerialized]
 	public static bool QuestComplited;
 
@@ -45,7 +47,8 @@ public class QuestFindPlace : MonoBehaviour
 
 	public void Update()
 	{
-		if (QuestComplited == false)
+		// Each place checks until it is reached itself; QuestComplited tells that any one was.
+		if (PlaceReached == false)
 		{
 			RangeTO = Vector3.Distance(ThisObT.position, PlayerTr.position);
 			// The threshold is strict: at 4.99 units the quest completes, at exactly 5 it does
@@ -53,6 +56,7 @@ public class QuestFindPlace : MonoBehaviour
 			if (!(RangeTO >= 5))
 			{
 			    UMQuests.SetQuest(IDOfQuest, SetQuestValue);
+			    PlaceReached = true;
 			    QuestComplited = true;
 			    Debug.Log("Quest: Quest complited.");
 			}

@@ -228,7 +228,7 @@ public class Shooting : MonoBehaviour
 		else WeaU.Shoot(0);
 		////Bullet impact
 		if(MainCamT!=null) ForwardSooting=MainCamT.TransformDirection(Vector3.forward);
-			if (Physics.Raycast(MainCamT.position,ForwardSooting,out ShootingHit,Range))
+			if (MainCamT!=null && Physics.Raycast(MainCamT.position,ForwardSooting,out ShootingHit,Range))
 			{
 		
 			// Only Monster and Head colliders get TakeDamage, sent with the int Damage.

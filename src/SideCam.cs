@@ -119,8 +119,11 @@ public class SideCam : MonoBehaviour
 					}
 				}
 			}
-			// PlayerT is read here without a null check, so when no player is found yet this
-			// throws every frame.
+			// Until a player or camera point is found there is nothing to follow.
+			if (Player == null)
+			{
+				return;
+			}
 			if (!FromBehind)
 			{
 				SetV(2);
@@ -133,7 +136,7 @@ public class SideCam : MonoBehaviour
 			}
 			else
 			{
-				ThisGOT.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+				ThisGOT.localRotation = Quaternion.identity;
 			}
 		}
 	}

@@ -67,8 +67,8 @@ public class StatsBars : MonoBehaviour
 	        Bars[1] = new Rect(Screen.width * 0.1f, Screen.height * 0.09f, Screen.width * 0.46f, Screen.width * 0.04f);
 	        Bars[2] = new Rect(Screen.width * 0.1f, Screen.height * 0.19f, Screen.width * 0.46f, Screen.width * 0.04f);
 	        Bars[3] = new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.46f, Screen.width * 0.04f);
-	        // The skill point icon's x is offset by 0.24 of the width in both layouts.
-	        SkillPointsR = new Rect(Screen.width * 0.1f + Screen.width * 0.24f, Screen.height * 0.09f, Screen.width * 0.04f, Screen.width * 0.04f);    	
+	        // The skill point icon sits just right of the bars in both layouts.
+	        SkillPointsR = new Rect(Screen.width * 0.1f + Screen.width * 0.47f, Screen.height * 0.09f, Screen.width * 0.04f, Screen.width * 0.04f);    	
 	    }   
 	}
 

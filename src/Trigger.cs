@@ -4,9 +4,9 @@ public class Trigger : MonoBehaviour
 {
 	public int TriggerID;
 	/// <summary>
-	/// Static, so once any trigger fires, every Trigger stops measuring distance.
+	/// Set once the player comes within 1 unit of this trigger; it then stops measuring distance.
 	/// </summary>
-	public static bool TriggerA;
+	public bool TriggerA;
 	private GameObject Player;
 	private Transform PlayerT;
 	private GameObject e;

@@ -88,6 +88,7 @@ public static void  GiveItem (int NOfItems , int ItemID ){
                     // «десь секрет. ≈сли объект можно использовать - подать нормальное сообщение
     if(Connector.MessLineCon == BTrue)
     {
+            ItemName = "";
                    if (ItemID == 20 ) ItemName = UMLang.Food;
             if (ItemID == 37 ) ItemName = UMLang.Gas;
             if (ItemID == 38 ) ItemName = UMLang.Water;

@@ -199,7 +199,7 @@ if(UMStats.Lang == 0){                      // Английский
 
     // Both languages state the same thresholds, more than 80 zombies and 20 candles, so any change
     // to those numbers must be made in both blocks.
-    MainObj = "You can't get anywhere until more than 80 zombies roam the streets.";
+    MainObj = "You can't get anywhere while more than 80 zombies roam the streets.";
     MainObj1 = "Collect 20 ghost candles to summon a boss";
 }
 

@@ -68,12 +68,11 @@ public class UMMessageLine : MonoBehaviour {
 				if(GUI.Button(ShowingBoxButtonR, "OK", LocalGUI)){ ShowingBox = false; UMStats.CustomPause = false;}
 			}
 			if(ShowinOptBox == true){
-				if(GUI.Button(ShowingOptBoxButtonR, UMLang.No, LocalGUI)){ ShowingBox = false; ShowinOptBox = false; UMStats.CustomPause = false;}
+				if(GUI.Button(ShowingOptBoxButtonR, UMLang.No, LocalGUI)){ ShowingBox = false; ShowinOptBox = false; UMStats.CustomPause = false; LevelLoad = false;}
 				if(GUI.Button(ShowingOptBoxButton1R, UMLang.Yes, LocalGUI)){
 					ShowingBox = false; ShowinOptBox = false; UMStats.CustomPause = false;
-					// The scene loads only when LevelLoad was set before the box opened; No leaves
-					// LevelLoad true, so a later Yes on another box would still load
-					// LevelLoadName.
+					// The scene loads only when LevelLoad was set before the box opened; No clears
+					// it, so a later Yes on another box loads nothing.
 					if(LevelLoad == true){ShowingBox = false; ShowinOptBox = false; UMStats.CustomPause = false; LevelLoad = false; Application.LoadLevel(LevelLoadName);}
 				}
 			}

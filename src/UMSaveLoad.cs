@@ -70,7 +70,7 @@ public class UMSaveLoad : MonoBehaviour {
 	}
 	public static  void  LoadPlayer (){ //Загрузка игрока
 		PlacePlayer = false;
-		UMStats.UsedDynamicWarpDoor = PlayerPrefs.GetInt("UsedDynamicWarpDoor");
+		UMStats.UsedDynamicWarpDoor = PlayerPrefs.GetInt("UsedDynamicWarpDoor", -1);
 		SavedSceneName = PlayerPrefs.GetString("SavedSceneName"); //Проверка на наличие сохраенияой сцены и позиции
 		UMHar.LoadHar();
 		UMHar.LoadLevels();

@@ -68,9 +68,9 @@ public class UpgradeScr : MonoBehaviour
 		// Reset on every GUI pass because DrawRect moves it down by 0.17 of the screen height per
 		// row.
 		UpgrHi=0.1f;          
-		DrawRect ();
 		if(UMQuests.CheckQuest(10)!=10)
 		{
+			DrawRect ();
 			GUI.DrawTexture(Upgrades_1R,Crate2D);
 			GUI.Label(Upgrade_ArmTR,UMLang.LevelT + " " + LevelUp + " " + UMLang.Upgr_11 + UMLang.PriceT + (LevelUp*5) + " " + UMLang.PartsT,LocalText);
 			// "> price - 1" is the same test as "at least price".

@@ -43,8 +43,8 @@ public class WItem : MonoBehaviour {
 	GameObject ItemO; 
 	public virtual void PlaceItem ( ) {
 		// DownTimer blocks repeat toggles for 20 frames after each switch.
-		if(DownTimer == 0){
-			// Needs PlaceForItemO to be found; a press before FindBones succeeds throws here.
+		// A press before FindBones has found the bone does nothing.
+		if(DownTimer == 0 && PlaceForItemO != null){
 			if(ItemO == null){ ItemO = (GameObject)Instantiate(ItemPrefab, PlaceForItemO.transform.position, PlaceForItemO.transform.rotation); 	//Если предмет еще не подключен. Инстантиинируем его и подключаем
 				ItemO.transform.parent = PlaceForItemO.transform; UseItem = true;						// а также записываем в память использование данного предмета
 			} else {

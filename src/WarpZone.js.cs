@@ -70,6 +70,10 @@ public class WarpZone : MonoBehaviour
             {
                 Timer = 10;
                 PlayerO = GameObject.FindWithTag("Player");
+                if (PlayerO == null)
+                {
+                    return;
+                }
                 PlayerT = PlayerO.transform;
                 // -1 means no dynamic door was used; otherwise the player is moved to the zone
                 // whose WarpID was stored before the load.

@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -226,6 +229,11 @@ public class CampaignTests
 		Assert.Contains("UMStats.Paused = true\ntexture Black 0,0 1920x1080\nlabel \"Day 1\"", o);
 		Assert.Contains("UMStats.Paused = false", o);
 		Assert.EndsWith("label \"Shelter\" 960,540 576x108\nSign.FloatingTxt.enabled = true\n", o);
+		// Mend: in a new run of the host, where no script has set the captions, the inspector's stay.
+		var host = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true });
+		host.StandardInput.Write("object Fade\nadd Fade FadeIn CentralText=\"Wake up\"\nframes 2\ngui\n");
+		host.StandardInput.Close();
+		Assert.Contains("label \"Wake up\"", host.StandardOutput.ReadToEnd());
 	}
 
 	[Fact]
@@ -264,7 +272,6 @@ public class CampaignTests
 			set UMItems.VisitedLocations[1]=1
 			set UMQuests.mainQuest_3=0
 			set UMQuests.mainQuest=1
-			set Trigger.TriggerA=false
 			load Street
 			frames 2
 			set Player.Transform.position=20,0,1
@@ -338,11 +345,13 @@ public class CampaignTests
 			print "Dog(Clone)"
 			load Men
 			frames 1
+			print Connector.FPSCon
 			call GameObject.FindGameObjectsWithTag Player
 			""");
 		NPCHandler.NPC_Stats[0] = 0;
 		Assert.Contains("Connector.FPSCon = true\nConnector.InventUpCon = true\nConnector.MessLineCon = true", o);
 		Assert.Contains("PlayerPrefab(Clone) = (7.0, 0.0, 3.0) active\nCharacterInteractor.RayObj = (7.0, 0.0, 3.0) active\nDog(Clone) = (7.5, 0.0, 3.0)", o);
-		Assert.Contains("GameObject.FindGameObjectsWithTag = \n", o);
+		// Mend: a scene without FPS_Shooting is not in FPS mode, whatever came before.
+		Assert.Contains("Connector.FPSCon = false\nGameObject.FindGameObjectsWithTag = \n", o);
 	}
 }

@@ -17,7 +17,7 @@ public class CombatTests
 			object Player tag=Player pos=5.6,0.5,5.6
 			add Player CharacterController
 			add Player ScriptCleaner
-			""" + "\n" + Zed("Zed", "0,0,0", "Agressive=true UsingFieldOfView=true ExpForKill=30") + """
+			""" + "\n" + Zed("Zed", "0,0,0", "Agressive=true UsingFieldOfView=true FieldOfView=140 ExpForKill=30") + """
 			object Neck parent=Zed pos=0,1.5,0
 			add Neck BoxCollider
 			object Head tag=Head parent=Neck pos=0,1.8,0
@@ -25,6 +25,9 @@ public class CombatTests
 			add Head ZombieHead Head=@Neck
 			frames 330
 			print Zed
+			print UMHar.PlayerHP
+			set Player.Transform.position=6.8,0.5,6.8
+			frames 200
 			print UMHar.PlayerHP
 			send Head TakeDamage 25
 			print Zed.Monster.MonsterHP
@@ -35,7 +38,9 @@ public class CombatTests
 			print BasicResMod.MaxMonsters
 			""");
 		Assert.Contains("Zed = (3.7, 0.0, 3.7) active", o);
-		Assert.Contains("UMHar.PlayerHP = 80", o);
+		// Mend: the player steps back to within the attack range; the swing under way lands, then the
+		// monster closes in and hits again.
+		Assert.Contains("UMHar.PlayerHP = 80\nUMHar.PlayerHP = 40", o);
 		Assert.Contains("Zed.Monster.MonsterHP = 50", o);
 		Assert.Contains("Zed.CharacterController.enabled = false", o);
 		Assert.Contains("UMHar.CurrentExp = 30", o);
@@ -45,7 +50,7 @@ public class CombatTests
 
 	// Mend: A's first three neighbours are A itself, so only a roll of the fourth moves the monster on to D.
 	[Fact]
-	public void J26_WaypointPicksItsFourthNeighbour()
+	public void J26_WaypointsTakeTheirNeighbours()
 	{
 		string o = ScenePlayer.Run(Player + """
 			set UnityEngine.Random.seed=1
@@ -57,6 +62,9 @@ public class CombatTests
 			add D AdvansedWaypoint WaypointToMove_1=@D
 			""" + "\n" + Zed("Zed", "0,0,0", "WaypointO=@A") + "frames 3000\nprint Zed\n");
 		Assert.Contains("Zed = (0.0, 0.0, 5.0) active", o);
+		// Mend: with no slot set and one other waypoint in the scene, W takes it and starts (hides its mark).
+		o = ScenePlayer.Run("object W tag=AdvansedWaypoint\nobject WMark parent=W\nobject V tag=AdvansedWaypoint pos=0,0,5\nadd W AdvansedWaypoint\nframes 1\nprint WMark\n");
+		Assert.Contains("WMark = (0.0, 0.0, 0.0) inactive", o);
 	}
 
 	// Immortality, TotallyPeaceful and DamageRes routing to the car or the player.
@@ -198,38 +206,50 @@ public class CombatTests
 		Assert.Contains("UMQuests.mainQuest_5 = 0", o);
 		Assert.Equal(1, UMQuests.mainQuest_5);
 		Assert.Equal(0, UMQuests.mainQuest_6);
-		ScenePlayer.Run("object Player tag=Player\nobject Well pos=0,0,4.9\nadd Well QuestFindPlace IDOfQuest=6 SetQuestValue=3\nframes 2\n");
+		// Mend: reaching one place leaves another still to be reached.
+		ScenePlayer.Run("object Player tag=Player\nobject Well pos=0,0,4.9\nadd Well QuestFindPlace IDOfQuest=6 SetQuestValue=3\n"
+			+ "object Hill pos=0,0,50\nadd Hill QuestFindPlace IDOfQuest=7 SetQuestValue=2\nframes 2\nset Player.Transform.position=0,0,49\nframes 1\n");
 		Assert.Equal(3, UMQuests.mainQuest_6);
+		Assert.Equal(2, UMQuests.mainQuest_7);
+	}
+
+	const string Armory = """
+		object Player tag=Player pos=0,0,-30
+		object Cam tag=MainCamera pos=0,1,0
+		add Cam Camera
+		object RightHand pos=0.3,0.8,0.5
+		object Hands
+		add Hands Animation
+		add Hands AudioSource clip=clip:shot
+		add Hands WeaU
+		object 2_reload_sound
+		add 2_reload_sound AudioSource clip=clip:reload
+		object Flash
+		add Flash ParticleSystem
+		add Flash MuzzSelfInit
+		prefab Pistol
+		add Pistol Animation clip=clip:fire
+		prefab Blood
+		add Blood ParticleSystem
+		object Zed tag=Monster pos=0,1,10
+		add Zed BoxCollider
+		add Zed Animator
+		add Zed Monster
+		object FPS
+
+		""";
+
+	static void Unarmed()
+	{
+		UMItems.Item[39] = 20; Connector.BulletsInMagazine = 0; Connector.PressedItemInInventory = 0;
+		UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;
 	}
 
 	[Fact]
 	public void J29_GunFiresReloadsAndReturnsRounds()
 	{
-		UMItems.Item[39] = 20; Connector.BulletsInMagazine = 0; Connector.PressedItemInInventory = 0;
-		UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;
-		string o = ScenePlayer.Run("""
-			object Player tag=Player pos=0,0,-30
-			object Cam tag=MainCamera pos=0,1,0
-			add Cam Camera
-			object RightHand pos=0.3,0.8,0.5
-			object Hands
-			add Hands Animation
-			add Hands AudioSource clip=clip:shot
-			add Hands WeaU
-			object 2_reload_sound
-			add 2_reload_sound AudioSource clip=clip:reload
-			object Flash
-			add Flash ParticleSystem
-			add Flash MuzzSelfInit
-			prefab Pistol
-			add Pistol Animation clip=clip:fire
-			prefab Blood
-			add Blood ParticleSystem
-			object Zed tag=Monster pos=0,1,10
-			add Zed BoxCollider
-			add Zed Animator
-			add Zed Monster
-			object FPS
+		Unarmed();
+		string o = ScenePlayer.Run(Armory + """
 			add FPS Shooting WeaponHolderBoneName=RightHand TTPistol=@Pistol BloodImpact=@Blood
 			frames 2
 			set Connector.PressedItemInInventory=10
@@ -251,6 +271,12 @@ public class CombatTests
 		Assert.Contains("Blood(Clone) = (0.0, 1.0, 9.5) active", o);
 		Assert.Contains("label \"7/12\"", o);
 		Assert.Equal(19, UMItems.Item[39]);
+		// Mend: with shooting from the camera off, a shot casts no ray and throws nothing.
+		Unarmed();
+		o = ScenePlayer.Run(Armory + "add FPS Shooting ShootingFromCamera=false WeaponHolderBoneName=RightHand TTPistol=@Pistol\n"
+			+ "frames 2\nset Connector.PressedItemInInventory=10\nframes 101\nkey F\nframes 110\nkey F\nframes 1\nprint Zed.Monster.MonsterHP\n");
+		Assert.Contains("Zed.Monster.MonsterHP = 100", o);
+		Assert.DoesNotContain("[error]", o);
 	}
 
 	[Fact]

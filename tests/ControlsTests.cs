@@ -149,6 +149,9 @@ public class ControlsTests
 		Vector3 v = cam.worldToCameraMatrix.MultiplyPoint(new Vector3(1, 0, 5));
 		Vector4 clip = cam.projectionMatrix * new Vector4(v.x, v.y, v.z, 1);
 		Assert.Equal(-1f, clip.z / clip.w, 3);
+		// Mend: in the behind view a cannon's camera takes the cannon's turn.
+		o = ScenePlayer.Run(Clear + "\nset SideCam.FromBehind=true\nobject Player tag=Player\nobject Gun rot=0,90,0\nobject Side\nadd Side SideCam Cannon=@Gun\nframes 1\nprint Side.Transform.forward\n");
+		Assert.Contains("Side.Transform.forward = (1.0, 0.0, 0.0)", o);
 	}
 
 	// The bands: |dx| under 74 px (|dy| under 42 px) is 0, to 240 px (135 px) is 1, beyond is 2;

@@ -126,6 +126,10 @@ public class InteractionTests
 			touch 960 540
 			frames 1
 			print ConversationController.ConversationState
+			set ConversationController.ConversationState=0
+			touch 960 540 Stationary
+			frames 1
+			print ConversationController.ConversationState
 			set Bob.Transform.position=0,0,30
 			touch 960 540
 			frames 1
@@ -136,12 +140,20 @@ public class InteractionTests
 			touch 960 540
 			frames 1
 			print Player.Transform.eulerAngles
+			set Player.Transform.eulerAngles=0,0,0
+			set Cam.Transform.eulerAngles=0,180,0
+			touch 960 540
+			frames 1
+			print Player.Transform.eulerAngles
 			""");
 		Assert.Contains("Raycasting from camera", o);
 		Assert.Contains("button \"Talk\"", o);
-		Assert.Contains("ConversationState = 7\n", o);
+		// Mend: a finger held on Bob sends no second Click.
+		Assert.Contains("ConversationState = 7\nConversationController.ConversationState = 0\n", o);
 		Assert.DoesNotContain("talk:9", o);
 		Assert.Contains("Player.Transform.eulerAngles = (0.0, 292.7, 0.0)", o);
+		// Mend: a later touch that hits nothing does not turn the player to the old monster again.
+		Assert.EndsWith("Player.Transform.eulerAngles = (0.0, 0.0, 0.0)\n", o);
 	}
 
 	// J21: open forwards, blocked while playing, close backwards; key door; closed door; child part;

@@ -32,13 +32,19 @@ public class OverlayTests
 			click OK
 			frames 1
 			print UMStats.CustomPause
+			set UMMessageLine.LevelLoad=true
+			set UMMessageLine.LevelLoadName=Bunker
 			call UMMessageLine.ShowOptBox "Go?"
 			frames 1
 			click No
 			frames 1
 			print UMMessageLine.ShowingBox
+			call UMMessageLine.ShowOptBox "Rest?"
+			frames 1
+			click Yes
+			frames 1
+			print Application.loadedLevelName
 			set UMMessageLine.LevelLoad=true
-			set UMMessageLine.LevelLoadName=Bunker
 			call UMMessageLine.ShowOptBox "Go?"
 			frames 1
 			click Yes
@@ -47,7 +53,8 @@ public class OverlayTests
 			""");
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "label \"Its locked\" 96,918"));
 		Assert.Contains("UMStats.CustomPause = true\nUMStats.CustomPause = false", o);
-		Assert.Contains("UMMessageLine.ShowingBox = false", o);
+		// Mend: No on a level box means a later Yes on another box loads nothing.
+		Assert.Contains("UMMessageLine.ShowingBox = false\nApplication.loadedLevelName = \n", o);
 		Assert.Contains("Application.loadedLevelName = Bunker", o);
 	}
 

@@ -181,13 +181,15 @@ public class SaveLoadTests
 			add Bob Monster
 			prefab Rex tag=Monster
 			add Rex Monster
+			prefab Cart
 			scene Town
 			object WarpExit
 			object BobPoint pos=8,0,5
 			object RexPoint pos=-8,0,5
+			object CartPoint pos=0,0,-8
 			object Manager
 			add Manager Connector PlayerPrefab=@Hero
-			add Manager NPCHandler NPCPrefabs=@Bob|@Rex NPCStartPonts=@BobPoint|@RexPoint
+			add Manager NPCHandler NPCPrefabs=@Bob|@Rex|@Cart NPCStartPonts=@BobPoint|@RexPoint|@CartPoint
 			object Zone pos=0,0,20
 			add Zone WarpZone LevelToLoad=Farm
 			end
@@ -219,6 +221,7 @@ public class SaveLoadTests
 		Assert.Contains("Bob(Clone) = (8.0, 0.0, 5.0) active", o);
 		Assert.Contains("Saving character 0 in Town", o);
 		// The warp zone hands the follower on: Bob is made beside Farm's WarpExit, Rex is not.
+		// Mend: the untagged Cart, with no Monster, does not stop the follower check.
 		Assert.Contains("Bob(Clone) = (20.5, 0.0, 20.0) active", o);
 		Assert.Contains("print: no object Rex(Clone)", o);
 		// Back through the door Bob no longer follows: made at BobPoint, then moved where it was saved.
