@@ -43,7 +43,6 @@ public class AnimatedInteractions : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Player lookup and Init are split over frames; Init runs on a later frame once Player has
 		// been found.
 		if (!Initialized)
@@ -81,12 +80,12 @@ public class AnimatedInteractions : MonoBehaviour
 		// ActiveUntilState.
 		if (!ActiveUntil)
 		{
-			if (ConversationController.ConversationState != ActiveIfConversationState && IActive == flag)
+			if (ConversationController.ConversationState != ActiveIfConversationState && IActive)
 			{
 				DisableInteraction();
 			}
 		}
-		else if (ConversationController.ConversationState == ActiveUntilState && IActive == flag)
+		else if (ConversationController.ConversationState == ActiveUntilState && IActive)
 		{
 			DisableInteraction();
 		}

@@ -35,7 +35,6 @@ public class AttackButton : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		// A zero ItemInRightHand means nothing is held, so no button is drawn.
 		if (!UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause && WItem.ItemInRightHand != 0)
 		{
@@ -51,7 +50,7 @@ public class AttackButton : MonoBehaviour
 				{
 					Player = GameObject.FindWithTag("Player");
 				}
-				if (Player != null && Connector.PlayerCanAttack == flag)
+				if (Player != null && Connector.PlayerCanAttack)
 				{
 					// Sets the attack value only while the player exists and can attack.
 					Connector.PlayerAttack = 10f;

@@ -51,10 +51,9 @@ public class CharacterInteractor : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		LocalGUI = UMStats.AMG;
 		Buttons = new Rect((float)Screen.width * 0.6f, (float)Screen.height * 0.4f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		if (Connector.FPSCon == flag)
+		if (Connector.FPSCon)
 		{
 			Init(1);
 		}

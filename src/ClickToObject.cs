@@ -65,15 +65,14 @@ public class ClickToObject : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (StandartObjects != flag)
+		if (!StandartObjects)
 		{
 			return;
 		}
 		ReturnTag = CheckTag();
 		// In FPS mode, tapping a monster turns the player toward the hit point on the horizontal
 		// plane only.
-		if (Connector.FPSCon == flag && (ReturnTag == "Monster" || ReturnTag == "Head"))
+		if (Connector.FPSCon && (ReturnTag == "Monster" || ReturnTag == "Head"))
 		{
 			if (PlayerT == null)
 			{

@@ -68,7 +68,6 @@ public class ConversationController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// UncheckPause records that this script set the pause, so it clears only a pause it caused
 		// itself.
 		if (ConversationState != 0 && ConversationState != ActionConvState)
@@ -76,7 +75,7 @@ public class ConversationController : MonoBehaviour
 			UMStats.CustomPause = true;
 			UncheckPause = true;
 		}
-		else if (UncheckPause == flag)
+		else if (UncheckPause)
 		{
 			UMStats.CustomPause = false;
 			UncheckPause = false;

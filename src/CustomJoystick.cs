@@ -60,7 +60,6 @@ public class CustomJoystick : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		StickR = new Rect(StickVector.x, StickVector.y, (float)Screen.height * JoystickSize / 4f, (float)Screen.height * JoystickSize / 4f);
 		if (Player == null)
 		{
@@ -151,7 +150,7 @@ public class CustomJoystick : MonoBehaviour
 					Connector.JoyInputX = 0;
 					Connector.JoyInputY = 0;
 				}
-				if (RightJoy == flag)
+				if (RightJoy)
 				{
 					Connector.JoyInputRX = 0;
 					Connector.JoyInputRY = 0;

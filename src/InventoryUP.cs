@@ -126,11 +126,10 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		// With MaxSlots 40 this is 41, so loop counter 40 reports slot 1 and counter 1 reports
 		// slot 40.
 		MaxSlots1 = MaxSlots + 1;
-		if (InventAlwaysOn == flag)
+		if (InventAlwaysOn)
 			InventOpened = true;
 		// Assigned every Start, so the static button texture follows UMStats.BPc whenever an
 		// inventory starts.
@@ -140,7 +139,6 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		InventoryUP inventoryUP = this;
 		if (PressDelay != 0)
 			PressDelay--;
@@ -160,7 +158,7 @@ public class InventoryUP : MonoBehaviour
 			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
 			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
 		}
-		if (OneLineInvent == flag)
+		if (OneLineInvent)
 		{
 			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
 			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
@@ -188,7 +186,7 @@ public class InventoryUP : MonoBehaviour
 					PressDelay = 10;
 					InventOpened = !InventOpened;
 				}
-				if (InventOpened == flag)
+				if (InventOpened)
 				{
 					if (ArrowLeftR.Contains(touchPosition))
 					{
@@ -232,7 +230,6 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		InventoryUP inventoryUP = this;
 		// Both textures use the same rect, so Inventory is drawn on top of the button background.
 		if (InventAlwaysOn == false && HiddenInvent == false && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
@@ -240,7 +237,7 @@ public class InventoryUP : MonoBehaviour
 			GUI.DrawTexture(InventoryT, InventoryBtn);
 			GUI.DrawTexture(InventoryT, Inventory);
 		}
-		if (InventOpened == flag && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
+		if (InventOpened && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
 		{
 			GUI.DrawTexture(PlaceForItem_1, PlaceForItem);
 			GUI.DrawTexture(PlaceForItem_2, PlaceForItem);
@@ -257,7 +254,7 @@ public class InventoryUP : MonoBehaviour
 				GUI.DrawTexture(ArrowLeftR, ArrowLeft);
 			if (ItemListing != (OneLineInvent ? 9 : 4))
 				GUI.DrawTexture(ArrowRightR, ArrowRight);
-			if (EquippingCharacter == flag)
+			if (EquippingCharacter)
 				GUI.DrawTexture(PlaceForWeapon, PlaceForItem);
 			// The walk below starts at item 1 with counter ItemID = MaxSlots and counts down.
 			// CellID cycles through the visible cells, and only items whose SlotsUsed falls in the
@@ -299,7 +296,7 @@ public class InventoryUP : MonoBehaviour
 					else
 						CellID = 0;
 				}
-				if (OneLineInvent == flag)
+				if (OneLineInvent)
 				{
 					// Pages hold 4 each: page 0 is SlotsUsed 37..40, page 9 is 1..4.
 					if (ItemListing == 0 && SlotsUsed > 36)

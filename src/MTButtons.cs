@@ -169,7 +169,6 @@ public class MTButtons : MonoBehaviour
 	/// </summary>
 	public static bool Button(int Mode)
 	{
-		bool flag = true;
-		return ((ButtonPressed[Mode] != flag) ? 0 : 1) != 0;
+		return ButtonPressed[Mode];
 	}
 }

@@ -99,7 +99,6 @@ public class MainMen : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		LargeMen.fontSize = (int)((float)Screen.height * 0.2f);
 		MenGUI = UMStats.AMG;
 		// Buttons stack down the right column from 25% of screen height in 15% steps. Load and
@@ -108,12 +107,12 @@ public class MainMen : MonoBehaviour
 		RectContainer[1] = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
 		MenHight += 0.15f;
 		RectContainer[0] = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.01f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		if (UMStats.USL == flag)
+		if (UMStats.USL)
 		{
 			LoadR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
 			MenHight += 0.15f;
 		}
-		if (UsingStore == flag)
+		if (UsingStore)
 		{
 			StoreR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
 			MenHight += 0.15f;
@@ -135,7 +134,7 @@ public class MainMen : MonoBehaviour
 		// UMStats.Lang.
 		LangPicked = (int)PlayerPrefs.GetFloat("LangPicked");
 		SaveSlot = (int)PlayerPrefs.GetFloat("SaveSlot");
-		if (OnlyLevelChoice == flag)
+		if (OnlyLevelChoice)
 			MenStat = 70;
 		else
 			MenStat = 0;
@@ -149,7 +148,6 @@ public class MainMen : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		// Label-only buttons with empty bodies just draw text in a button style.
 		if (ShowTopScore == true && GUI.Button(RectContainer[0], RuntimeServices.op_Addition(RuntimeServices.op_Addition(UMLang.Score, ":"), UMHar.TopScore), UMStats.IMG))
 		{
@@ -187,7 +185,7 @@ public class MainMen : MonoBehaviour
 		}
 		if (MenStat == 1)
 		{
-			if (UMStats.USL == flag)
+			if (UMStats.USL)
 				NG = UMLang.NewGame;
 			else
 				NG = UMLang.StartGame;
@@ -201,7 +199,7 @@ public class MainMen : MonoBehaviour
 				UMHar.GenLvlSeed();
 				UMQuests.NewGame();
 			}
-			if (UMStats.USL == flag)
+			if (UMStats.USL)
 			{
 				// With no save, Load is drawn in the inert style and does nothing.
 				if (SaveSlot == 0 && GUI.Button(LoadR, UMLang.LoadGame, UMStats.IMG))
@@ -213,7 +211,7 @@ public class MainMen : MonoBehaviour
 					UMSaveLoad.LoadPlayer();
 				}
 			}
-			if (UsingStore == flag && GUI.Button(StoreR, UMLang.Store, MenGUI))
+			if (UsingStore && GUI.Button(StoreR, UMLang.Store, MenGUI))
 				MenStat = 11;
 			if (GUI.Button(OptionsR, UMLang.Options, MenGUI))
 				MenStat = 2;
@@ -239,7 +237,7 @@ public class MainMen : MonoBehaviour
 				UMStats.Lang = 1;
 			if (UMStats.Lang == 1 && GUI.Button(RightMen_Up, UMLang.Russian, MenGUI))
 				UMStats.Lang = 0;
-			if (UseSensetiveOpt == flag)
+			if (UseSensetiveOpt)
 			{
 				if (GUI.Button(LeftMen_Mid, UMLang.SensT, UMStats.IMG))
 				{

@@ -41,8 +41,7 @@ public class NPCTalk : MonoBehaviour
 
 	public virtual void ShowSign()
 	{
-		bool flag = true;
-		if (UseTalkSign == flag)
+		if (UseTalkSign)
 		{
 			SignsController.ShowSign(ThisTransform.position);
 		}

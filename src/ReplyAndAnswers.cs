@@ -43,7 +43,6 @@ public class ReplyAndAnswers : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Runs every frame while active, so the controller fields are overwritten continually
 		// rather than once.
 		if (StartThisReply == ConversationController.ConversationState)
@@ -76,7 +75,7 @@ public class ReplyAndAnswers : MonoBehaviour
 			{
 				ConversationController.Button2Name = null;
 			}
-			if (NoPause == flag)
+			if (NoPause)
 			{
 				// Also publishes this state as the action state when NoPause is set.
 				ConversationController.ActionConvState = StartThisReply;

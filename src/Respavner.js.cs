@@ -69,7 +69,6 @@ public class Respavner : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag1 = true;
         // Timer counts down in seconds; once it expires the spawner is armed until it fires.
         if (!(TimerP <= 0))
         {
@@ -87,7 +86,7 @@ public class Respavner : MonoBehaviour
         // unit of the shared map-wide cap.
         if (!(DistRtoP <= MinDistance))
         {
-            if (CanResp == flag1)
+            if (CanResp)
             {
                 if (BasicResMod.MaxMonsters > 0)
                 {

@@ -71,16 +71,15 @@ public class SideCam : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Both checks run in the same frame, so the DownTimer reset is what stops the second
 		// branch from undoing the first toggle.
-		if (!FromBehind && DownTimer == 0 && MTButtons.Button(0) == flag)
+		if (!FromBehind && DownTimer == 0 && MTButtons.Button(0))
 		{
 			SetV(1);
 			FromBehind = true;
 			DownTimer = 10;
 		}
-		if (FromBehind == flag && DownTimer == 0 && MTButtons.Button(0) == flag)
+		if (FromBehind && DownTimer == 0 && MTButtons.Button(0))
 		{
 			SetV(2);
 			FromBehind = false;
@@ -90,7 +89,6 @@ public class SideCam : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		bool flag = true;
 		if (DownTimer > 0)
 		{
 			DownTimer--;
@@ -113,7 +111,7 @@ public class SideCam : MonoBehaviour
 				{
 					PlayerT = Player.transform;
 					// Re-parent to the new player so the behind view survives a respawn.
-					if (FromBehind == flag)
+					if (FromBehind)
 					{
 						SetV(1);
 					}

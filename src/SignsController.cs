@@ -21,14 +21,13 @@ public class SignsController : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag1 = true;
         // The sign stays visible while ShowSign keeps resetting Timer, and is hidden about 10
         // frames after the last call.
         if (Timer != 0)
         {
             --Timer;
         }
-        else if (SignObjectS.activeInHierarchy == flag1)
+        else if (SignObjectS.activeInHierarchy)
         {
             HideSign();
         }

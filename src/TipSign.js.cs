@@ -15,8 +15,7 @@ public class TipSign : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag1 = true;
-        if (Rotating == flag1)
+        if (Rotating)
         {
             // Turns 30 degrees per second around the Y axis, independent of frame rate.
             ThisTranform.Rotate(0, 30 * Time.deltaTime, 0);
