@@ -91,11 +91,11 @@ public class CustomJoystick : MonoBehaviour
 					touchPosition.y /= (float)Screen.height;
 					x = 0;
 					y = 0;
-					if (!(touchPosition.x <= JoystickSize / 13f) && !(touchPosition.x >= JoystickSize / 4f))
+					if (touchPosition.x > JoystickSize / 13f && touchPosition.x < JoystickSize / 4f)
 					{
 						x = 1;
 					}
-					if (!(touchPosition.x < JoystickSize / 4f))
+					if (touchPosition.x >= JoystickSize / 4f)
 					{
 						x = 2;
 					}
@@ -109,11 +109,11 @@ public class CustomJoystick : MonoBehaviour
 					}
 					// The signs on y are inverted relative to x: a touch above center gives a
 					// negative value, which reads as forward.
-					if (!(touchPosition.y <= JoystickSize / 13f) && !(touchPosition.y >= JoystickSize / 4f))
+					if (touchPosition.y > JoystickSize / 13f && touchPosition.y < JoystickSize / 4f)
 					{
 						y = -1;
 					}
-					if (!(touchPosition.y < JoystickSize / 4f))
+					if (touchPosition.y >= JoystickSize / 4f)
 					{
 						y = -2;
 					}

@@ -152,7 +152,7 @@ public class FPSControl : MonoBehaviour
 				PlayerT.Rotate(Vector3.up * (0f - PlayerSpeed) * 1.2f, Space.World);
 			}
 			// Compares the quaternion x component, not an angle; 0.6 is about 74 degrees of pitch.
-			if (!(PlayerCamT.rotation.x >= 0.6f))
+			if (PlayerCamT.rotation.x < 0.6f)
 			{
 				if (YLook == 1)
 				{
@@ -163,7 +163,7 @@ public class FPSControl : MonoBehaviour
 					PlayerCamT.Rotate(PlayerSpeed * 1.2f, 0f, 0f);
 				}
 			}
-			if (!(PlayerCamT.rotation.x <= -0.6f))
+			if (PlayerCamT.rotation.x > -0.6f)
 			{
 				if (YLook == -1)
 				{

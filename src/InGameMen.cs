@@ -48,7 +48,7 @@ public class InGameMen : MonoBehaviour
 		if (UMStats.Paused == false && Time.timeScale == 0 && UMStats.CustomPause == false){Time.timeScale = 1;}
 		if (UMStats.Paused == true || UMStats.CustomPause == true){Time.timeScale = 0;}
 		
-		if (DeathMen == true && !(UMHar.PlayerHP >= 1))	{
+		if (DeathMen == true && UMHar.PlayerHP < 1)	{
 			// The cast truncates, so from 1 any positive deltaTime gives 0 and the menu opens one
 			// frame later.
 			if (DeathDelay > 0) {DeathDelay = (int)(DeathDelay - 0.9f*Time.deltaTime);}

@@ -53,7 +53,7 @@ public class QuestFindPlace : MonoBehaviour
 			RangeTO = Vector3.Distance(ThisObT.position, PlayerTr.position);
 			// The threshold is strict: at 4.99 units the quest completes, at exactly 5 it does
 			// not.
-			if (!(RangeTO >= 5))
+			if (RangeTO < 5)
 			{
 			    UMQuests.SetQuest(IDOfQuest, SetQuestValue);
 			    PlaceReached = true;

@@ -75,7 +75,7 @@ public class QuestKillMonsters : MonoBehaviour
 		if (QuestComplited == false)
 		{
 			// Rechecks about every 2.5 seconds: the timer starts at 2 and falls by 0.8 per second.
-			if (!(MonsterCheck <= 0))
+			if (MonsterCheck > 0)
 			{
 				MonsterCheck -= 0.8f * Time.deltaTime;
 			}
@@ -94,7 +94,7 @@ public class QuestKillMonsters : MonoBehaviour
 		}
 		else if (MonsterCountWithoutQuest == b)
 		{
-			if (!(MonsterCheck <= 0))
+			if (MonsterCheck > 0)
 			{
 				MonsterCheck -= 0.8f * Time.deltaTime;
 			}

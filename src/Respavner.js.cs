@@ -70,7 +70,7 @@ public class Respavner : MonoBehaviour
     public virtual void Update()
     {
         // Timer counts down in seconds; once it expires the spawner is armed until it fires.
-        if (!(TimerP <= 0))
+        if (TimerP > 0)
         {
             TimerP -= 1 * Time.deltaTime;
         }
@@ -84,7 +84,7 @@ public class Respavner : MonoBehaviour
         DistRtoP = Vector3.Distance(PlayerT.position, RespT.position);
         // Spawns only when the player is farther than MinDistance, and each spawn consumes one
         // unit of the shared map-wide cap.
-        if (!(DistRtoP <= MinDistance))
+        if (DistRtoP > MinDistance)
         {
             if (CanResp)
             {

@@ -15,15 +15,15 @@ public class Stars : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if (!(CoinsHandler.LevelScore[ShowOnQuest] >= PoitsForStars.x))
+		if (CoinsHandler.LevelScore[ShowOnQuest] < PoitsForStars.x)
 		{
 			a[0].SetActive(false);
 		}
-		if (!(CoinsHandler.LevelScore[ShowOnQuest] >= PoitsForStars.y))
+		if (CoinsHandler.LevelScore[ShowOnQuest] < PoitsForStars.y)
 		{
 			a[1].SetActive(false);
 		}
-		if (!(CoinsHandler.LevelScore[ShowOnQuest] >= PoitsForStars.z))
+		if (CoinsHandler.LevelScore[ShowOnQuest] < PoitsForStars.z)
 		{
 			a[2].SetActive(false);
 		}

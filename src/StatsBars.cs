@@ -95,7 +95,7 @@ public class StatsBars : MonoBehaviour
 		// Health regenerates by 0.2 per second only in food and water mode, and only while food
 		// and water are both above 0 and HP is below max; HP can go slightly over max within a
 		// frame.
-		if (!(UMHar.PlayerFood <= 0) && !(UMHar.PlayerWater <= 0) && !(UMHar.PlayerHP >= UMHar.PlayerMaxHP) && Indicators == Mode.HP_Food_Water)
+		if (UMHar.PlayerFood > 0 && UMHar.PlayerWater > 0 && UMHar.PlayerHP < UMHar.PlayerMaxHP && Indicators == Mode.HP_Food_Water)
 		{
 			UMHar.PlayerHP += 0.2f * Time.deltaTime;
 		}

@@ -45,7 +45,7 @@ public class UniTip : MonoBehaviour
 	{
 		// A tip goes away after a tap or once its timer runs out. Start sets the timer to 3, and
 		// at 0.3 per second of drawing that is about 10 seconds.
-		if (!(TipShown) && !(TipTimer <= 0))
+		if (!TipShown && TipTimer > 0)
 		{
 			if (Stat.MenState == ShowIfMenState && ShowIfAPState == Stat.AP1 && ShowIfTipState == 0)
 			{

@@ -88,7 +88,7 @@ public class WarpZone : MonoBehaviour
             Dist = Vector3.Distance(PlayerT.position, ThisWarpPointT.position);
             // Triggers within 3 units. InClose starts true, so a player who spawns on a zone must
             // first step at least 3 units away before it can fire.
-            if (!(Dist >= 3))
+            if (Dist < 3)
             {
                 if (!InClose)
                 {
