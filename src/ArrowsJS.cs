@@ -29,10 +29,10 @@ public class ArrowsJS : MonoBehaviour
 	{
 		// Width and height both use screen width to keep arrows square; on a 1000px-wide screen
 		// each is 100px.
-		ArrowLT = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.8f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ArrowDT = new Rect((float)Screen.width * 0.11f, (float)Screen.height * 0.8f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ArrowUT = new Rect((float)Screen.width * 0.11f, (float)Screen.height * 0.63f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ArrowRT = new Rect((float)Screen.width * 0.21f, (float)Screen.height * 0.8f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		ArrowLT = new Rect(Screen.width * 0.01f, Screen.height * 0.8f, Screen.width * 0.1f, Screen.width * 0.1f);
+		ArrowDT = new Rect(Screen.width * 0.11f, Screen.height * 0.8f, Screen.width * 0.1f, Screen.width * 0.1f);
+		ArrowUT = new Rect(Screen.width * 0.11f, Screen.height * 0.63f, Screen.width * 0.1f, Screen.width * 0.1f);
+		ArrowRT = new Rect(Screen.width * 0.21f, Screen.height * 0.8f, Screen.width * 0.1f, Screen.width * 0.1f);
 	}
 
 	public virtual void Update()
@@ -47,7 +47,7 @@ public class ArrowsJS : MonoBehaviour
 			touchPosition = Input.GetTouch(i).position;
 			// Touch y starts at the bottom while GUI Rects start at the top, so y is flipped
 			// before Contains.
-			touchPosition.y = (float)Screen.height - touchPosition.y;
+			touchPosition.y = Screen.height - touchPosition.y;
 			if (ArrowLT.Contains(touchPosition))
 			{
 			}

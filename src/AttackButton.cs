@@ -25,7 +25,7 @@ public class AttackButton : MonoBehaviour
 	{
 		// The button is square, sized 20% of screen height; its origin is the inspector fractions
 		// of the screen.
-		ButonPosition = new Rect((float)Screen.width * ButtonInsertX, (float)Screen.height * ButtonInsertY, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f);
+		ButonPosition = new Rect(Screen.width * ButtonInsertX, Screen.height * ButtonInsertY, Screen.height * 0.2f, Screen.height * 0.2f);
 		ButtonBase = UMStats.BPc;
 	}
 

@@ -52,7 +52,7 @@ public class CharacterInteractor : MonoBehaviour
 	public virtual void Start()
 	{
 		LocalGUI = UMStats.AMG;
-		Buttons = new Rect((float)Screen.width * 0.6f, (float)Screen.height * 0.4f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+		Buttons = new Rect(Screen.width * 0.6f, Screen.height * 0.4f, Screen.width * 0.3f, Screen.height * 0.1f);
 		if (Connector.FPSCon)
 		{
 			Init(1);

@@ -51,7 +51,7 @@ public class ClickToObject : MonoBehaviour
 		CD = ClickDistance;
 		Connector.CamInit();
 		MainCam = Connector.MainCamera;
-		MainCamT = ((Component)MainCam).gameObject.transform;
+		MainCamT = MainCam.gameObject.transform;
 		if (ExeptionRectObject[0] != null)
 		{
 			// Joystick areas are excluded so taps on the sticks don't hit the world.
@@ -110,7 +110,7 @@ public class ClickToObject : MonoBehaviour
 				touchPositionRev = ClickPosition;
 				// ScreenPointToRay takes bottom-left coordinates, Rect checks use the flipped
 				// top-left copy.
-				touchPositionRev.y = (float)Screen.height - ClickPosition.y;
+				touchPositionRev.y = Screen.height - ClickPosition.y;
 				ray = MainCam.ScreenPointToRay(ClickPosition);
 				// Raycast length is CD, copied from ClickDistance in Start.
 				if (!ExeptionRect[0].Contains(touchPositionRev) && !ExeptionRect[1].Contains(touchPositionRev) && Physics.Raycast(ray, out TapHit, CD))

@@ -139,13 +139,13 @@ public class CoinsHandler : MonoBehaviour
 	public static void GiveCoin(int NCoins)
 	{
 		CoinsTotal += NCoins;
-		PlayerPrefs.SetFloat("CoinsTotal", Convert.ToSingle(CoinsTotal));
+		PlayerPrefs.SetFloat("CoinsTotal", CoinsTotal);
 	}
 	
 	public static void GiveAltCoin(int NACoins)
 	{
 		AlterCoinsTotal += NACoins;
-		PlayerPrefs.SetFloat("AlterCoinsTotal", Convert.ToSingle(AlterCoinsTotal));
+		PlayerPrefs.SetFloat("AlterCoinsTotal", AlterCoinsTotal);
 	}
 	
 	public static void EndLevel(int Level)
@@ -165,7 +165,7 @@ public class CoinsHandler : MonoBehaviour
 		if (CoinsTotal >= NCoinsT)
 		{
 			CoinsTotal -= NCoinsT;
-			PlayerPrefs.SetFloat("CoinsTotal", Convert.ToSingle(CoinsTotal));
+			PlayerPrefs.SetFloat("CoinsTotal", CoinsTotal);
 		}
 	}
 	
@@ -176,13 +176,13 @@ public class CoinsHandler : MonoBehaviour
 		if (Cost <= CoinsTotal)
 		{
 			CoinsTotal -= Cost;
-			PlayerPrefs.SetFloat("CoinsTotal", Convert.ToSingle(CoinsTotal));
+			PlayerPrefs.SetFloat("CoinsTotal", CoinsTotal);
 			Item[ItemNO] += 1;
-			PlayerPrefs.SetFloat("Item_" + ItemNO, Convert.ToSingle(Item[ItemNO]));
+			PlayerPrefs.SetFloat("Item_" + ItemNO, Item[ItemNO]);
 		}
 		else
 		{
-			UMMessageLine.ShowMsg(Convert.ToString(CantBuyUpgradeTextS[Stat.Lang]));
+			UMMessageLine.ShowMsg(CantBuyUpgradeTextS[Stat.Lang]);
 		}
 	}
 	
@@ -190,7 +190,7 @@ public class CoinsHandler : MonoBehaviour
 	{
 		// Nothing stops the count going below zero.
 		Item[ItemNO] -= 1;
-		PlayerPrefs.SetFloat("Item_" + ItemNO, Convert.ToSingle(Item[ItemNO]));
+		PlayerPrefs.SetFloat("Item_" + ItemNO, Item[ItemNO]);
 	}
 	
 	/// <summary>

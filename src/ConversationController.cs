@@ -58,12 +58,12 @@ public class ConversationController : MonoBehaviour
 		ActionConvState = 0;
 		LocalSmallText = UMStats.SWLO;
 		LocalSmallText.alignment = TextAnchor.MiddleLeft;
-		FontRect = new Rect((float)Screen.width * 0f, (float)Screen.height * 0.7f, (float)Screen.width * 1f, (float)Screen.height * 0.3f);
-		PortraitR = new Rect((float)Screen.width - (float)Screen.height * 0.3f, (float)Screen.height * 0.4f, (float)Screen.height * 0.3f, (float)Screen.height * 0.6f);
-		TextR = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.7f, (float)Screen.width * 0.7f, (float)Screen.height * 0.1f);
-		ButtonRect[0] = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.79f, (float)Screen.width * 0.45f, (float)Screen.height * 0.1f);
-		ButtonRect[1] = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.86f, (float)Screen.width * 0.45f, (float)Screen.height * 0.1f);
-		ButtonRect[2] = new Rect((float)Screen.width * 0.5f, (float)Screen.height * 0.79f, (float)Screen.width * 0.45f, (float)Screen.height * 0.1f);
+		FontRect = new Rect(Screen.width * 0f, Screen.height * 0.7f, Screen.width * 1f, Screen.height * 0.3f);
+		PortraitR = new Rect(Screen.width - Screen.height * 0.3f, Screen.height * 0.4f, Screen.height * 0.3f, Screen.height * 0.6f);
+		TextR = new Rect(Screen.width * 0.05f, Screen.height * 0.7f, Screen.width * 0.7f, Screen.height * 0.1f);
+		ButtonRect[0] = new Rect(Screen.width * 0.05f, Screen.height * 0.79f, Screen.width * 0.45f, Screen.height * 0.1f);
+		ButtonRect[1] = new Rect(Screen.width * 0.05f, Screen.height * 0.86f, Screen.width * 0.45f, Screen.height * 0.1f);
+		ButtonRect[2] = new Rect(Screen.width * 0.5f, Screen.height * 0.79f, Screen.width * 0.45f, Screen.height * 0.1f);
 	}
 
 	public virtual void Update()

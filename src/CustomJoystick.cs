@@ -44,23 +44,23 @@ public class CustomJoystick : MonoBehaviour
 		{
 			// The base is a square with side half the screen height, on the lower half of the
 			// screen.
-			JoystickBaseR = new Rect((float)Screen.width * 0f, (float)Screen.height * 0.5f, (float)Screen.height * JoystickSize, (float)Screen.height * JoystickSize);
-			JoystickStartPoint = new Vector2((float)Screen.width * 0f + (float)Screen.height * JoystickSize / 2f, (float)Screen.height * 0.5f + (float)Screen.height * JoystickSize / 2f);
+			JoystickBaseR = new Rect(Screen.width * 0f, Screen.height * 0.5f, Screen.height * JoystickSize, Screen.height * JoystickSize);
+			JoystickStartPoint = new Vector2(Screen.width * 0f + Screen.height * JoystickSize / 2f, Screen.height * 0.5f + Screen.height * JoystickSize / 2f);
 		}
 		else
 		{
-			JoystickBaseR = new Rect((float)Screen.width * 0.7f, (float)Screen.height * 0.5f, (float)Screen.height * JoystickSize, (float)Screen.height * JoystickSize);
-			JoystickStartPoint = new Vector2((float)Screen.width * 0.7f + (float)Screen.height * JoystickSize / 2f, (float)Screen.height * 0.5f + (float)Screen.height * JoystickSize / 2f);
+			JoystickBaseR = new Rect(Screen.width * 0.7f, Screen.height * 0.5f, Screen.height * JoystickSize, Screen.height * JoystickSize);
+			JoystickStartPoint = new Vector2(Screen.width * 0.7f + Screen.height * JoystickSize / 2f, Screen.height * 0.5f + Screen.height * JoystickSize / 2f);
 		}
 		// The stick knob is a quarter of the base size, so an eighth is subtracted to center it on
 		// a point.
-		StickVector = new Vector2(JoystickStartPoint.x - (float)Screen.height * JoystickSize / 8f, JoystickStartPoint.y - (float)Screen.height * JoystickSize / 8f);
-		StickStartVector = new Vector2(JoystickStartPoint.x - (float)Screen.height * JoystickSize / 8f, JoystickStartPoint.y - (float)Screen.height * JoystickSize / 8f);
+		StickVector = new Vector2(JoystickStartPoint.x - Screen.height * JoystickSize / 8f, JoystickStartPoint.y - Screen.height * JoystickSize / 8f);
+		StickStartVector = new Vector2(JoystickStartPoint.x - Screen.height * JoystickSize / 8f, JoystickStartPoint.y - Screen.height * JoystickSize / 8f);
 	}
 
 	public virtual void Update()
 	{
-		StickR = new Rect(StickVector.x, StickVector.y, (float)Screen.height * JoystickSize / 4f, (float)Screen.height * JoystickSize / 4f);
+		StickR = new Rect(StickVector.x, StickVector.y, Screen.height * JoystickSize / 4f, Screen.height * JoystickSize / 4f);
 		if (Player == null)
 		{
 			// The player is searched for only every 21 frames while missing, to limit tag lookups.
@@ -79,16 +79,16 @@ public class CustomJoystick : MonoBehaviour
 			for (int i = 0; i < Input.touchCount; i++)
 			{
 				touchPosition = Input.GetTouch(i).position;
-				touchPosition.y = (float)Screen.height - touchPosition.y;
+				touchPosition.y = Screen.height - touchPosition.y;
 				if (JoystickBaseR.Contains(touchPosition))
 				{
-					StickVector = new Vector2(touchPosition.x - (float)Screen.height * JoystickSize / 8f, touchPosition.y - (float)Screen.height * JoystickSize / 8f);
+					StickVector = new Vector2(touchPosition.x - Screen.height * JoystickSize / 8f, touchPosition.y - Screen.height * JoystickSize / 8f);
 					touchPosition.x = JoystickStartPoint.x - touchPosition.x;
 					touchPosition.y = JoystickStartPoint.y - touchPosition.y;
 					// Offset is normalized by screen width on x and height on y. With JoystickSize
 					// 0.5 the bands are about 0.038 (dead zone) and 0.125 (full).
-					touchPosition.x /= (float)Screen.width;
-					touchPosition.y /= (float)Screen.height;
+					touchPosition.x /= Screen.width;
+					touchPosition.y /= Screen.height;
 					x = 0;
 					y = 0;
 					if (touchPosition.x > JoystickSize / 13f && touchPosition.x < JoystickSize / 4f)

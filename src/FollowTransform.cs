@@ -9,7 +9,7 @@ public class FollowTransform : MonoBehaviour
 	
     public virtual void Start ()
 	{
-		thisTransform=((Component) this).transform;
+		thisTransform=transform;
 	}
 	
     public virtual void Update ()

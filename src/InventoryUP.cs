@@ -144,40 +144,40 @@ public class InventoryUP : MonoBehaviour
 			PressDelay--;
 		// Rects are rebuilt every frame so the layout follows screen size and orientation changes.
 		// Sizes use Screen.width for both sides to keep the cells square.
-		InventoryT = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.35f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_1 = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_2 = new Rect((float)Screen.width * 0.51f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_3 = new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_4 = new Rect((float)Screen.width * 0.73f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_5 = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_6 = new Rect((float)Screen.width * 0.51f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_7 = new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		PlaceForItem_8 = new Rect((float)Screen.width * 0.73f, (float)Screen.height * 0.21f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		InventoryT = new Rect(Screen.width * 0.01f, Screen.height * 0.35f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_1 = new Rect(Screen.width * 0.4f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_2 = new Rect(Screen.width * 0.51f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_3 = new Rect(Screen.width * 0.62f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_4 = new Rect(Screen.width * 0.73f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_5 = new Rect(Screen.width * 0.4f, Screen.height * 0.21f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_6 = new Rect(Screen.width * 0.51f, Screen.height * 0.21f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_7 = new Rect(Screen.width * 0.62f, Screen.height * 0.21f, Screen.width * 0.1f, Screen.width * 0.1f);
+		PlaceForItem_8 = new Rect(Screen.width * 0.73f, Screen.height * 0.21f, Screen.width * 0.1f, Screen.width * 0.1f);
 		if (!OneLineInvent)
 		{
-			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+			ArrowLeftR = new Rect(Screen.width * 0.29f, Screen.height * 0.1f, Screen.width * 0.1f, Screen.width * 0.1f);
+			ArrowRightR = new Rect(Screen.width * 0.84f, Screen.height * 0.1f, Screen.width * 0.1f, Screen.width * 0.1f);
 		}
 		if (OneLineInvent)
 		{
-			ArrowLeftR = new Rect((float)Screen.width * 0.29f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-			ArrowRightR = new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+			ArrowLeftR = new Rect(Screen.width * 0.29f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
+			ArrowRightR = new Rect(Screen.width * 0.84f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f);
 		}
-		PlaceForItemQ_1 = new Rect((float)Screen.width * 0.41f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_2 = new Rect((float)Screen.width * 0.52f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_3 = new Rect((float)Screen.width * 0.63f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_4 = new Rect((float)Screen.width * 0.74f, (float)Screen.height * 0.09f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_5 = new Rect((float)Screen.width * 0.41f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_6 = new Rect((float)Screen.width * 0.52f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_7 = new Rect((float)Screen.width * 0.63f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForItemQ_8 = new Rect((float)Screen.width * 0.74f, (float)Screen.height * 0.3f, (float)Screen.width * InvWidth, (float)Screen.width * 0.05f);
-		PlaceForWeapon = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.2f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		PlaceForItemQ_1 = new Rect(Screen.width * 0.41f, Screen.height * 0.09f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_2 = new Rect(Screen.width * 0.52f, Screen.height * 0.09f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_3 = new Rect(Screen.width * 0.63f, Screen.height * 0.09f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_4 = new Rect(Screen.width * 0.74f, Screen.height * 0.09f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_5 = new Rect(Screen.width * 0.41f, Screen.height * 0.3f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_6 = new Rect(Screen.width * 0.52f, Screen.height * 0.3f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_7 = new Rect(Screen.width * 0.63f, Screen.height * 0.3f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForItemQ_8 = new Rect(Screen.width * 0.74f, Screen.height * 0.3f, Screen.width * InvWidth, Screen.width * 0.05f);
+		PlaceForWeapon = new Rect(Screen.width * 0.01f, Screen.height * 0.2f, Screen.width * 0.1f, Screen.width * 0.1f);
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			touchPosition = Input.GetTouch(i).position;
 			// Touch y grows upward but GUI rects grow downward, so y is flipped before the
 			// Contains tests.
-			touchPosition.y = (float)Screen.height - touchPosition.y;
+			touchPosition.y = Screen.height - touchPosition.y;
 			if (PressDelay == 0 && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
 			{
 				// Opens the inventory, or closes it when open.

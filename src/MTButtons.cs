@@ -44,11 +44,11 @@ public class MTButtons : MonoBehaviour
 	public virtual void Start()
 	{
 		// The side is 10% of the screen width on both axes, so buttons stay square.
-		ButtonsRect[0] = new Rect((float)Screen.width * ButtonPlaces[0].x, (float)Screen.height * ButtonPlaces[0].y, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ButtonsRect[1] = new Rect((float)Screen.width * ButtonPlaces[1].x, (float)Screen.height * ButtonPlaces[1].y, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ButtonsRect[2] = new Rect((float)Screen.width * ButtonPlaces[2].x, (float)Screen.height * ButtonPlaces[2].y, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ButtonsRect[3] = new Rect((float)Screen.width * ButtonPlaces[3].x, (float)Screen.height * ButtonPlaces[3].y, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		ButtonsRect[4] = new Rect((float)Screen.width * ButtonPlaces[4].x, (float)Screen.height * ButtonPlaces[4].y, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		ButtonsRect[0] = new Rect(Screen.width * ButtonPlaces[0].x, Screen.height * ButtonPlaces[0].y, Screen.width * 0.1f, Screen.width * 0.1f);
+		ButtonsRect[1] = new Rect(Screen.width * ButtonPlaces[1].x, Screen.height * ButtonPlaces[1].y, Screen.width * 0.1f, Screen.width * 0.1f);
+		ButtonsRect[2] = new Rect(Screen.width * ButtonPlaces[2].x, Screen.height * ButtonPlaces[2].y, Screen.width * 0.1f, Screen.width * 0.1f);
+		ButtonsRect[3] = new Rect(Screen.width * ButtonPlaces[3].x, Screen.height * ButtonPlaces[3].y, Screen.width * 0.1f, Screen.width * 0.1f);
+		ButtonsRect[4] = new Rect(Screen.width * ButtonPlaces[4].x, Screen.height * ButtonPlaces[4].y, Screen.width * 0.1f, Screen.width * 0.1f);
 	}
 
 	public virtual void Update()
@@ -101,7 +101,7 @@ public class MTButtons : MonoBehaviour
 			{
 				touchPosition = Input.GetTouch(i).position;
 				// Touch y counts up from the bottom; GUI rects count down from the top.
-				touchPosition.y = (float)Screen.height - touchPosition.y;
+				touchPosition.y = Screen.height - touchPosition.y;
 				if ((ButtonPlaces[0].x != 0f || ButtonPlaces[0].y != 0f) && ButtonsRect[0].Contains(touchPosition))
 				{
 					ButtonPressed[0] = true;

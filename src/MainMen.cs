@@ -99,37 +99,37 @@ public class MainMen : MonoBehaviour
 
 	public virtual void Start()
 	{
-		LargeMen.fontSize = (int)((float)Screen.height * 0.2f);
+		LargeMen.fontSize = (int)(Screen.height * 0.2f);
 		MenGUI = UMStats.AMG;
 		// Buttons stack down the right column from 25% of screen height in 15% steps. Load and
 		// Store only take a step when enabled, so later buttons move up when they are off.
 		MenHight = 0.25f;
-		RectContainer[1] = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+		RectContainer[1] = new Rect(Screen.width * 0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
 		MenHight += 0.15f;
-		RectContainer[0] = new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.01f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+		RectContainer[0] = new Rect(Screen.width * 0.01f, Screen.height * 0.01f, Screen.width * 0.3f, Screen.height * 0.1f);
 		if (UMStats.USL)
 		{
-			LoadR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+			LoadR = new Rect(Screen.width * 0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
 			MenHight += 0.15f;
 		}
 		if (UsingStore)
 		{
-			StoreR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+			StoreR = new Rect(Screen.width * 0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
 			MenHight += 0.15f;
 		}
-		OptionsR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+		OptionsR = new Rect(Screen.width * 0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
 		MenHight += 0.15f;
-		ExitR = new Rect((float)Screen.width * 0.65f, (float)Screen.height * MenHight, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
+		ExitR = new Rect(Screen.width * 0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
 		MenHight += 0.15f;
-		MedMenR = new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.4f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		MedMen_1R = new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.55f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		LeftMen_Up = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.25f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		LeftMen_Mid = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.35f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		RightMen_Up = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.25f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		RightMen_Mid = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.35f, (float)Screen.width * 0.3f, (float)Screen.height * 0.1f);
-		LeftArr = new Rect(0f, (float)Screen.height * 0.3f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f);
-		RightArr = new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.3f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f);
-		TitleR = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.01f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
+		MedMenR = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.3f, Screen.height * 0.1f);
+		MedMen_1R = new Rect(Screen.width * 0.3f, Screen.height * 0.55f, Screen.width * 0.3f, Screen.height * 0.1f);
+		LeftMen_Up = new Rect(Screen.width * 0.05f, Screen.height * 0.25f, Screen.width * 0.3f, Screen.height * 0.1f);
+		LeftMen_Mid = new Rect(Screen.width * 0.05f, Screen.height * 0.35f, Screen.width * 0.3f, Screen.height * 0.1f);
+		RightMen_Up = new Rect(Screen.width * 0.4f, Screen.height * 0.25f, Screen.width * 0.3f, Screen.height * 0.1f);
+		RightMen_Mid = new Rect(Screen.width * 0.4f, Screen.height * 0.35f, Screen.width * 0.3f, Screen.height * 0.1f);
+		LeftArr = new Rect(0f, Screen.height * 0.3f, Screen.width * 0.2f, Screen.width * 0.2f);
+		RightArr = new Rect(Screen.width * 0.8f, Screen.height * 0.3f, Screen.width * 0.2f, Screen.width * 0.2f);
+		TitleR = new Rect(Screen.width * 0.2f, Screen.height * 0.01f, Screen.width * 0.6f, Screen.height * 0.2f);
 		// 0 means no language chosen yet. 1 is English and 2 is Russian, one more than
 		// UMStats.Lang.
 		LangPicked = (int)PlayerPrefs.GetFloat("LangPicked");
@@ -165,13 +165,13 @@ public class MainMen : MonoBehaviour
 					UMStats.Lang = 0;
 					// The choice is stored as Lang + 1 so that 0 keeps meaning "not asked yet" on
 					// the next start.
-					PlayerPrefs.SetFloat("LangPicked", (float)1);
+					PlayerPrefs.SetFloat("LangPicked", 1f);
 				}
 				if (GUI.Button(MedMen_1R, UMLang.Russian, MenGUI))
 				{
 					MenStat = 1;
 					UMStats.Lang = 1;
-					PlayerPrefs.SetFloat("LangPicked", (float)2);
+					PlayerPrefs.SetFloat("LangPicked", 2f);
 				}
 			}
 			else
@@ -267,8 +267,8 @@ public class MainMen : MonoBehaviour
 			{
 				MenStat = 1;
 				PressDelay = 10;
-				PlayerPrefs.SetFloat("Sens", (float)UMStats.Sens);
-				PlayerPrefs.SetFloat("LangPicked", (float)(UMStats.Lang + 1));
+				PlayerPrefs.SetFloat("Sens", UMStats.Sens);
+				PlayerPrefs.SetFloat("LangPicked", UMStats.Lang + 1);
 			}
 		}
 		if (MenStat == 11)

@@ -7,7 +7,7 @@ public class MuzzSelfInit : MonoBehaviour
 	public static ParticleSystem MuzzleF;
     public virtual void Start ()
 	{
-		MuzzleFO=((Component)this).gameObject;
+		MuzzleFO=gameObject;
 		MuzzleF=(ParticleSystem)MuzzleFO.GetComponent(typeof(ParticleSystem));
 		// Hands this muzzle flash to WeaU, which plays it on every shot.
 		WeaU.MF=MuzzleF;

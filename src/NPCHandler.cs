@@ -68,13 +68,13 @@ public class NPCHandler : MonoBehaviour
 		// loads.
 		if (!Init)
 		{
-			NPC_X = new float[((Array)NPCPrefabsS).Length];
-			NPC_Y = new float[((Array)NPCPrefabsS).Length];
-			NPC_Z = new float[((Array)NPCPrefabsS).Length];
+			NPC_X = new float[NPCPrefabsS.Length];
+			NPC_Y = new float[NPCPrefabsS.Length];
+			NPC_Z = new float[NPCPrefabsS.Length];
 			Init = true;
 		}
 		// Loops run from the last slot down to 0; with 20 prefabs ArrSize is 19.
-		ArrSize = ((Array)NPCPrefabsS).Length - 1;
+		ArrSize = NPCPrefabsS.Length - 1;
 		ArrInUse = ArrSize;
 		while (ArrInUse != -1)
 		{
@@ -90,7 +90,7 @@ public class NPCHandler : MonoBehaviour
 
 	public static void SaveCharecters()
 	{
-		ArrSize = ((Array)NPCPrefabsS).Length - 1;
+		ArrSize = NPCPrefabsS.Length - 1;
 		ArrInUse = ArrSize;
 		while (ArrInUse != -1)
 		{
@@ -122,7 +122,7 @@ public class NPCHandler : MonoBehaviour
 
 	public static void LoadCharacters()
 	{
-		ArrSize = ((Array)NPCPrefabsS).Length - 1;
+		ArrSize = NPCPrefabsS.Length - 1;
 		ArrInUse = ArrSize;
 		while (ArrInUse != -1)
 		{
@@ -149,7 +149,7 @@ public class NPCHandler : MonoBehaviour
 
 	public static void CreateFollovers()
 	{
-		ArrSize = ((Array)NPCPrefabsS).Length - 1;
+		ArrSize = NPCPrefabsS.Length - 1;
 		ArrInUse = ArrSize;
 		if (GameObject.FindWithTag("Player") != null)
 		{
@@ -175,7 +175,7 @@ public class NPCHandler : MonoBehaviour
 	/// </summary>
 	public static void CheckFollovers()
 	{
-		ArrSize = ((Array)NPCPrefabsS).Length - 1;
+		ArrSize = NPCPrefabsS.Length - 1;
 		ArrInUse = ArrSize;
 		while (ArrInUse != -1)
 		{

@@ -25,8 +25,8 @@ public class ObliqueNear : MonoBehaviour
 		Matrix4x4 projectionMatrix;
         Matrix4x4 worldToCameraMatrix;
         
-        projectionMatrix = ((Component) this).GetComponent<Camera>().projectionMatrix;
-        worldToCameraMatrix = ((Component) this).GetComponent<Camera>().worldToCameraMatrix;
+        projectionMatrix = GetComponent<Camera>().projectionMatrix;
+        worldToCameraMatrix = GetComponent<Camera>().worldToCameraMatrix;
         
         // Create a vector in the Camera's coordinate system to the plane's position
         Vector3 clipPoint = worldToCameraMatrix.MultiplyPoint(plane.position);
@@ -40,7 +40,7 @@ public class ObliqueNear : MonoBehaviour
         // w = -n·p puts the plane through clipPoint.
         clipPlane.w = -Vector3.Dot (clipNormal, clipPoint);
         
-		((Component) this).GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix (projectionMatrix, clipPlane);  
+		GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix (projectionMatrix, clipPlane);  
 	}	
     public virtual void Main ()
 	{

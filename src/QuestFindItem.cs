@@ -83,7 +83,7 @@ public class QuestFindItem : MonoBehaviour
 		if (QestIsActive == b)
 		{
 			GUI.DrawTexture(PortraitR, ItemPortrait);
-			GUI.Label(CounterR, (QuestFindItem.CollectedItems + "/" + NowManyItemsToCollect).ToString(), UMStats.IMG);
+			GUI.Label(CounterR, QuestFindItem.CollectedItems + "/" + NowManyItemsToCollect, UMStats.IMG);
 		}
 	}
 

@@ -124,7 +124,7 @@ public class QuestKillMonsters : MonoBehaviour
 	    {
 	    // Also matches instantiated copies, which Unity names with a "(Clone)" suffix.
 	    if (Monsters[index].name == MonsterName || 
-	        Monsters[index].name == (MonsterName + "(Clone)").ToString())
+	        Monsters[index].name == MonsterName + "(Clone)")
 	            {
 	               Monsters[index].SendMessage("MonsterCheck");
 	            }
@@ -141,11 +141,11 @@ public class QuestKillMonsters : MonoBehaviour
 	        GUI.DrawTexture(MonsterPortraitR, MonsterPortrait);
 	        if (MonsterCountWithoutQuest == false)
 	        {
-	            GUI.Label(MonsterCounterR, (KilledMonsters + "/" + NowManyMonstersToKill).ToString(), UMStats.IMG);
+	            GUI.Label(MonsterCounterR, KilledMonsters + "/" + NowManyMonstersToKill, UMStats.IMG);
 	        }
 	        else
 	        {
-	            GUI.Label(MonsterCounterR, (KilledMonsters + " ").ToString(), UMStats.IMG);
+	            GUI.Label(MonsterCounterR, KilledMonsters + " ", UMStats.IMG);
 	        }
 	    }
 	}

@@ -7,7 +7,7 @@ public class ScriptCleaner : MonoBehaviour
 	
     public virtual void Start ()
 	{
-		Player=((Component) this).gameObject;
+		Player=gameObject;
 					// Gives this object a TakeDamage handler that lowers player HP.
 					Player.AddComponent(typeof(FPSDamageReciver));
 	}

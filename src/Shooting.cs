@@ -72,7 +72,7 @@ public class Shooting : MonoBehaviour
 		if(ShootingFromCamera==true)
 		{
 			Connector.CamInit();
-			MainCam=((Component) Connector.MainCamera).gameObject;
+			MainCam=Connector.MainCamera.gameObject;
 			if (MainCam!=null) MainCamT=MainCam.transform;
 		else
 		{
@@ -188,16 +188,16 @@ public class Shooting : MonoBehaviour
 		// The Animation may sit on the prefab root or on its first child.
 		if (ShootingAnim==null)
 		{
-		ChildGun=((Component) Weapon.transform.GetChild(0)).gameObject;
+		ChildGun=Weapon.transform.GetChild(0).gameObject;
 		ShootingAnim=(Animation) ChildGun.GetComponent(typeof(Animation));
 		}
 	
 	// The firing clip is the Animation's default clip, later played at triple speed.
-	SootAnimName=((AnimationClip)ShootingAnim.clip).name;
+	SootAnimName=ShootingAnim.clip.name;
 	
 	Weapon.transform.parent=RightFingerT;
 	
-	((Component) ShootingAnim).GetComponent<Animation>()[SootAnimName].speed=3;
+	ShootingAnim.GetComponent<Animation>()[SootAnimName].speed=3;
 	
 	// WeaU keeps its own copies of Weapon and ShootingAnim, so they must be refreshed after every
 	// spawn.
@@ -243,12 +243,12 @@ public class Shooting : MonoBehaviour
 				{
 					BloodImpactO=(GameObject)Instantiate(BloodImpact,ShootingHit.point,MainCamT.rotation);
 					BloodImpactPS=(ParticleSystem) BloodImpactO.GetComponent(typeof(ParticleSystem));
-					((Component) BloodImpactPS).GetComponent<ParticleSystem>().Play();
+					BloodImpactPS.GetComponent<ParticleSystem>().Play();
 				}
 				else
 				{
 					BloodImpactO.transform.position=ShootingHit.point;
-					((Component) BloodImpactPS).GetComponent<ParticleSystem>().Play();
+					BloodImpactPS.GetComponent<ParticleSystem>().Play();
 				}
 				
 			}
@@ -256,12 +256,12 @@ public class Shooting : MonoBehaviour
 			{
 					BulletImpactO=(GameObject)Instantiate(BulletImpact,ShootingHit.point,MainCamT.rotation);
 					BulletImpactPS=(ParticleSystem) BulletImpactO.GetComponent(typeof(ParticleSystem));
-					((Component) BulletImpactPS).GetComponent<ParticleSystem>().Play();
+					BulletImpactPS.GetComponent<ParticleSystem>().Play();
 			}
 			else
 			{
 				BulletImpactO.transform.position=ShootingHit.point;
-				((Component) BulletImpactPS).GetComponent<ParticleSystem>().Play();
+				BulletImpactPS.GetComponent<ParticleSystem>().Play();
 				
 			}	
 			}

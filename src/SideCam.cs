@@ -61,7 +61,7 @@ public class SideCam : MonoBehaviour
 		EmtyGUI = UMStats.EGUI;
 		ThisGO = gameObject;
 		ThisGOT = ThisGO.transform;
-		CamChangeRect = new Rect((float)Screen.width - (float)Screen.width * 0.1f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		CamChangeRect = new Rect(Screen.width - Screen.width * 0.1f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.width * 0.1f);
 		if (Cannon != null)
 		{
 			CannonT = Cannon.transform;

@@ -8,7 +8,7 @@ public class Sky : MonoBehaviour
 	Transform overSky;
     public virtual void Start ()
 	{
-		overSky=((Component) ((Component) this).transform.GetChild(0)).transform;
+		overSky=transform.GetChild(0).transform;
 	}
     public virtual void Update ()
 	{

@@ -14,7 +14,7 @@ public class SmoothFollow2D : MonoBehaviour
 	// кэшируем трансформ для быстродействия
     public virtual void Start ()
 	{
-		thisTransform=((Component) this).transform;
+		thisTransform=transform;
 	}
 
 	// перемещаем камеру

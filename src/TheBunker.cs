@@ -99,7 +99,7 @@ public class TheBunker : MonoBehaviour
 		
 
 		this.DownButtonR = new Rect((Screen.width * 0.2f), (Screen.height * 0.8f), (Screen.width * 0.6f), (Screen.height * 0.1f));
-		this.FullScr = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+		this.FullScr = new Rect(0, 0, Screen.width, Screen.height);
 		this.LevelEnd = false;
 		this.QuestCo = false;
 		this.Buttons = new Rect((Screen.width * 0.6f), (Screen.height * 0.4f), (Screen.width * 0.3f), (Screen.height * 0.1f));
@@ -239,7 +239,7 @@ public class TheBunker : MonoBehaviour
 			// once the crate reports its bonus as taken, so the ammo can only be collected once
 			// per day.
 			this.AmmoCrate.SendMessage("PrizeIn", Res_4);
-			this.AmmoCrateMB = this.AmmoCrate.GetComponent<DoorOpen_Close>() as DoorOpen_Close;
+			this.AmmoCrateMB = this.AmmoCrate.GetComponent<DoorOpen_Close>();
 			}
 			
 		if (Application.loadedLevelName == "Location_3_3")

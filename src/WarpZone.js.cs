@@ -47,7 +47,7 @@ public class WarpZone : MonoBehaviour
     public virtual void Start()
     {
         InClose = true;
-        AllVarps = (WarpZone[])(object)UnityEngine.Object.FindObjectsOfType(typeof(WarpZone));
+        AllVarps = (WarpZone[])UnityEngine.Object.FindObjectsOfType(typeof(WarpZone));
         ThisWarpPoint = gameObject;
         ThisWarpPointT = ThisWarpPoint.transform;
         i = 0;

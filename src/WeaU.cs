@@ -15,7 +15,7 @@ public class WeaU : MonoBehaviour
 	{
 		// Every static helper relies on these fields, so Start must run first. Shoot also needs
 		// IntW to have set PistolAnim.
-		Hands=((Component)this).gameObject;
+		Hands=gameObject;
 		ClickS=GameObject.Find("1_click_sound");
 		ReloadS=GameObject.Find("2_reload_sound");
 		Anim=(Animation) Hands.GetComponent(typeof(Animation));
@@ -41,7 +41,7 @@ public class WeaU : MonoBehaviour
 	{
 		Hands.GetComponent<AudioSource>().Play();
 		PistolAnim.Play();
-		((Component) MF).GetComponent<ParticleSystem>().Play();
+		MF.GetComponent<ParticleSystem>().Play();
 		// Mode 0 plays only the gun animation, sound and flash. Mode 1 adds the hands recoil.
 		if (Mode==1)Anim.Play("fire-beretta");		
 	}
