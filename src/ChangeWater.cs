@@ -10,7 +10,6 @@ public class ChangeWater : MonoBehaviour
 
     public virtual void Update()
     {
-        GameObject water;
         if (Input.anyKeyDown)
         {
             // Advances cyclically: with 3 waters the index goes 0, 1, 2, 0, and so on. Index 0 is
@@ -23,13 +22,9 @@ public class ChangeWater : MonoBehaviour
             {
                 currentIndex = 0;
             }
-            int index = 0;
-            System.Collections.IEnumerator enumerator = waters.GetEnumerator();
-            while (enumerator.MoveNext())
+            foreach (GameObject water in waters)
             {
-                water = (GameObject)enumerator.Current;
                 water.SetActive(false);
-                ++index;
             }
             // All waters are deactivated first, so exactly one is active afterwards.
             waters[currentIndex].SetActive(true);

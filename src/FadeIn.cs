@@ -52,7 +52,6 @@ public class FadeIn : MonoBehaviour
 	
 		// The level stays paused until the intro fade begins.
 		UMStats.Paused = true;
-		UMStats.Paused = true;
 		LevelBegin = false;
 		LevelEnd = false;
 		TimerUp = 0;

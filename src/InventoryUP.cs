@@ -139,7 +139,6 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void Update()
 	{
-		InventoryUP inventoryUP = this;
 		if (PressDelay != 0)
 			PressDelay--;
 		// Rects are rebuilt every frame so the layout follows screen size and orientation changes.
@@ -205,23 +204,23 @@ public class InventoryUP : MonoBehaviour
 					// Only records the slot; the item is resolved in OnGUI, where the cell-to-item
 					// mapping is known.
 					if (PlaceForItem_1.Contains(touchPosition))
-						inventoryUP.DoSomthingWithItem(1);
+						DoSomthingWithItem(1);
 					if (PlaceForItem_2.Contains(touchPosition))
-						inventoryUP.DoSomthingWithItem(2);
+						DoSomthingWithItem(2);
 					if (PlaceForItem_3.Contains(touchPosition))
-						inventoryUP.DoSomthingWithItem(3);
+						DoSomthingWithItem(3);
 					if (PlaceForItem_4.Contains(touchPosition))
-						inventoryUP.DoSomthingWithItem(4);
+						DoSomthingWithItem(4);
 					if (OneLineInvent == false)
 					{
 						if (PlaceForItem_5.Contains(touchPosition))
-							inventoryUP.DoSomthingWithItem(5);
+							DoSomthingWithItem(5);
 						if (PlaceForItem_6.Contains(touchPosition))
-							inventoryUP.DoSomthingWithItem(6);
+							DoSomthingWithItem(6);
 						if (PlaceForItem_7.Contains(touchPosition))
-							inventoryUP.DoSomthingWithItem(7);
+							DoSomthingWithItem(7);
 						if (PlaceForItem_8.Contains(touchPosition))
-							inventoryUP.DoSomthingWithItem(8);
+							DoSomthingWithItem(8);
 					}
 				}
 			}
@@ -230,7 +229,6 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		InventoryUP inventoryUP = this;
 		// Both textures use the same rect, so Inventory is drawn on top of the button background.
 		if (InventAlwaysOn == false && HiddenInvent == false && !UMStats.Paused && !UMStats.CutSc && !UMStats.CustomPause)
 		{
@@ -273,7 +271,7 @@ public class InventoryUP : MonoBehaviour
 				if (ItemID_N <= 0)
 				{
 					ItemID--;
-					inventoryUP.CheckCellID();
+					CheckCellID();
 					continue;
 				}
 				if (OneLineInvent == false)
@@ -281,15 +279,15 @@ public class InventoryUP : MonoBehaviour
 					// With 40 slots the pages hold 8 each: page 0 is SlotsUsed 33..40, page 4 is
 					// 1..8.
 					if (ItemListing == 0 && SlotsUsed > 32)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 1 && SlotsUsed > 24 && SlotsUsed < 33)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 2 && SlotsUsed > 16 && SlotsUsed < 25)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 3 && SlotsUsed > 8 && SlotsUsed < 17)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 4 && SlotsUsed > 0 && SlotsUsed < 9)
-						inventoryUP.ShowItem();
+						ShowItem();
 					// Cells 0..7 cover two rows of four.
 					if (CellID < 7)
 						CellID++;
@@ -300,25 +298,25 @@ public class InventoryUP : MonoBehaviour
 				{
 					// Pages hold 4 each: page 0 is SlotsUsed 37..40, page 9 is 1..4.
 					if (ItemListing == 0 && SlotsUsed > 36)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 1 && SlotsUsed > 32 && SlotsUsed < 37)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 2 && SlotsUsed > 28 && SlotsUsed < 33)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 3 && SlotsUsed > 24 && SlotsUsed < 29)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 4 && SlotsUsed > 20 && SlotsUsed < 25)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 5 && SlotsUsed > 16 && SlotsUsed < 21)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 6 && SlotsUsed > 12 && SlotsUsed < 17)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 7 && SlotsUsed > 8 && SlotsUsed < 13)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 8 && SlotsUsed > 4 && SlotsUsed < 9)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (ItemListing == 9 && SlotsUsed > 0 && SlotsUsed < 5)
-						inventoryUP.ShowItem();
+						ShowItem();
 					if (CellID < 3)
 						CellID++;
 					else
@@ -330,7 +328,7 @@ public class InventoryUP : MonoBehaviour
 				ItemID--;
 				// Loads the next item and cell rect. It must run after both counters change so
 				// ItemID already names the next item.
-				inventoryUP.CheckCellID();
+				CheckCellID();
 			}
 			// A tap on a cell with no item drawn on this page gives nothing.
 			SlotPressedID = -1;
@@ -479,11 +477,10 @@ public class InventoryUP : MonoBehaviour
 
 	private void ProsseingItem(int PRI)
 	{
-		InventoryUP inventoryUP = this;
 		ItemPressedID = PRI;
 		// Example: counter 38 gives 41 - 38 = 3, the ascending item index.
 		ItemPressedIDRe = MaxSlots1 - ItemPressedID;
-		inventoryUP.SendValue();
+		SendValue();
 	}
 
 	private void ShowItem()

@@ -10,10 +10,9 @@ public class WaterMovement : MonoBehaviour
 
     public virtual void Update()
     {
-        float time = Time.time;
         // PingPong keeps time * speed within 0..100, so the offset oscillates between 0 and 15
         // instead of growing without bound.
-        float offset = Mathf.PingPong(time * speed, 100) * 0.15f;
+        float offset = Mathf.PingPong(Time.time * speed, 100) * 0.15f;
         // Accessing .material makes a per-renderer material instance, so this water animates
         // independently of others that share the asset.
         gameObject.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(offset, offset);
