@@ -24,7 +24,7 @@ public class BasicResMod : MonoBehaviour
             MaxMonsters = MaxMonstersOnThisMap;
         }
         // Logs the cap in effect for this map.
-        Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Maximum of monsters is:.", MaxMonsters));
+        Debug.Log("Maximum of monsters is:." + MaxMonsters);
     }
 
     public virtual void Main()

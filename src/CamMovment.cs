@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Each frame eases the camera toward the view whose MenStat entry equals Stat.MenState. If several

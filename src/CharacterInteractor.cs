@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -91,7 +90,7 @@ public class CharacterInteractor : MonoBehaviour
 		{
 			ItemType = 1;
 			ResetScan = 5;
-			ButtonText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(UMLang.OpenT, "/"), UMLang.CloseT);
+			ButtonText = UMLang.OpenT + "/" + UMLang.CloseT;
 			LastItemHit = hit;
 		}
 		if (hit.collider.tag == "TakeItem")
@@ -144,10 +143,7 @@ public class CharacterInteractor : MonoBehaviour
 		if (ItemType == 5 && (GUI.Button(Buttons, UMLang.TakeT, LocalGUI) || Input.GetKeyDown(KeyCode.E)))
 		{
 			ItemType = 0;
-			if (!RuntimeServices.EqualityOperator(LastItemHit, null))
-			{
-				UnityEngine.Object.Destroy(LastItemHit.collider.gameObject);
-			}
+			UnityEngine.Object.Destroy(LastItemHit.collider.gameObject);
 		}
 		if (!AlternativeSave && ItemType == 6 && (GUI.Button(Buttons, UMLang.SaveGame, LocalGUI) || Input.GetKeyDown(KeyCode.E)))
 		{

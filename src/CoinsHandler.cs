@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Holds the saved wallet, item counts and best scores in statics, so every scene shares one copy

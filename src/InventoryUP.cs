@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ListUtility = Boo.Lang.List;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Touch inventory grid: pages through item slots, draws each stacked item with its count and

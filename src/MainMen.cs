@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ListUtility = Boo.Lang.List;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Main menu state machine driven by MenStat: 0 language choice, 1 main list, 2 options, 11 store,
@@ -149,7 +147,7 @@ public class MainMen : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Label-only buttons with empty bodies just draw text in a button style.
-		if (ShowTopScore == true && GUI.Button(RectContainer[0], RuntimeServices.op_Addition(RuntimeServices.op_Addition(UMLang.Score, ":"), UMHar.TopScore), UMStats.IMG))
+		if (ShowTopScore == true && GUI.Button(RectContainer[0], UMLang.Score + ":" + UMHar.TopScore, UMStats.IMG))
 		{
 		}
 		if (MenStat == 0)

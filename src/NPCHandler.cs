@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -101,19 +100,19 @@ public class NPCHandler : MonoBehaviour
 				NPC_X[ArrInUse] = CreatedNPC[ArrInUse].transform.position.x;
 				NPC_Y[ArrInUse] = CreatedNPC[ArrInUse].transform.position.y;
 				NPC_Z[ArrInUse] = CreatedNPC[ArrInUse].transform.position.z;
-				PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "X"), NPC_X[ArrInUse]);
-				PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Y"), NPC_Y[ArrInUse]);
-				PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Z"), NPC_Z[ArrInUse]);
+				PlayerPrefs.SetFloat("NPC" + ArrInUse + "X", NPC_X[ArrInUse]);
+				PlayerPrefs.SetFloat("NPC" + ArrInUse + "Y", NPC_Y[ArrInUse]);
+				PlayerPrefs.SetFloat("NPC" + ArrInUse + "Z", NPC_Z[ArrInUse]);
 				// Records which level the NPC was in, so LoadCharacters only restores it when that
 				// level is loaded again.
-				PlayerPrefs.SetString(RuntimeServices.op_Addition("NPCOnLvl", ArrInUse), Application.loadedLevelName);
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Saving character ", ArrInUse), " in "), Application.loadedLevelName));
+				PlayerPrefs.SetString("NPCOnLvl" + ArrInUse, Application.loadedLevelName);
+				Debug.Log("Saving character " + ArrInUse + " in " + Application.loadedLevelName);
 				// Only NPC and Monster tagged objects are expected to carry a Monster component
 				// holding the stat.
 				if (CreatedNPC[ArrInUse].tag == "NPC" || CreatedNPC[ArrInUse].tag == "Monster")
 				{
 					NPC_Stats[ArrInUse] = ((Monster)CreatedNPC[ArrInUse].GetComponent(typeof(Monster))).GetStat(1);
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Stats"), NPC_Stats[ArrInUse]);
+					PlayerPrefs.SetInt("NPC" + ArrInUse + "Stats", NPC_Stats[ArrInUse]);
 				}
 			}
 			ArrInUse--;
@@ -128,18 +127,18 @@ public class NPCHandler : MonoBehaviour
 		{
 			// Read for every slot, even ones not restored here, so CreateFollovers can see the
 			// saved stat; GetInt gives 0 for a missing key.
-			NPC_Stats[ArrInUse] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Stats"));
-			if (PlayerPrefs.GetString(RuntimeServices.op_Addition("NPCOnLvl", ArrInUse)) == Application.loadedLevelName)
+			NPC_Stats[ArrInUse] = PlayerPrefs.GetInt("NPC" + ArrInUse + "Stats");
+			if (PlayerPrefs.GetString("NPCOnLvl" + ArrInUse) == Application.loadedLevelName)
 			{
 				if (CreatedNPC[ArrInUse] == null)
 				{
 					// Spawned at the origin first, then moved to the saved position below.
 					CreatedNPC[ArrInUse] = (GameObject)Instantiate(NPCPrefabsS[ArrInUse], Vector3.zero, Quaternion.Euler(0f, 90f, 0f));
 				}
-				CreatedNPC[ArrInUse].transform.position = new Vector3(PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "X")), PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Y")), PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Z")));
+				CreatedNPC[ArrInUse].transform.position = new Vector3(PlayerPrefs.GetFloat("NPC" + ArrInUse + "X"), PlayerPrefs.GetFloat("NPC" + ArrInUse + "Y"), PlayerPrefs.GetFloat("NPC" + ArrInUse + "Z"));
 				if (CreatedNPC[ArrInUse].tag == "NPC" || CreatedNPC[ArrInUse].tag == "Monster")
 				{
-					NPC_Stats[ArrInUse] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NPC", ArrInUse), "Stats"));
+					NPC_Stats[ArrInUse] = PlayerPrefs.GetInt("NPC" + ArrInUse + "Stats");
 					((Monster)CreatedNPC[ArrInUse].GetComponent(typeof(Monster))).SetStat(NPC_Stats[ArrInUse]);
 				}
 			}

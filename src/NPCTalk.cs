@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -36,7 +35,7 @@ public class NPCTalk : MonoBehaviour
 		// Any ReplyAndAnswers whose StartThisReply matches this value starts showing its text.
 		ConSt = ConversationStateIfTalk;
 		ConversationController.ConversationState = ConSt;
-		Debug.Log(RuntimeServices.op_Addition("Call talk:", ConversationController.ConversationState));
+		Debug.Log("Call talk:" + ConversationController.ConversationState);
 	}
 
 	public virtual void ShowSign()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -60,7 +59,7 @@ public class ReplyAndAnswers : MonoBehaviour
 			ConversationController.ResB1 = ReplyIfPressed_1;
 			if (ButtonName_1[UMStats.Lang] != "nan")
 			{
-				ConversationController.Button1Name = RuntimeServices.op_Addition("1. ", ButtonName_1[UMStats.Lang]);
+				ConversationController.Button1Name = "1. " + ButtonName_1[UMStats.Lang];
 			}
 			else
 			{
@@ -69,7 +68,7 @@ public class ReplyAndAnswers : MonoBehaviour
 			ConversationController.ResB2 = ReplyIfPressed_2;
 			if (ButtonName_2[UMStats.Lang] != "nan")
 			{
-				ConversationController.Button2Name = RuntimeServices.op_Addition("2. ", ButtonName_2[UMStats.Lang]);
+				ConversationController.Button2Name = "2. " + ButtonName_2[UMStats.Lang];
 			}
 			else
 			{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Hides each star whose threshold (x, y, z) the saved best score for ShowOnQuest has not reached.

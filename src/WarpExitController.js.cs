@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityEngine.Internal;
@@ -93,7 +92,7 @@ public class WarpExitController : MonoBehaviour
             {
                 // Looks up objects named "WarpExit1".."WarpExit6", and only for slots the
                 // inspector left empty.
-                Exito[ExitCount] = GameObject.Find(RuntimeServices.op_Addition("WarpExit", ExitCount));
+                Exito[ExitCount] = GameObject.Find("WarpExit" + ExitCount);
                 if (Exito[ExitCount] != null)
                 {
                     Exitt[ExitCount] = Exito[ExitCount].transform;
