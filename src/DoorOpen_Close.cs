@@ -30,8 +30,7 @@ public class DoorOpen_Close : MonoBehaviour
 
 	public void Update()
 	{
-		bool tr = true;
-		if(ItsBonusCrate == tr && OpenedByPlayer == tr) {
+		if(ItsBonusCrate && OpenedByPlayer) {
 			if(Timer > 0) Timer -= .9f*Time.deltaTime;	else {
 				OpClA();
 				OpenedByPlayer = false;
@@ -41,8 +40,7 @@ public class DoorOpen_Close : MonoBehaviour
 
 	public void Click()
 	{
-		bool tr = true;
-		if(ItsBonusCrate == tr && BonusTaken == false) {
+		if(ItsBonusCrate && BonusTaken == false) {
 			BonusTaken = true;
 			UMItems.GiveItem(HowManyItemsToGive, ItemIDToGive);
 		}
@@ -50,16 +48,15 @@ public class DoorOpen_Close : MonoBehaviour
 		if(Door == ModeD.OpenWithKey) {
 			if(UMItems.CheckItem(KeyItemID) > 0) OpenOrClose(1);	else UMMessageLine.ShowMsg(UMLang.LockedT);
 		}
-		if(Door == ModeD.Closed && Connector.MessLineCon == tr) UMMessageLine.ShowMsg(1);
+		if(Door == ModeD.Closed && Connector.MessLineCon) UMMessageLine.ShowMsg(1);
 		// A child part passes its click on to its parent door.
 		if(Door == ModeD.Child) transform.parent.gameObject.SendMessage("Click");
 	}
 
 	public void OpenOrClose(int AdditionalParameter)
 	{
-		bool tr = true;
 		// Closing plays the clip backwards from time 2. A clip still playing blocks both branches.
-		if(DoorOpen == tr) if(!GetComponent<Animation>().IsPlaying(AnimCl)) {
+		if(DoorOpen) if(!GetComponent<Animation>().IsPlaying(AnimCl)) {
 			GetComponent<Animation>()[AnimCl].speed = - 1;
 			GetComponent<Animation>()[AnimCl].time = 2;
 			GetComponent<Animation>().Play(AnimCl); DoorOpen = false;
@@ -73,7 +70,7 @@ public class DoorOpen_Close : MonoBehaviour
 			if(AdditionalParameter == 1) {
 				// Only openings with parameter 1 start the bonus crate's auto-close timer.
 				OpenedByPlayer = true;
-				if(ItsBonusCrate == tr) Timer = 2;
+				if(ItsBonusCrate) Timer = 2;
 			}
 		}
 		if(GetComponent<AudioSource>() != null) GetComponent<AudioSource>().Play();

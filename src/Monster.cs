@@ -76,7 +76,6 @@ public class Monster : MonoBehaviour
 
 	public void Start()
 	{
-		bool tr = true;
 		MonsterObj = gameObject;
 		MonsterObjT = MonsterObj.transform;
 		animator = (Animator)MonsterObj.GetComponent(typeof(Animator));
@@ -95,7 +94,7 @@ public class Monster : MonoBehaviour
 		ScanAngle = FieldOfView/4;
 		AtkRe = AttackRecharge;
 		AnimSet("Agro", Agressive);
-		if(Zombie == tr) ZombieInit();
+		if(Zombie) ZombieInit();
 		ScanO = new GameObject("ScanObject");
 		// The scan object sits 1.135 units above the pivot and is parented so it follows the
 		// monster's movement and turning.
@@ -103,9 +102,9 @@ public class Monster : MonoBehaviour
 		ScanO.transform.rotation = MonsterObjT.rotation;
 		ScanT = ScanO.transform;
 		ScanO.transform.parent = MonsterObjT;
-		if(WaypointO == null && WaypointPatrol == tr) FindClosestWayPoint();
+		if(WaypointO == null && WaypointPatrol) FindClosestWayPoint();
 		if(WaypointO == null) {
-			if(WaypointPatrol == tr) {
+			if(WaypointPatrol) {
 				WaypointPatrol = false;
 				Debug.Log("Can't patrol, don't have a waypoint.");
 			}
@@ -130,7 +129,6 @@ public class Monster : MonoBehaviour
 
 	public void Update()
 	{
-		bool tr = true;
 		if(IsDead == false && MonsterHP > 0) {
 			// The first frame only looks up the player; distances are measured from the next
 			// frame, so Dist keeps its 10000 start value until then.
@@ -146,13 +144,13 @@ public class Monster : MonoBehaviour
 			}	else NotBusy = true;
 			if(Agressive == false) {
 				if(FolPlayer == false && DoingSomething == false) LookAtPlayer();
-				if(DoingSomething == tr) curSpeed = 0;
-				else 	if(FolPlayer == tr) {
-					if(Connector.CahrCont.enabled == tr) MovingToPlayer();	else curSpeed = 0;
+				if(DoingSomething) curSpeed = 0;
+				else 	if(FolPlayer) {
+					if(Connector.CahrCont.enabled) MovingToPlayer();	else curSpeed = 0;
 				}
 			}
-			if(Agressive == tr) {
-				if(Alarm == tr && NotBusy == tr) {
+			if(Agressive) {
+				if(Alarm && NotBusy) {
 					// A new attack only starts at half the attack range, but the hit below lands
 					// anywhere within the full range.
 					if(Dist <= AttackRange*.5f) {
@@ -166,25 +164,25 @@ public class Monster : MonoBehaviour
 				// The hit is dealt once, halfway through the recharge: with AttackRecharge 2 it
 				// lands 1 second after the swing starts.
 				if(AtkRe < AttackRecharge/2 && animator.GetBool("Attack") == true) {
-					if(Zombie == tr) ZombieRoar.Play();
+					if(Zombie) ZombieRoar.Play();
 					AnimSet("Attack", false);
 					if(Dist <= AttackRange) PlayerObj.SendMessage("TakeDamage", MonsterDamage);
 				}
 				if(Alarm == false) {
 					if(WaypointPatrol == false && AdvansedWaypointPatrol == false) {
 						if(ReturningToStartPlace == false) curSpeed = 0;
-						if(ReturningToStartPlace == tr) {
+						if(ReturningToStartPlace) {
 							if(DistToStartPlace > 2) {
 								curSpeed = MonsterSpeed;
 								MonsterObjT.LookAt(new Vector3 (MonsterStartPlace.x, MonsterObjP.y, MonsterStartPlace.z));
 							}	else curSpeed = 0;
 						}
 					}
-					if(AdvansedWaypointPatrol == tr && CurrentWaypointO == null) FindClosestWayPoint();
+					if(AdvansedWaypointPatrol && CurrentWaypointO == null) FindClosestWayPoint();
 				}
 			}
-			if(UsingFieldOfView == tr && Alarm == false) {
-				if(ScanPPong == tr) {
+			if(UsingFieldOfView && Alarm == false) {
+				if(ScanPPong) {
 					// The sweep turns 2 degrees per frame, so its speed depends on frame rate.
 					// With FieldOfView 70 it turns 17 steps (34 degrees) before the first
 					// reversal, then 35 steps (70 degrees) each way.
@@ -207,7 +205,7 @@ public class Monster : MonoBehaviour
 					if(hit.collider.tag == "Player") {
 						PlayerObj = hit.collider.gameObject;
 	       	    				PlayerObjT = PlayerObj.transform;
-						if(Agressive == tr) StartAlarm(1);
+						if(Agressive) StartAlarm(1);
      		   				}
 				}
 			}
@@ -224,11 +222,11 @@ public class Monster : MonoBehaviour
 						StandingStill = 1;
 				}
 			}
-			if(TalkingWithPlayer == false && NotBusy == tr && Alarm == false) {
-				if(WaypointPatrol == tr) TwoPointsPatrol();
-				if(AdvansedWaypointPatrol == tr) WaypointPatroling();
+			if(TalkingWithPlayer == false && NotBusy && Alarm == false) {
+				if(WaypointPatrol) TwoPointsPatrol();
+				if(AdvansedWaypointPatrol) WaypointPatroling();
 				if(WaypointPatrol == false && AdvansedWaypointPatrol == false) {
-					if(ReturningToStartPlace == tr && DistToStartPlace < 2) curSpeed = 0;
+					if(ReturningToStartPlace && DistToStartPlace < 2) curSpeed = 0;
 					if(ReturningToStartPlace == false) curSpeed = 0;
 				}
 			}
@@ -237,8 +235,8 @@ public class Monster : MonoBehaviour
 				// While sidestepping it keeps moving and turns 10 degrees per second; otherwise it
 				// stops until StandingStill runs out.
 				if(StepSide == false) curSpeed = 0; else MonsterObjT.Rotate(Vector3.up, 10*Time.deltaTime);
-			}	else if(StepSide == tr) StepSide = false;
-			if(Walking == tr) {
+			}	else if(StepSide) StepSide = false;
+			if(Walking) {
 				if(Zombie == false) {
 					// The walk animation is used only below 70% of full speed, for example under
 					// 2.8 with MonsterSpeed 4.
@@ -316,8 +314,7 @@ public class Monster : MonoBehaviour
 	/// </summary>
 	public void MonsterCheck()
 	{
-		bool tr = true;
-		if(IsDead == tr) Connector.MonsterKilled++;
+		if(IsDead) Connector.MonsterKilled++;
 	}
 
 	public float MonsterHPCheck()
@@ -327,9 +324,8 @@ public class Monster : MonoBehaviour
 
 	public int GetStat(int Mode)
 	{
-		bool gr = true;
 		// Only mode 1 is defined; every other mode returns 0.
-		if(Mode == 1) if(FolPlayer == gr) return 1; else return 0;
+		if(Mode == 1) if(FolPlayer) return 1; else return 0;
 		return 0;
 	}
 
@@ -388,9 +384,8 @@ public class Monster : MonoBehaviour
 	/// </summary>
 	public void StartAlarm(int ModeA)
 	{
-		bool tr = true;
 		if(ModeA == 1) {
-			if(DoingSomething == tr) {
+			if(DoingSomething) {
 				DoingSomething = false;
 				StandingStill = 2;
 				AnimSet("EatingOnFloor", DoingSomething);
@@ -403,7 +398,6 @@ public class Monster : MonoBehaviour
 
 	public void WaypointPatroling()
 	{
-		bool tr = true;
 		WayDist = Vector3.Distance(CurrentWaypointT.position, MonsterObjP);
 		// After reaching a waypoint it waits 2 seconds (state 11), then heads for the next one in
 		// state 10.
@@ -413,7 +407,7 @@ public class Monster : MonoBehaviour
 					if(StepSide == false) MonsterObjT.LookAt(new Vector3 (CurrentWaypointT.position.x, MonsterObjP.y, CurrentWaypointT.position.z));
 					if(Zombie == false) curSpeed = MonsterSpeed;	else curSpeed = ZombieSpeed;
 					// Walking monsters patrol at half speed.
-					if(Walking == tr) curSpeed = curSpeed/2;
+					if(Walking) curSpeed = curSpeed/2;
 				}	else {
 					PatrolState = 11;
 					MonsterChill = 2;
@@ -470,11 +464,10 @@ public class Monster : MonoBehaviour
 
 	public void MovingToPlayer()
 	{
-		bool tr = true;
 		MonsterObjT.LookAt(new Vector3 (PlayerObjP.x, MonsterObjP.y, PlayerObjP.z));
 		// An aggressive monster closes in to half the attack range, where its attack starts;
 		// a follower only speeds up while farther than the attack range.
-		if((Dist > AttackRange || Agressive == tr) && NotBusy == tr) {
+		if((Dist > AttackRange || Agressive) && NotBusy) {
 			if(Zombie == false) curSpeed = MonsterSpeed;	else curSpeed = ZombieSpeed;
 		}
 	}

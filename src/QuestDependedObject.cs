@@ -24,7 +24,6 @@ public class QuestDependedObject : MonoBehaviour
 
 	public void Start() 
     {
-        bool b = true;
         ThisObj = gameObject;
         // Needs at least one child; GetChild(0) throws when there is none.
         ThisObjT = ThisObj.transform.GetChild(0).transform;
@@ -32,7 +31,7 @@ public class QuestDependedObject : MonoBehaviour
         ThisObjCh.SetActive(false);
 		// With AppearOnReload the state is checked only once here, so later quest changes do not
 		// show or hide the child.
-		if (AppearOnReload == b)
+		if (AppearOnReload)
 		{
 		   CheckQuestObject();
 		}

@@ -41,12 +41,11 @@ public class QuestFindItem : MonoBehaviour
 
 	public void Start()
 	{
-	    bool b = true;;
 		// Resets the shared counter each Start; a second instance in the scene would also reset
 		// the first one's progress.
 		QuestComplited = false;
 		CollectedItems = 0;
-		if (ActiveAtStart == b)
+		if (ActiveAtStart)
 		{
 			InitQ();
 		}
@@ -79,8 +78,7 @@ public class QuestFindItem : MonoBehaviour
 
 	public void OnGUI()
 	{
-	    bool b = true;;
-		if (QestIsActive == b)
+		if (QestIsActive)
 		{
 			GUI.DrawTexture(PortraitR, ItemPortrait);
 			GUI.Label(CounterR, QuestFindItem.CollectedItems + "/" + NowManyItemsToCollect, UMStats.IMG);

@@ -46,7 +46,6 @@ public class QuestKillMonsters : MonoBehaviour
 
 	public void Start()
 	{
-	    bool b = true;;
 		// Counting without a quest starts out already complete, so the quest branch never runs and
 		// only the counter in the else branch keeps updating.
 		if (MonsterCountWithoutQuest == false)
@@ -57,7 +56,7 @@ public class QuestKillMonsters : MonoBehaviour
 		{
 		    QuestComplited = true;
 		}
-		if (ActiveAtStart == b)
+		if (ActiveAtStart)
 		{
 			QestIsActive = true;
 		}
@@ -71,7 +70,6 @@ public class QuestKillMonsters : MonoBehaviour
 
 	public void Update()
 	{
-		bool b = true;;
 		if (QuestComplited == false)
 		{
 			// Rechecks about every 2.5 seconds: the timer starts at 2 and falls by 0.8 per second.
@@ -92,7 +90,7 @@ public class QuestKillMonsters : MonoBehaviour
 			    UMQuests.SetQuest(QestID, SetQestStateIfComplited);
 			}
 		}
-		else if (MonsterCountWithoutQuest == b)
+		else if (MonsterCountWithoutQuest)
 		{
 			if (MonsterCheck > 0)
 			{
@@ -135,8 +133,7 @@ public class QuestKillMonsters : MonoBehaviour
 
 	public void OnGUI()
 	{
-	    bool b = true;;
-	    if (QestIsActive == b)
+	    if (QestIsActive)
 	    {
 	        GUI.DrawTexture(MonsterPortraitR, MonsterPortrait);
 	        if (MonsterCountWithoutQuest == false)

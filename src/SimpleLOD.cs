@@ -25,7 +25,6 @@ public class SimpleLOD : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		bool temp = true;
 		
 		Dist = Vector3.Distance(PlayerT.position, ThisObjectT.position);
 
@@ -36,7 +35,7 @@ public class SimpleLOD : MonoBehaviour {
 		}
 		
 		// At exactly 30 units neither test passes, so whichever model is showing stays.
-		if((Dist < 30)&&(LODShow == temp)) {
+		if((Dist < 30)&&(LODShow)) {
 			LODShow = false;
 			ThisObject.SetActive (true);
 			LODObject.SetActive (false);

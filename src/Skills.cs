@@ -48,13 +48,12 @@ public class Skills : MonoBehaviour
 
 	public void Update()
 	{
-	    bool b = true;
 		if (PressDelay > 0)
 		{
 			PressDelay--;
 		}
 		// Escape is the only way shown here to close the menu and lift CustomPause.
-		if (Shown == b && Input.GetKeyDown(KeyCode.Escape))
+		if (Shown && Input.GetKeyDown(KeyCode.Escape))
 		{
 			Shown = false;
 			UMStats.CustomPause = false;
@@ -63,7 +62,6 @@ public class Skills : MonoBehaviour
 
 	public void OnGUI()
 	{
-	    bool b = true;
 		// The button is hidden during a conversation, while paused, or while the menu is open.
 		if (ConversationController.ConversationState == 0 && !UMStats.Paused && Shown == false)
 		{
@@ -75,7 +73,7 @@ public class Skills : MonoBehaviour
 			    ShowSk();
 			}
 		}
-		if (Shown == b)
+		if (Shown)
 		{
 		    GUI.DrawTexture(RamkaR, Ramka);
 			// The button has no action, so clicking it does nothing.

@@ -103,7 +103,6 @@ public class StatsBars : MonoBehaviour
 
 	public void OnGUI()
 	{
-	    bool b = true;
         GUI.DrawTexture(Bars[0], BarTexture);
 		if (UMHar.PlayerHP > 0)
 		{
@@ -152,7 +151,7 @@ public class StatsBars : MonoBehaviour
 			{
 				GUI.Label(Bars[1], UMLang.Water, UMStats.SLO);
 			}
-			if (Score == b && !LargeIndicators)
+			if (Score && !LargeIndicators)
 			{
 				GUI.Label(Bars[3], UMLang.Score + ": " + UMHar.CurrScore, UMStats.SWLO);
 			}

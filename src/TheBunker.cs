@@ -316,7 +316,6 @@ public class TheBunker : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var b = true;
 		// StaticTimer counts down one per frame and stops at zero.
 		if (StaticTimer != 0)
 			{
@@ -333,7 +332,7 @@ public class TheBunker : MonoBehaviour
 				}
 			// AmmoCrateMB is assigned only in the BunkerClean branch of Start, so this check must
 			// stay inside the same scene test.
-			if (this.AmmoCrateMB.BonusTaken == b && Res_4 > 0)
+			if (this.AmmoCrateMB.BonusTaken && Res_4 > 0)
 				{
 				Res_4 = 0;
 				}
@@ -360,7 +359,7 @@ public class TheBunker : MonoBehaviour
 			{
 			this.Timer = this.Timer - (Time.deltaTime);
 			}
-		if (this.LevelEnd == b)
+		if (this.LevelEnd)
 			{
 			FadeIn.LBCT = " ";
 			FadeIn.CTex = " ";
@@ -380,12 +379,12 @@ public class TheBunker : MonoBehaviour
 				QuestKillMonsters.QestIsActive = true;
 				UMMessageLine.ShowMsg(Tutorial_3);
 				}
-			if (UMQuests.mainQuest != 5 && BulletsAtEnd == 0 && QuestKillMonsters.QestIsActive == b)
+			if (UMQuests.mainQuest != 5 && BulletsAtEnd == 0 && QuestKillMonsters.QestIsActive)
 				{
 				UMQuests.mainQuest = 5;
 				UMMessageLine.ShowMsg(Tutorial_4);
 				}
-			if (QuestKillMonsters.QuestComplited == b && this.LevelEnd == false)
+			if (QuestKillMonsters.QuestComplited && this.LevelEnd == false)
 				{
 				this.LevelEnd = true;
 				FadeIn.FadeInOut(1);
@@ -413,7 +412,6 @@ public class TheBunker : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		var b = true;
 		GUI.depth = -1001;
 		if (Application.loadedLevelName == "Men")
 			{
@@ -472,7 +470,7 @@ public class TheBunker : MonoBehaviour
 			}
 	
 			
-		if (this.QuestCo == b && FadeIn.LevelEnd == b)
+		if (this.QuestCo && FadeIn.LevelEnd)
 			{
 			GUI.DrawTexture(ResaultR, RedDot);
 			FadeIn.CTex = string.Empty;
@@ -798,7 +796,6 @@ public class TheBunker : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
-		bool b = true;
 		// Leaving any Sleep or Location scene counts as one day passed and refills Res_4 and Res_2
 		// from quest 10 and quest 9, so these derived values never persist across a day.
 		if (Application.loadedLevelName == "Sleep" || Application.loadedLevelName == "Location_1" || Application.loadedLevelName == "Location_1_1" || Application.loadedLevelName == "Location_1_2" || Application.loadedLevelName == "Location_2" || Application.loadedLevelName == "Location_2_1" || Application.loadedLevelName == "Location_2_2" || Application.loadedLevelName == "Location_3" || Application.loadedLevelName == "Location_3_1" || Application.loadedLevelName == "Location_3_2" || Application.loadedLevelName == "Location_4" || Application.loadedLevelName == "Location_4_1" || Application.loadedLevelName == "Location_4_2" || Application.loadedLevelName == "Location_5" || Application.loadedLevelName == "Location_5_1" || Application.loadedLevelName == "Location_5_2" || Application.loadedLevelName == "Location_6" || Application.loadedLevelName == "Location_6_1" || Application.loadedLevelName == "Location_6_2")
@@ -811,7 +808,7 @@ public class TheBunker : MonoBehaviour
 		// Location_2 subtracts kills only when its kill quest is complete, while the scenes in the
 		// next list subtract them unconditionally; Location_2 is left out of that list so the
 		// subtraction never runs twice.
-		if (Application.loadedLevelName == "Location_2" && QuestKillMonsters.QuestComplited == b)
+		if (Application.loadedLevelName == "Location_2" && QuestKillMonsters.QuestComplited)
 			{
 			// Example: with Res_1 at 100, 12 kills and MoreZomb at 4, the result is 100 - 12 + 4 =
 			// 92.

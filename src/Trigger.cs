@@ -23,13 +23,12 @@ public class Trigger : MonoBehaviour
 
 	public void Update()
 	{
-		bool tr = true;
 		if(TriggerA == false) {
 			DistTP = Vector3.Distance(TriggerT.position, PlayerT.position);
 			if(DistTP < 1) TriggerA = true;
 		}
 		// The tutorial message shows once, because mainQuest moves from 1 to 2 right away.
-		if(TriggerA == tr && TriggerID == 1 && UMQuests.mainQuest == 1) {
+		if(TriggerA && TriggerID == 1 && UMQuests.mainQuest == 1) {
 			UMMessageLine.ShowMsg(TheBunker.Tutorial_2);
 			UMQuests.mainQuest = 2;
 		}

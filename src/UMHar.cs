@@ -220,7 +220,6 @@ public static void  SaveLevels (){
 //   Heal player
 public static void  Heal ( float Restore , bool UseItem ){
 
-    bool BTrue = true;
 
 // The message shows the full Restore amount even when the heal is capped at the maximum.
 ToHeal = PlayerHP + Restore;
@@ -231,7 +230,7 @@ ToHeal = PlayerHP + Restore;
         PlayerHP = PlayerMaxHP;
 
         UMMessageLine.ShowMsg(UMLang.Health +" + "+ Restore);
-        if(UseItem == BTrue)  UMItems.Item[20] -- ;
+        if(UseItem)  UMItems.Item[20] -- ;
 
  }
  else

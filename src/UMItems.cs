@@ -36,8 +36,7 @@ IP = ItemPic;
 
 // Update is called once per frame
 public virtual void  Update (){
-    bool BTrue = true;
-    if(UMStats.ResetItems == BTrue){
+    if(UMStats.ResetItems){
     ResetItems ();
         UMStats.ResetItems = false;
     }
@@ -83,10 +82,9 @@ public static void  ResetItems (){
 
 //	–аздать предметы
 public static void  GiveItem (int NOfItems , int ItemID ){
-    bool BTrue = true;
     Item[ItemID] +=NOfItems;
                     // «десь секрет. ≈сли объект можно использовать - подать нормальное сообщение
-    if(Connector.MessLineCon == BTrue)
+    if(Connector.MessLineCon)
     {
             ItemName = "";
                    if (ItemID == 20 ) ItemName = UMLang.Food;

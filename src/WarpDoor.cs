@@ -11,7 +11,6 @@ public class WarpDoor : MonoBehaviour
 
 	public void Click()
 	{
-		bool tr = true;
 		Connector.NextLevel();
 		if(IfQestComplited == false) {
 			if(FadeOut == false) Application.LoadLevel(LevelToLoad);	else FadeIn.FadeInOut(1.0f);
@@ -21,7 +20,7 @@ public class WarpDoor : MonoBehaviour
 					if(FadeOut == false) Application.LoadLevel(LevelToLoad); else FadeIn.FadeInOut(1.0f);
 				}	else UMMessageLine.ShowMsg(UMLang.NotDone);
 			}
-			if(AndAfter == tr) {
+			if(AndAfter) {
 				// With AndAfter, any quest state at or past QuestState is enough; without it, the
 				// state must match exactly.
 				if(UMQuests.CheckQuest(IdOfQuest) == QuestState || UMQuests.CheckQuest(IdOfQuest) > QuestState) {
