@@ -219,7 +219,7 @@ public class CoinsHandler : MonoBehaviour
 		Item[9] = 0;
 	}
 	
-	public static void UpgradeScr(string Text, int Cost, Texture2D UpRamka, GUIStyle ButtonStyleS, int UpgradeItemNoS, string BuyText, string DotEnText)
+	public static void UpgradeScr(string Text, int Cost, Texture2D UpRamka, GUIStyle ButtonStyleS, int UpgradeItemNoS, string BuyText, string NotEnoughText)
 	{
 		GUI.DrawTexture(UpgrTextR, UpRamka);
 		GUI.Label(UpgradeTextR, Text);
@@ -227,7 +227,7 @@ public class CoinsHandler : MonoBehaviour
 		// balance, so BuyItem is reached here only when affordable.
 		if (Cost > CoinsTotal)
 		{
-			GUI.Label(NoEnTR, DotEnText);
+			GUI.Label(NoEnTR, NotEnoughText);
 			GUI.DrawTexture(NoEnPR, CoinPicS);
 		}
 		else if (GUI.Button(BuyButtonR, BuyText, ButtonStyleS))

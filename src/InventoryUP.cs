@@ -96,7 +96,7 @@ public class InventoryUP : MonoBehaviour
 
 	private int ItemID;
 
-	private int ItemID_N;
+	private int ItemCount;
 
 	private Texture2D ItemTexture;
 
@@ -118,7 +118,7 @@ public class InventoryUP : MonoBehaviour
 	/// </summary>
 	private int SlotPressedID = -1;
 
-	private int SetVal;
+	private int ItemIndex;
 
 	private GUIStyle EmtyGUI;
 
@@ -202,23 +202,23 @@ public class InventoryUP : MonoBehaviour
 					// Only records the slot; the item is resolved in OnGUI, where the cell-to-item
 					// mapping is known.
 					if (PlaceForItem_1.Contains(touchPosition))
-						DoSomthingWithItem(1);
+						PressSlot(1);
 					if (PlaceForItem_2.Contains(touchPosition))
-						DoSomthingWithItem(2);
+						PressSlot(2);
 					if (PlaceForItem_3.Contains(touchPosition))
-						DoSomthingWithItem(3);
+						PressSlot(3);
 					if (PlaceForItem_4.Contains(touchPosition))
-						DoSomthingWithItem(4);
+						PressSlot(4);
 					if (OneLineInvent == false)
 					{
 						if (PlaceForItem_5.Contains(touchPosition))
-							DoSomthingWithItem(5);
+							PressSlot(5);
 						if (PlaceForItem_6.Contains(touchPosition))
-							DoSomthingWithItem(6);
+							PressSlot(6);
 						if (PlaceForItem_7.Contains(touchPosition))
-							DoSomthingWithItem(7);
+							PressSlot(7);
 						if (PlaceForItem_8.Contains(touchPosition))
-							DoSomthingWithItem(8);
+							PressSlot(8);
 					}
 				}
 			}
@@ -258,7 +258,7 @@ public class InventoryUP : MonoBehaviour
 			CellID = 0;
 			SlotsUsed = MaxSlots;
 			ItemID = MaxSlots;
-			ItemID_N = UMItems.Item[1];
+			ItemCount = UMItems.Item[1];
 			PlaceForItemLocateQR = PlaceForItemQ_1;
 			PlaceForItemLocateR = PlaceForItem_1;
 			ItemTexture = UMItems.IP[1];
@@ -266,7 +266,7 @@ public class InventoryUP : MonoBehaviour
 			{
 				// Items with a count of zero or less take no cell and do not consume a SlotsUsed
 				// value, so stacks close up.
-				if (ItemID_N <= 0)
+				if (ItemCount <= 0)
 				{
 					ItemID--;
 					CheckCellID();
@@ -379,93 +379,93 @@ public class InventoryUP : MonoBehaviour
 			PlaceForItemLocateQR = PlaceForItemQ_8;
 			PlaceForItemLocateR = PlaceForItem_8;
 		}
-		// Only counters 39..1 are mapped, so this assumes MaxSlots is 40. At ItemID 0 SetVal keeps
+		// Only counters 39..1 are mapped, so this assumes MaxSlots is 40. At ItemID 0 ItemIndex keeps
 		// its last value.
 		if (ItemID == 39)
-			SetVal = 2;
+			ItemIndex = 2;
 		if (ItemID == 38)
-			SetVal = 3;
+			ItemIndex = 3;
 		if (ItemID == 37)
-			SetVal = 4;
+			ItemIndex = 4;
 		if (ItemID == 36)
-			SetVal = 5;
+			ItemIndex = 5;
 		if (ItemID == 35)
-			SetVal = 6;
+			ItemIndex = 6;
 		if (ItemID == 34)
-			SetVal = 7;
+			ItemIndex = 7;
 		if (ItemID == 33)
-			SetVal = 8;
+			ItemIndex = 8;
 		if (ItemID == 32)
-			SetVal = 9;
+			ItemIndex = 9;
 		if (ItemID == 31)
-			SetVal = 10;
+			ItemIndex = 10;
 		if (ItemID == 30)
-			SetVal = 11;
+			ItemIndex = 11;
 		if (ItemID == 29)
-			SetVal = 12;
+			ItemIndex = 12;
 		if (ItemID == 28)
-			SetVal = 13;
+			ItemIndex = 13;
 		if (ItemID == 27)
-			SetVal = 14;
+			ItemIndex = 14;
 		if (ItemID == 26)
-			SetVal = 15;
+			ItemIndex = 15;
 		if (ItemID == 25)
-			SetVal = 16;
+			ItemIndex = 16;
 		if (ItemID == 24)
-			SetVal = 17;
+			ItemIndex = 17;
 		if (ItemID == 23)
-			SetVal = 18;
+			ItemIndex = 18;
 		if (ItemID == 22)
-			SetVal = 19;
+			ItemIndex = 19;
 		if (ItemID == 21)
-			SetVal = 20;
+			ItemIndex = 20;
 		if (ItemID == 20)
-			SetVal = 21;
+			ItemIndex = 21;
 		if (ItemID == 19)
-			SetVal = 22;
+			ItemIndex = 22;
 		if (ItemID == 18)
-			SetVal = 23;
+			ItemIndex = 23;
 		if (ItemID == 17)
-			SetVal = 24;
+			ItemIndex = 24;
 		if (ItemID == 16)
-			SetVal = 25;
+			ItemIndex = 25;
 		if (ItemID == 15)
-			SetVal = 26;
+			ItemIndex = 26;
 		if (ItemID == 14)
-			SetVal = 27;
+			ItemIndex = 27;
 		if (ItemID == 13)
-			SetVal = 28;
+			ItemIndex = 28;
 		if (ItemID == 12)
-			SetVal = 29;
+			ItemIndex = 29;
 		if (ItemID == 11)
-			SetVal = 30;
+			ItemIndex = 30;
 		if (ItemID == 10)
-			SetVal = 31;
+			ItemIndex = 31;
 		if (ItemID == 9)
-			SetVal = 32;
+			ItemIndex = 32;
 		if (ItemID == 8)
-			SetVal = 33;
+			ItemIndex = 33;
 		if (ItemID == 7)
-			SetVal = 34;
+			ItemIndex = 34;
 		if (ItemID == 6)
-			SetVal = 35;
+			ItemIndex = 35;
 		if (ItemID == 5)
-			SetVal = 36;
+			ItemIndex = 36;
 		if (ItemID == 4)
-			SetVal = 37;
+			ItemIndex = 37;
 		if (ItemID == 3)
-			SetVal = 38;
+			ItemIndex = 38;
 		if (ItemID == 2)
-			SetVal = 39;
+			ItemIndex = 39;
 		if (ItemID == 1)
-			SetVal = 40;
-		ItemID_N = UMItems.Item[SetVal];
-		ItemTexture = UMItems.IP[SetVal];
+			ItemIndex = 40;
+		ItemCount = UMItems.Item[ItemIndex];
+		ItemTexture = UMItems.IP[ItemIndex];
 	}
 
-	private void DoSomthingWithItem(int ChB)
+	private void PressSlot(int Slot)
 	{
-		SlotPressedID = ChB;
+		SlotPressedID = Slot;
 	}
 
 	private void SendValue()
@@ -473,9 +473,9 @@ public class InventoryUP : MonoBehaviour
 		Connector.PressedItemInInventory = ItemPressedIDRe;
 	}
 
-	private void ProsseingItem(int PRI)
+	private void ProsseingItem(int PressedID)
 	{
-		ItemPressedID = PRI;
+		ItemPressedID = PressedID;
 		// Example: counter 38 gives 41 - 38 = 3, the ascending item index.
 		ItemPressedIDRe = MaxSlots1 - ItemPressedID;
 		SendValue();
@@ -494,7 +494,7 @@ public class InventoryUP : MonoBehaviour
 		if (ItemTexture != null)
 		{
 			GUI.DrawTexture(PlaceForItemLocateR, ItemTexture);
-			GUI.Label(PlaceForItemLocateQR, string.Empty + ItemID_N);
+			GUI.Label(PlaceForItemLocateQR, string.Empty + ItemCount);
 		}
 	}
 

@@ -18,7 +18,7 @@ public class QuestDependedObject : MonoBehaviour
 
 	private GameObject ThisObjCh;
 
-	private Transform ThisObjT;
+	private Transform ThisObjChT;
 
 	public bool AppearOnReload;
 
@@ -26,8 +26,8 @@ public class QuestDependedObject : MonoBehaviour
     {
         ThisObj = gameObject;
         // Needs at least one child; GetChild(0) throws when there is none.
-        ThisObjT = ThisObj.transform.GetChild(0).transform;
-        ThisObjCh = ThisObjT.gameObject;
+        ThisObjChT = ThisObj.transform.GetChild(0).transform;
+        ThisObjCh = ThisObjChT.gameObject;
         ThisObjCh.SetActive(false);
 		// With AppearOnReload the state is checked only once here, so later quest changes do not
 		// show or hide the child.

@@ -9,14 +9,14 @@ public class Trigger : MonoBehaviour
 	public bool TriggerA;
 	private GameObject Player;
 	private Transform PlayerT;
-	private GameObject e;
+	private GameObject TriggerO;
 	private Transform TriggerT;
     private float DistTP;
 
 	public void Start()
 	{
-		e = gameObject;
-		TriggerT = e.transform;
+		TriggerO = gameObject;
+		TriggerT = TriggerO.transform;
 		Player = GameObject.FindWithTag("Player");
 		PlayerT = Player.transform;
 	}
