@@ -4,7 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The campaign and its levels: days and level choice (J16), level flow (J17), warps (J18), player spawn (J19).</summary>
+/// <summary>The campaign and its levels: days and level choice, level flow, warps, player spawn.</summary>
 public class CampaignTests
 {
 	const string Sys = "object Sys\nadd Sys UMStats RamTexture=tex:Frame\nadd Sys UMLang\n";
@@ -22,7 +22,7 @@ public class CampaignTests
 		""" + "\n";
 
 	[Fact]
-	public void J16_LeavingALocationAddsADayAndSleepHealsIntoTheBunker()
+	public void LeavingALocationAddsADayAndSleepHealsIntoTheBunker()
 	{
 		string o = ScenePlayer.Run("scene Location_1\n" + Sys + "add Sys TheBunker ZombiePortrait=tex:Z RedDot=tex:R\nend\n"
 			+ "scene Sleep\n" + Sys + "add Sys TheBunker\nend\n"
@@ -80,9 +80,9 @@ public class CampaignTests
 
 	static void FadeInReset() { FadeIn.LevelEnd = false; QuestKillMonsters.QuestComplited = false; }
 
-	// Mend: episode 4's Cemetery and boss buttons sit inside its zombie gate (below 50 left).
+	// Episode 4's Cemetery and boss buttons sit inside its zombie gate (below 50 left).
 	[Fact]
-	public void J16_Mend_Episode4CemeteryAndBossOnlyBelow50()
+	public void Episode4CemeteryAndBossOnlyBelow50()
 	{
 		Soomla.Store.SoomlaEvents.SetPaid(1, 0);
 		try
@@ -117,7 +117,7 @@ public class CampaignTests
 
 	// Paid: episodes 2 and 3 open below 80 and 70 zombies left; Escape goes back to the list.
 	[Fact]
-	public void J16_EpisodesGatedByZombiesLeft()
+	public void EpisodesGatedByZombiesLeft()
 	{
 		Soomla.Store.SoomlaEvents.SetPaid(1, 0);
 		try
@@ -145,7 +145,7 @@ public class CampaignTests
 	// "Game": its quest done fades the level out, then the results show the bullets gained.
 	// Location_2 takes its kills off Res_1 only when its kill quest is done.
 	[Fact]
-	public void J16_GameLevelEndAndLocation2KillRule()
+	public void GameLevelEndAndLocation2KillRule()
 	{
 		string level = "scene Game\n" + Sys + "add Sys UMSounds GameSounds[7]=clip:A\nadd Sys TheBunker BulletPic=tex:B\nend\n"
 			+ "scene Location_2\n" + Sys + "add Sys TheBunker\nend\n";
@@ -191,7 +191,7 @@ public class CampaignTests
 	}
 
 	[Fact]
-	public void J17_LevelFlow()
+	public void LevelFlow()
 	{
 		FadeIn.LBCT = "Day 1"; FadeIn.CTex = ""; FadeIn.DoBu = "";
 		string o = ScenePlayer.Run("""
@@ -229,7 +229,7 @@ public class CampaignTests
 		Assert.Contains("UMStats.Paused = true\ntexture Black 0,0 1920x1080\nlabel \"Day 1\"", o);
 		Assert.Contains("UMStats.Paused = false", o);
 		Assert.EndsWith("label \"Shelter\" 960,540 576x108\nSign.FloatingTxt.enabled = true\n", o);
-		// Mend: in a new run of the host, where no script has set the captions, the inspector's stay.
+		// In a new run of the host, where no script has set the captions, the inspector's stay.
 		var host = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true });
 		host.StandardInput.Write("object Fade\nadd Fade FadeIn CentralText=\"Wake up\"\nframes 2\ngui\n");
 		host.StandardInput.Close();
@@ -237,7 +237,7 @@ public class CampaignTests
 	}
 
 	[Fact]
-	public void J18_ZoneLoadsItsLevelAndPlacesThePlayerDoorsPortalTrigger()
+	public void ZoneLoadsItsLevelAndPlacesThePlayerDoorsPortalTrigger()
 	{
 		string o = ScenePlayer.Run("scene Street\n" + Sys + """
 			add Sys UMMessageLine
@@ -310,7 +310,7 @@ public class CampaignTests
 	}
 
 	[Fact]
-	public void J19_PlayerMadeFromPrefabAtTheWarpExitWithFollowers()
+	public void PlayerMadeFromPrefabAtTheWarpExitWithFollowers()
 	{
 		string o = ScenePlayer.Run("""
 			scene Location_1
@@ -351,7 +351,7 @@ public class CampaignTests
 		NPCHandler.NPC_Stats[0] = 0;
 		Assert.Contains("Connector.FPSCon = true\nConnector.InventUpCon = true\nConnector.MessLineCon = true", o);
 		Assert.Contains("PlayerPrefab(Clone) = (7.0, 0.0, 3.0) active\nCharacterInteractor.RayObj = (7.0, 0.0, 3.0) active\nDog(Clone) = (7.5, 0.0, 3.0)", o);
-		// Mend: a scene without FPS_Shooting is not in FPS mode, whatever came before.
+		// A scene without FPS_Shooting is not in FPS mode, whatever came before.
 		Assert.Contains("Connector.FPSCon = false\nGameObject.FindGameObjectsWithTag = \n", o);
 	}
 }

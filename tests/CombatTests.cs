@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Monsters (J26), spawning (J27), quests (J28), shooting (J29), melee equipment (J30).</summary>
+/// <summary>Monsters, spawning, quests, shooting, melee equipment.</summary>
 public class CombatTests
 {
 	const string Player = "object Player tag=Player pos=50,0,0\n";
@@ -10,7 +10,7 @@ public class CombatTests
 		$"object {name} tag=Monster pos={pos}\nadd {name} CharacterController\nadd {name} Animator\nadd {name} Monster {fields}\n";
 
 	[Fact]
-	public void J26_MonsterSpotsChasesHitsAndDies()
+	public void MonsterSpotsChasesHitsAndDies()
 	{
 		UMHar.PlayerHP = 100; UMHar.CurrentExp = 0; BasicResMod.MaxMonsters = 0;
 		string o = ScenePlayer.Run("""
@@ -38,7 +38,7 @@ public class CombatTests
 			print BasicResMod.MaxMonsters
 			""");
 		Assert.Contains("Zed = (3.7, 0.0, 3.7) active", o);
-		// Mend: the player steps back to within the attack range; the swing under way lands, then the
+		// The player steps back to within the attack range; the swing under way lands, then the
 		// monster closes in and hits again.
 		Assert.Contains("UMHar.PlayerHP = 80\nUMHar.PlayerHP = 40", o);
 		Assert.Contains("Zed.Monster.MonsterHP = 50", o);
@@ -48,9 +48,9 @@ public class CombatTests
 		Assert.DoesNotContain("[error]", o);
 	}
 
-	// Mend: A's first three neighbours are A itself, so only a roll of the fourth moves the monster on to D.
+	// A's first three neighbours are A itself, so only a roll of the fourth moves the monster on to D.
 	[Fact]
-	public void J26_WaypointsTakeTheirNeighbours()
+	public void WaypointsTakeTheirNeighbours()
 	{
 		string o = ScenePlayer.Run(Player + """
 			set UnityEngine.Random.seed=1
@@ -62,14 +62,14 @@ public class CombatTests
 			add D AdvansedWaypoint WaypointToMove_1=@D
 			""" + "\n" + Zed("Zed", "0,0,0", "WaypointO=@A") + "frames 3000\nprint Zed\n");
 		Assert.Contains("Zed = (0.0, 0.0, 5.0) active", o);
-		// Mend: with no slot set and one other waypoint in the scene, W takes it and starts (hides its mark).
+		// With no slot set and one other waypoint in the scene, W takes it and starts (hides its mark).
 		o = ScenePlayer.Run("object W tag=AdvansedWaypoint\nobject WMark parent=W\nobject V tag=AdvansedWaypoint pos=0,0,5\nadd W AdvansedWaypoint\nframes 1\nprint WMark\n");
 		Assert.Contains("WMark = (0.0, 0.0, 0.0) inactive", o);
 	}
 
 	// Immortality, TotallyPeaceful and DamageRes routing to the car or the player.
 	[Fact]
-	public void J26_ImmortalPeacefulAndDamageRes()
+	public void ImmortalPeacefulAndDamageRes()
 	{
 		UMHar.PlayerHP = 100; UMHar.PlayerCarHP = 100;
 		string o = ScenePlayer.Run(Player + Zed("Imm", "0,0,0", "Immortal=true MonsterHP=10 TotallyPeaceful=true") + """
@@ -91,7 +91,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void J27_SpawnerPoolsUnderTheCapAwayFromThePlayer()
+	public void SpawnerPoolsUnderTheCapAwayFromThePlayer()
 	{
 		string o = ScenePlayer.Run("""
 			prefab Zombie tag=Monster
@@ -118,7 +118,7 @@ public class CombatTests
 
 	// The same level seed hides the same random objects, another seed others.
 	[Fact]
-	public void J27_RandomObjectsFollowTheSeed()
+	public void RandomObjectsFollowTheSeed()
 	{
 		UMHar.LevelSeed = 7;
 		const string scene = """
@@ -152,7 +152,7 @@ public class CombatTests
 		""" + "\n" + Zed("Zed", "0,0,0") + Zed("Zed(Clone)", "5,0,0") + Zed("Rat", "-5,0,0") + "frames 2\n";
 
 	[Fact]
-	public void J28_KillQuestCountsAndCompletes()
+	public void KillQuestCountsAndCompletes()
 	{
 		UMQuests.NewGame();
 		string o = ScenePlayer.Run(KillQuest(2) + """
@@ -174,9 +174,9 @@ public class CombatTests
 		Assert.Equal(1, UMQuests.mainQuest_4);
 	}
 
-	// Mend: two kills between two checks take the count past a target of 1.
+	// Two kills between two checks take the count past a target of 1.
 	[Fact]
-	public void J28_KillQuestCompletesPastItsTarget()
+	public void KillQuestCompletesPastItsTarget()
 	{
 		UMQuests.NewGame();
 		ScenePlayer.Run(KillQuest(1) + "send Zed TakeDamage 100\nsend Zed(Clone) TakeDamage 100\nframes 130\n");
@@ -185,7 +185,7 @@ public class CombatTests
 
 	// Item quest: each pickup counts once, the second completes it; place quest: within 5 units.
 	[Fact]
-	public void J28_ItemAndPlaceQuests()
+	public void ItemAndPlaceQuests()
 	{
 		UMQuests.NewGame(); Connector.LastTakenItem = 0;
 		string o = ScenePlayer.Run("""
@@ -206,7 +206,7 @@ public class CombatTests
 		Assert.Contains("UMQuests.mainQuest_5 = 0", o);
 		Assert.Equal(1, UMQuests.mainQuest_5);
 		Assert.Equal(0, UMQuests.mainQuest_6);
-		// Mend: reaching one place leaves another still to be reached.
+		// Reaching one place leaves another still to be reached.
 		ScenePlayer.Run("object Player tag=Player\nobject Well pos=0,0,4.9\nadd Well QuestFindPlace IDOfQuest=6 SetQuestValue=3\n"
 			+ "object Hill pos=0,0,50\nadd Hill QuestFindPlace IDOfQuest=7 SetQuestValue=2\nframes 2\nset Player.Transform.position=0,0,49\nframes 1\n");
 		Assert.Equal(3, UMQuests.mainQuest_6);
@@ -246,7 +246,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void J29_GunFiresReloadsAndReturnsRounds()
+	public void GunFiresReloadsAndReturnsRounds()
 	{
 		Unarmed();
 		string o = ScenePlayer.Run(Armory + """
@@ -271,7 +271,7 @@ public class CombatTests
 		Assert.Contains("Blood(Clone) = (0.0, 1.0, 9.5) active", o);
 		Assert.Contains("label \"7/12\"", o);
 		Assert.Equal(19, UMItems.Item[39]);
-		// Mend: with shooting from the camera off, a shot casts no ray and throws nothing.
+		// With shooting from the camera off, a shot casts no ray and throws nothing.
 		Unarmed();
 		o = ScenePlayer.Run(Armory + "add FPS Shooting ShootingFromCamera=false WeaponHolderBoneName=RightHand TTPistol=@Pistol\n"
 			+ "frames 2\nset Connector.PressedItemInInventory=10\nframes 101\nkey F\nframes 110\nkey F\nframes 1\nprint Zed.Monster.MonsterHP\n");
@@ -280,7 +280,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void J30_ItemToggledAndAttackButton()
+	public void ItemToggledAndAttackButton()
 	{
 		Connector.PressedItemInInventory = 0; Connector.PlayerAttack = 0; Connector.PlayerCanAttack = true;
 		UMStats.Paused = UMStats.CutSc = UMStats.CustomPause = false;

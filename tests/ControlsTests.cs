@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Controls (J31) and cameras (J32).</summary>
+/// <summary>Controls and cameras.</summary>
 public class ControlsTests
 {
 	const string Clear = """
@@ -15,7 +15,7 @@ public class ControlsTests
 		""";
 
 	[Fact]
-	public void J31_JoysticksMoveTurnAndPushButtonsArrowsAndBallRoll()
+	public void JoysticksMoveTurnAndPushButtonsArrowsAndBallRoll()
 	{
 		string o = ScenePlayer.Run(Clear + "\n" + """
 			set UMStats.Sens=0
@@ -75,9 +75,9 @@ public class ControlsTests
 		Assert.Contains("Ball.Transform.eulerAngles = (0.0, 0.0, 247.7)", o);
 	}
 
-	// Mend: Normal (0), Fast (1) and Slow (2) walk at x1, x1.25 and x0.75 of 3 units a second.
+	// Normal (0), Fast (1) and Slow (2) walk at x1, x1.25 and x0.75 of 3 units a second.
 	[Fact]
-	public void J31_CursorSpeedNormalFastSlow()
+	public void CursorSpeedNormalFastSlow()
 	{
 		foreach (var (sens, z) in new[] { (0, "2.4"), (1, "3.0"), (2, "1.8") })
 		{
@@ -97,7 +97,7 @@ public class ControlsTests
 	}
 
 	[Fact]
-	public void J32_CamerasFollowGlideAndClip()
+	public void CamerasFollowGlideAndClip()
 	{
 		string o = ScenePlayer.Run(Clear + "\n" + """
 			set SideCam.FromBehind=false
@@ -149,7 +149,7 @@ public class ControlsTests
 		Vector3 v = cam.worldToCameraMatrix.MultiplyPoint(new Vector3(1, 0, 5));
 		Vector4 clip = cam.projectionMatrix * new Vector4(v.x, v.y, v.z, 1);
 		Assert.Equal(-1f, clip.z / clip.w, 3);
-		// Mend: in the behind view a cannon's camera takes the cannon's turn.
+		// In the behind view a cannon's camera takes the cannon's turn.
 		o = ScenePlayer.Run(Clear + "\nset SideCam.FromBehind=true\nobject Player tag=Player\nobject Gun rot=0,90,0\nobject Side\nadd Side SideCam Cannon=@Gun\nframes 1\nprint Side.Transform.forward\n");
 		Assert.Contains("Side.Transform.forward = (1.0, 0.0, 0.0)", o);
 	}
@@ -157,7 +157,7 @@ public class ControlsTests
 	// The bands: |dx| under 74 px (|dy| under 42 px) is 0, to 240 px (135 px) is 1, beyond is 2;
 	// right of the centre is negative, below is positive; touches off the base change nothing.
 	[Fact]
-	public void J31_JoystickBands()
+	public void JoystickBands()
 	{
 		string o = ScenePlayer.Run(Clear + "\n" + """
 			object L

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start: the host plays its example, the main menu of J1.</summary>
+/// <summary>The start: the host plays its example, the main menu.</summary>
 public class HostTests
 {
 	[Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Interaction (J20), doors and crates (J21), pickups (J22), comments and boxes (J23), NPC dialogue (J24).</summary>
+/// <summary>Interaction, doors and crates, pickups, comments and boxes, NPC dialogue.</summary>
 public class InteractionTests
 {
 	const string Base = """
@@ -18,10 +18,10 @@ public class InteractionTests
 
 		""";
 
-	// J20: the ray from one unit above the player finds a comment ("Look"), E sends Click; the button
+	// The ray from one unit above the player finds a comment ("Look"), E sends Click; the button
 	// stays 5 frames after the ray leaves; an Item is taken and destroyed; layer 10 is ignored.
 	[Fact]
-	public void J20_InteractorRayButtonsAndClick()
+	public void InteractorRayButtonsAndClick()
 	{
 		string o = ScenePlayer.Run(Base + """
 			object Player tag=Player
@@ -64,10 +64,10 @@ public class InteractionTests
 		Assert.DoesNotContain("Open/Close", o);
 	}
 
-	// Mend: while the button stays after the ray leaves, E clicks the object that showed it, not
+	// While the button stays after the ray leaves, E clicks the object that showed it, not
 	// nothing or the untagged wall now ahead; a pickup hidden by its Click is not taken twice.
 	[Fact]
-	public void J20_Mend_ButtonClicksWhatShowedIt()
+	public void ButtonClicksWhatShowedIt()
 	{
 		string o = ScenePlayer.Run(Base + """
 			object Player tag=Player
@@ -103,10 +103,10 @@ public class InteractionTests
 		Assert.DoesNotContain("[error]", o);
 	}
 
-	// J20: a touch casts a ray from the camera and sends Click within ClickDistance; in FPS mode the
+	// A touch casts a ray from the camera and sends Click within ClickDistance; in FPS mode the
 	// interactor casts from the camera and a touched Monster turns the player towards it.
 	[Fact]
-	public void J20_TouchClicksAndTurnsToMonster()
+	public void TouchClicksAndTurnsToMonster()
 	{
 		string o = ScenePlayer.Run(Base + """
 			set Connector.FPSCon=true
@@ -148,18 +148,18 @@ public class InteractionTests
 			""");
 		Assert.Contains("Raycasting from camera", o);
 		Assert.Contains("button \"Talk\"", o);
-		// Mend: a finger held on Bob sends no second Click.
+		// A finger held on Bob sends no second Click.
 		Assert.Contains("ConversationState = 7\nConversationController.ConversationState = 0\n", o);
 		Assert.DoesNotContain("talk:9", o);
 		Assert.Contains("Player.Transform.eulerAngles = (0.0, 292.7, 0.0)", o);
-		// Mend: a later touch that hits nothing does not turn the player to the old monster again.
+		// A later touch that hits nothing does not turn the player to the old monster again.
 		Assert.EndsWith("Player.Transform.eulerAngles = (0.0, 0.0, 0.0)\n", o);
 	}
 
-	// J21: open forwards, blocked while playing, close backwards; key door; closed door; child part;
+	// Open forwards, blocked while playing, close backwards; key door; closed door; child part;
 	// bonus crate gives PrizeIn items once with a message and closes itself after about 2 s.
 	[Fact]
-	public void J21_DoorsAndCrates()
+	public void DoorsAndCrates()
 	{
 		string o = ScenePlayer.Run(Base + """
 			set UMItems.Item[5]=0
@@ -204,9 +204,9 @@ public class InteractionTests
 		Assert.Contains("plays Lid\nUMMessageLine.textStreeng = Food + 3\nUMItems.Item[20] = 3\n[log] Animation: plays Lid backwards\nUMItems.Item[20] = 3", o);
 	}
 
-	// J22: both quantities added, "+ N NAME" in the current language, last taken item, object hidden.
+	// Both quantities added, "+ N NAME" in the current language, last taken item, object hidden.
 	[Fact]
-	public void J22_TakeItem()
+	public void TakeItem()
 	{
 		string o = ScenePlayer.Run(Base + """
 			set UMStats.Lang=1
@@ -227,9 +227,9 @@ public class InteractionTests
 		Assert.Contains("Item[20] = 3\nUMItems.Item[38] = 4\nConnector.LastTakenItem = 20\nBag = (0.0, 0.0, 0.0) inactive", o);
 	}
 
-	// J23: Comment on the message line, MessBox with OK, two-option MessBox whose Yes loads the level.
+	// Comment on the message line, MessBox with OK, two-option MessBox whose Yes loads the level.
 	[Fact]
-	public void J23_CommentAndBoxes()
+	public void CommentAndBoxes()
 	{
 		string o = ScenePlayer.Run("""
 			set UMStats.Lang=1
@@ -288,10 +288,10 @@ public class InteractionTests
 
 		""";
 
-	// J24: sign over the looked-at NPC, E starts its state, node text/portrait/buttons, pause while
+	// Sign over the looked-at NPC, E starts its state, node text/portrait/buttons, pause while
 	// talking; the animated interaction pins the player, switches cameras and undoes it; Leave closes.
 	[Fact]
-	public void J24_NpcDialogueAndAnimatedInteraction()
+	public void NpcDialogueAndAnimatedInteraction()
 	{
 		string o = ScenePlayer.Run(Base + Talk + """
 			object Watch
@@ -330,10 +330,10 @@ public class InteractionTests
 		Assert.Contains("enabled = true\nStageCam.Camera.enabled = false\nCamControl.DisabledAll = false\nConnector.AnimationValue = 0\nConversationController.ConversationState = 0\nUMStats.CustomPause = false\nSignsController.SignObjectS = (0.0, 3.0, 2.0) inactive", o);
 	}
 
-	// J24 branches: a NoPause node does not pause; with ActiveUntil the interaction holds past its
+	// A NoPause node does not pause; with ActiveUntil the interaction holds past its
 	// state and ends only at ActiveUntilState.
 	[Fact]
-	public void J24_NoPauseAndActiveUntil()
+	public void NoPauseAndActiveUntil()
 	{
 		string o = ScenePlayer.Run(Base + Talk + """
 			object Quiet

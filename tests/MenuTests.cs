@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Menus: language (J1), options (J2), store and purchases (J3), ads (J4), new game (J5), the coins and menu kit (J33).</summary>
+/// <summary>Menus: language, options, store and purchases, ads, new game, the coins and menu kit.</summary>
 public class MenuTests
 {
 	// The menu scene's objects, and the menu scene; extra lines go after it.
@@ -15,7 +15,7 @@ public class MenuTests
 	const string Men = "scene Men\n" + MenObjects + "end\n";
 
 	[Fact]
-	public void J1_LanguageQuestionRussianRememberedAndMainList()
+	public void LanguageQuestionRussianRememberedAndMainList()
 	{
 		string output = ScenePlayer.Run(Men + """
 			set UMStats.Lang=0
@@ -57,7 +57,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_OptionsCycleValuesAndEscapeSavesSensWithoutQuitting()
+	public void OptionsCycleValuesAndEscapeSavesSensWithoutQuitting()
 	{
 		string output = ScenePlayer.Run(Men + """
 			set UMStats.Lang=0
@@ -89,7 +89,7 @@ public class MenuTests
 		Assert.Contains("button \"Slow\" 768,378", output);
 		Assert.Contains("button \"Норм\" 768,378", output);
 		Assert.Contains("button \"Русский\" 768,270", output);
-		// Escape left Options on Fast (1) and Russian (LangPicked 2, the mend); the next Escape,
+		// Escape left Options on Fast (1) and Russian (LangPicked 2); the next Escape,
 		// within PressDelay, does not quit.
 		Assert.False(Engine.QuitRequested);
 		Assert.Contains("MainMen.MenStat = 1\nPlayerPrefs.GetFloat = 1\nPlayerPrefs.GetFloat = 2\n", output);
@@ -121,7 +121,7 @@ public class MenuTests
 		""";
 
 	[Fact]
-	public void J3_StorePagesPurchasesStayUnpaidAndEpisodesOffered()
+	public void StorePagesPurchasesStayUnpaidAndEpisodesOffered()
 	{
 		string output = ScenePlayer.Run(Store + """
 			gui
@@ -171,7 +171,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_PaidStatusFromBillingShowsOwnedItemAndOpensEpisodes()
+	public void PaidStatusFromBillingShowsOwnedItemAndOpensEpisodes()
 	{
 		Soomla.Store.SoomlaEvents.SetPaid(1, 1);
 		try
@@ -198,7 +198,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_AdsSetUpAndShownOnlyOnRollOver50WithoutNoAds()
+	public void AdsSetUpAndShownOnlyOnRollOver50WithoutNoAds()
 	{
 		string output = ScenePlayer.Run("""
 			scene Level
@@ -227,7 +227,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_NewGameResetsItemsStatsSeedQuestsAndResources()
+	public void NewGameResetsItemsStatsSeedQuestsAndResources()
 	{
 		string output = ScenePlayer.Run("""
 			scene Men
@@ -272,7 +272,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J33_CoinsStarsMenuButtonsTipsLanguage()
+	public void CoinsStarsMenuButtonsTipsLanguage()
 	{
 		string o = ScenePlayer.Run("""
 			set Stat.BackTimer=0
@@ -355,7 +355,7 @@ public class MenuTests
 
 	// UniButton shows at, above or below its state by its flags; Escape leaves states below -1 alone.
 	[Fact]
-	public void J33_ButtonRangesAndEscapeIgnoredBelowMinusOne()
+	public void ButtonRangesAndEscapeIgnoredBelowMinusOne()
 	{
 		string o = ScenePlayer.Run("""
 			set Stat.BackTimer=0

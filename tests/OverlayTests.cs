@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>In-game screens: message line and boxes (J11), pause and death menus (J12), HUD bars (J13), character menu (J14), bunker upgrades (J15).</summary>
+/// <summary>In-game screens: message line and boxes, pause and death menus, HUD bars, character menu, bunker upgrades.</summary>
 public class OverlayTests
 {
 	const string Ui = """
@@ -13,7 +13,7 @@ public class OverlayTests
 		""";
 
 	[Fact]
-	public void J11_MessagesAndBoxes()
+	public void MessagesAndBoxes()
 	{
 		UMMessageLine.LevelLoad = false;
 		string o = ScenePlayer.Run(Ui + """
@@ -53,13 +53,13 @@ public class OverlayTests
 			""");
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "label \"Its locked\" 96,918"));
 		Assert.Contains("UMStats.CustomPause = true\nUMStats.CustomPause = false", o);
-		// Mend: No on a level box means a later Yes on another box loads nothing.
+		// No on a level box means a later Yes on another box loads nothing.
 		Assert.Contains("UMMessageLine.ShowingBox = false\nApplication.loadedLevelName = \n", o);
 		Assert.Contains("Application.loadedLevelName = Bunker", o);
 	}
 
 	[Fact]
-	public void J12_PauseAndDeathMenus()
+	public void PauseAndDeathMenus()
 	{
 		UMHar.PlayerHP = 100; UMHar.CurrScore = 250; UMHar.TopScore = 100;
 		string o = ScenePlayer.Run(Ui + """
@@ -92,7 +92,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void J12_CustomPauseHoldsTimeAndLowerScoreIsNotStored()
+	public void CustomPauseHoldsTimeAndLowerScoreIsNotStored()
 	{
 		UMHar.PlayerHP = 0; UMHar.CurrScore = 50; UMHar.TopScore = 100;
 		string o = ScenePlayer.Run(Ui + """
@@ -120,7 +120,7 @@ public class OverlayTests
 	const string Bars = "add UI StatsBars BarTexture=tex:Bar HPLineTexture=tex:HP MPLineTexture=tex:MP XPLineTexture=tex:XP SkillPoints=tex:Skill Score=true";
 
 	[Fact]
-	public void J13_BarsPerModeAndRegeneration()
+	public void BarsPerModeAndRegeneration()
 	{
 		Stats();
 		string o = ScenePlayer.Run(Ui + Bars + """
@@ -144,7 +144,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void J13_LargeLayoutDrawsSecondBarWithoutLabels()
+	public void LargeLayoutDrawsSecondBarWithoutLabels()
 	{
 		Stats();
 		string o = ScenePlayer.Run(Ui + Bars + """
@@ -157,7 +157,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void J14_CharacterMenu()
+	public void CharacterMenu()
 	{
 		UMStats.Paused = UMStats.CustomPause = Skills.Shown = InGameMen.DeathMenShow = false;
 		Skills.PressDelay = 0; ConversationController.ConversationState = 0;
@@ -182,7 +182,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void J15_BunkerUpgrades()
+	public void BunkerUpgrades()
 	{
 		Array.Clear(UMItems.Item);
 		UMItems.Item[38] = 10; UMItems.Item[20] = 12; UMHar.PlayerMaxHP = 100;

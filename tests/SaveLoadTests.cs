@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Save game (J6), load game (J7), NPCs kept between levels and followers (J25).</summary>
+/// <summary>Save game, load game, NPCs kept between levels and followers.</summary>
 public class SaveLoadTests
 {
 	// The level "Town": the hero made by Connector at WarpExit with a hand bone, Bob (an NPC) made
@@ -49,7 +49,7 @@ public class SaveLoadTests
 	}
 
 	[Fact]
-	public void J06_SaveGameButtonAndPauseMenuSave()
+	public void SaveGameButtonAndPauseMenuSave()
 	{
 		Fresh();
 		string o = ScenePlayer.Run(Town + """
@@ -72,7 +72,7 @@ public class SaveLoadTests
 			call PlayerPrefs.GetInt Item_39
 			""");
 		Connector.FPSCon = false;
-		// Mend: the SaveGame tag sets ItemType 6, so the button saves instead of sending Click.
+		// The SaveGame tag sets ItemType 6, so the button saves instead of sending Click.
 		Assert.DoesNotContain("Click has no receiver", o);
 		Assert.Contains("label \"Game saved\"", o);
 		Assert.Contains("PlayerPrefs.GetString = Town", o);
@@ -82,7 +82,7 @@ public class SaveLoadTests
 	}
 
 	[Fact]
-	public void J07_GameSavedInOneRunLoadsInTheNext()
+	public void GameSavedInOneRunLoadsInTheNext()
 	{
 		string prefs = Path.GetTempFileName();
 		try
@@ -132,13 +132,13 @@ public class SaveLoadTests
 				""", prefs);
 			Assert.Contains("Application.loadedLevelName = Town", o);
 			Assert.Contains("UMHar.PlayerHP = 80", o);
-			// Mends: levels are read as the floats they are saved as, and LoadPlayer loads them.
+			// Levels are read as the floats they are saved as, and LoadPlayer loads them.
 			Assert.Contains("UMHar.LevelsOpened = 3", o);
 			Assert.Contains("UMHar.LevelPoints_1 = 70", o);
 			Assert.Contains("UMQuests.mainQuest = 2", o);
 			Assert.Contains("UMItems.Item[20] = 3", o);
 			Assert.Contains("Hero(Clone) = (2.0, 0.0, 9.0) active", o);
-			// Mend: LoadState reads the item in hand back; FindBones places it at the hand and keeps it held.
+			// LoadState reads the item in hand back; FindBones places it at the hand and keeps it held.
 			Assert.Contains("Sword(Clone) = (2.5, 1.0, 9.0) active", o);
 			Assert.Contains("WItem.ItemInRightHand = 10", o);
 			Assert.Contains("Bob(Clone) = (3.0, 0.0, 9.0) active", o);
@@ -148,7 +148,7 @@ public class SaveLoadTests
 	}
 
 	[Fact]
-	public void J07_NoSave_NothingToLoad_BunkerLoadAppliesStoredDayOnce()
+	public void NoSave_NothingToLoad_BunkerLoadAppliesStoredDayOnce()
 	{
 		Fresh();
 		Connector.QestSysCon = true;
@@ -171,7 +171,7 @@ public class SaveLoadTests
 	}
 
 	[Fact]
-	public void J25_NpcsKeptAndFollowersMadeBesideHero()
+	public void NpcsKeptAndFollowersMadeBesideHero()
 	{
 		Fresh();
 		string o = ScenePlayer.Run("""
@@ -221,7 +221,7 @@ public class SaveLoadTests
 		Assert.Contains("Bob(Clone) = (8.0, 0.0, 5.0) active", o);
 		Assert.Contains("Saving character 0 in Town", o);
 		// The warp zone hands the follower on: Bob is made beside Farm's WarpExit, Rex is not.
-		// Mend: the untagged Cart, with no Monster, does not stop the follower check.
+		// The untagged Cart, with no Monster, does not stop the follower check.
 		Assert.Contains("Bob(Clone) = (20.5, 0.0, 20.0) active", o);
 		Assert.Contains("print: no object Rex(Clone)", o);
 		// Back through the door Bob no longer follows: made at BobPoint, then moved where it was saved.

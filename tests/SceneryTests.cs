@@ -1,10 +1,10 @@
 using Xunit;
 
-/// <summary>Sound and scenery (J34).</summary>
+/// <summary>Sound and scenery.</summary>
 public class SceneryTests
 {
 	[Fact]
-	public void J34_SoundsTurningWaterAndLOD()
+	public void SoundsTurningWaterAndLOD()
 	{
 		string o = ScenePlayer.Run("""
 			set Connector.PlaySound=0

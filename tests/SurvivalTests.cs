@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Survival: stats (J8), inventory (J9), using items (J10).</summary>
+/// <summary>Survival: stats, inventory, using items.</summary>
 public class SurvivalTests
 {
 	// A new run's stats and an inventory with items 1..n held (count i), pictures for the ids given;
@@ -30,7 +30,7 @@ public class SurvivalTests
 		""";
 
 	[Fact]
-	public void J08_SurvivalStats_DestroyedCarKillsHero()
+	public void SurvivalStats_DestroyedCarKillsHero()
 	{
 		Items(0);
 		string o = ScenePlayer.Run("""
@@ -60,12 +60,12 @@ public class SurvivalTests
 		Assert.Contains("UMHar.PlayerLevel = 2", o);
 		Assert.Contains("UMHar.ExpToNextLevel = 125", o);
 		Assert.Contains("UMHar.FreeSkillPoints = 1", o);
-		// Mend: car HP at or below 0 (here -20) kills the hero.
+		// Car HP at or below 0 (here -20) kills the hero.
 		Assert.EndsWith("UMHar.PlayerHP = 0\n", o);
 	}
 
 	[Fact]
-	public void J9_OpensShowsCountsAndTapGivesItem()
+	public void OpensShowsCountsAndTapGivesItem()
 	{
 		Items(2, 1, 2);
 		string o = ScenePlayer.Run(Inventory + """
@@ -80,7 +80,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J9_Mend_TapOnPage2GivesItemDrawnThere()
+	public void TapOnPage2GivesItemDrawnThere()
 	{
 		Items(9, 1, 9);
 		string o = ScenePlayer.Run(Inventory + """
@@ -95,10 +95,10 @@ public class SurvivalTests
 		Assert.Contains("Connector.PressedItemInInventory = 9", o);
 	}
 
-	// Mend: the right arrow leads to page 9 of the one-line grid (4 items a page; items 29 and 30
+	// The right arrow leads to page 9 of the one-line grid (4 items a page; items 29 and 30
 	// on page 7) and is not drawn on page 4 of the two-row grid.
 	[Fact]
-	public void J9_Mend_ArrowsReachTheLastPageOfEachLayout()
+	public void ArrowsReachTheLastPageOfEachLayout()
 	{
 		Items(30, 29, 30);
 		string oneLine = ScenePlayer.Run(Inventory.Replace("false", "false OneLineInvent=true")
@@ -111,7 +111,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J9_Mend_ButtonClosesOpenGrid()
+	public void ButtonClosesOpenGrid()
 	{
 		Items(1, 1);
 		string o = ScenePlayer.Run(Inventory + """
@@ -125,7 +125,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J10_InventoryItemsHealAndRestoreMana()
+	public void InventoryItemsHealAndRestoreMana()
 	{
 		Items(0);
 		string o = ScenePlayer.Run("""
