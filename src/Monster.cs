@@ -80,7 +80,7 @@ public class Monster : MonoBehaviour
 		MonsterObjT = MonsterObj.transform;
 		animator = (Animator)MonsterObj.GetComponent(typeof(Animator));
 		MonsterStartPlace = MonsterObjT.position;
-		if((CharacterController)MonsterObj.GetComponent(typeof(CharacterController)) != null) controller = (CharacterController)MonsterObj.GetComponent(typeof(CharacterController));
+		if(MonsterObj.GetComponent(typeof(CharacterController)) != null) controller = (CharacterController)MonsterObj.GetComponent(typeof(CharacterController));
 		if(DamageSound[0] != null) {
 			DS[0] = (AudioSource)MonsterObj.AddComponent(typeof(AudioSource));
 			DS[0].clip = DamageSound[0];
